@@ -1,0 +1,366 @@
+using Core;
+using LanleTor;
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Runtime.CompilerServices;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Markup;
+using System.Windows.Media;
+using System.Windows.Media.Animation;
+using System.Windows.Shapes;
+
+namespace NorvoZo.Views {
+    [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
+    public sealed class PageHome : UserControl, IPage, IDelayedPage, IComponentConnector, IStyleConnector {
+        private PropertyChangedEventHandler licenseChangedHandler;
+        private static MainWindow.PageKind selectedPage;
+        private static int selectedDifficulty;
+        private static bool isFirstActivation = true;
+        private int hoveredItem;
+        private RoutedEventHandler menuClickHandler;
+        private uint hoverTimerId;
+        internal StackPanel MenuPanel;
+        private bool _contentLoaded;
+        private PageState state;
+        private MainWindow.BookmarkFlags enabledBookmarks;
+
+        public PageHome() {
+            this.hoveredItem = -1;
+            this.InitializeComponent();
+            this.EnabledBookmarks = MainWindow.BookmarkFlags.edfilter;
+            Licensing.Info.PropertyChanged += this.licenseChangedHandler = new PropertyChangedEventHandler(this.LicenseInfo_PropertyChanged);
+            App current = (App)Application.Current;
+            int index = 0;
+            UserProfile profile = (UserProfile)AppState.Users.CurUser.Profile;
+            this.UpdateMenuHandler();
+            foreach(LanleTor.MenuItem child in this.MenuPanel.Children) {
+                if(index >= 1 && index <= 6) {
+                    LanleTor.Ratings ratings = new LanleTor.Ratings();
+                    ratings.Value = profile.ExcercisesResults[index - 1].GetRating();
+                    child.SubTitle = ratings;                    
+                }
+
+                ++index;
+            }
+        }
+
+        public PageState State {
+            get {
+                return this.state;
+            }
+            set {
+                this.state = value;
+            }
+        }
+
+        public MainWindow.BookmarkFlags EnabledBookmarks {
+            get {
+                return this.enabledBookmarks;
+            }
+            private set {
+                this.enabledBookmarks = value;
+            }
+        }
+
+        public bool AccessValidLicenseOnly {
+            get {
+                return false;
+            }
+        }
+
+        public App.HelpContext HelpContextID {
+            get {
+                return App.HelpContext.Home;
+            }
+        }
+
+        private void LicenseInfo_PropertyChanged(object sender, PropertyChangedEventArgs e) {
+            if(!(e.PropertyName == EncodedResources.GetString(1460)))
+                return;
+            this.UpdateMenuHandler();
+        }
+
+        private void UpdateMenuHandler() {
+            if(Licensing.Info.IsLicenseValid) {
+                if(this.menuClickHandler == null)
+                    this.menuClickHandler = new RoutedEventHandler(this.MenuItem_Click);
+                this.MenuPanel.AddHandler(LanleTor.MenuItem.C, (Delegate)this.menuClickHandler);
+            } else {
+                if(this.menuClickHandler == null)
+                    return;
+                this.MenuPanel.RemoveHandler(LanleTor.MenuItem.C, (Delegate)this.menuClickHandler);
+            }
+        }
+
+        public void EnsureDataPaths() {
+            if(!PageHome.isFirstActivation)
+                return;
+            PageHome.isFirstActivation = false;
+            AppData.ResetPath(AppData.PathRoot.Base);
+            AppData.Path.Append(EncodedResources.GetString(1489));
+            AudioPlayer.Play((object)AppData.Path.ToString(), AudioPlayer.PlaybackMode.all);
+        }
+
+        public bool IsBookmarkAllowed(MainWindow.BookmarkFlags flags) {
+            return true;
+        }
+
+        public bool HandleHoverDismissed(object action) {
+            if((int)action == 0) {
+                AudioPlayer.Play(App.GetSoundPath((App.SoundCue)this.hoveredItem), AudioPlayer.PlaybackMode.single);
+                this.hoveredItem = -1;
+            }
+            return false;
+        }
+
+        private void UserControl_Loaded(object sender, RoutedEventArgs e) {
+            ((MainWindow)Application.Current.MainWindow).ActivatePage(this);
+        }
+
+
+        private void UserControl_Unloaded(object sender, RoutedEventArgs e) {
+            if(this.licenseChangedHandler == null)
+                return;
+            Licensing.Info.PropertyChanged -= this.licenseChangedHandler;
+        }
+
+        private void LicenseStatus_ShowLicenseActivation(object sender, RoutedEventArgs e) {
+            ((MainWindow)Application.Current.MainWindow).NavigateTo(MainWindow.PageKind.LicenseSettings, (object)null);
+        }
+
+        private void LicenseStatus_ShowFullLicenseSettings(object sender, RoutedEventArgs e) {
+            ((MainWindow)Application.Current.MainWindow).NavigateTo(MainWindow.PageKind.FullLicenseSettings, (object)null);
+        }
+
+        private void MenuItem_Click(object sender, RoutedEventArgs e) {
+            if(State != PageState.ready)
+                return;
+            MainWindow main = (MainWindow)Application.Current.MainWindow;
+            LanleTor.MenuItem menuItem = (LanleTor.MenuItem)e.Source;
+            switch(menuItem.Number - 1) {
+                case 0:
+                    main.NavigateTo(MainWindow.PageKind.PageVoices, (object)0);
+                    break;
+                case 1:
+                    StackPanel stackPanel1 = new StackPanel();
+                    stackPanel1.VerticalAlignment = VerticalAlignment.Center;
+                    Image obj1 = new Image();
+                    obj1.Stretch = Stretch.None;
+                    obj1.Source = (ImageSource)(DrawingImage)Application.Current.FindResource((object)EncodedResources.GetString(1512));
+                    stackPanel1.Children.Add((UIElement)obj1);
+                    TextBlock obj2 = new TextBlock();
+                    obj2.Text = (string)Application.Current.FindResource((object)EncodedResources.GetString(1539));
+                    obj2.HorizontalAlignment = HorizontalAlignment.Center;
+                    obj2.Margin = new Thickness(0.0, 10.0, 0.0, 0.0);
+                    stackPanel1.Children.Add((UIElement)obj2);
+                    PageHome.ShowDifficultySelection(1, MainWindow.PageKind.PageSortLetters, this.CreateLevelEntries(EncodedResources.GetString(1568), 2), (object)stackPanel1, App.HelpContext.SortLetters);
+                    break;
+                case 2:
+                    StackPanel stackPanel2 = new StackPanel();
+                    stackPanel2.VerticalAlignment = VerticalAlignment.Center;
+                    stackPanel2.HorizontalAlignment = HorizontalAlignment.Center;
+                    Image obj3 = new Image();
+                    obj3.Stretch = Stretch.None;
+                    obj3.Source = (ImageSource)(DrawingImage)Application.Current.FindResource((object)EncodedResources.GetString(1619));
+                    stackPanel2.Children.Add((UIElement)obj3);
+                    TextBlock obj4 = new TextBlock();
+                    obj4.Text = (string)Application.Current.FindResource((object)EncodedResources.GetString(1646));
+                    obj4.HorizontalAlignment = HorizontalAlignment.Center;
+                    obj4.Margin = new Thickness(0.0, 10.0, 0.0, 0.0);
+                    stackPanel2.Children.Add((UIElement)obj4);
+                    PageHome.ShowDifficultySelection(2, MainWindow.PageKind.PageWordCaptor, this.CreateLevelEntries(EncodedResources.GetString(1675), 2), (object)stackPanel2, App.HelpContext.WordsCaptor);
+                    break;
+                case 3:
+                    main.NavigateTo(MainWindow.PageKind.PageExColorBox, (object)0);
+                    break;
+                case 4:
+                    StackPanel stackPanel3 = new StackPanel();
+                    stackPanel3.VerticalAlignment = VerticalAlignment.Center;
+                    Image obj5 = new Image();
+                    obj5.Stretch = Stretch.None;
+                    obj5.Source = (ImageSource)(DrawingImage)Application.Current.FindResource((object)EncodedResources.GetString(1512));
+                    stackPanel3.Children.Add((UIElement)obj5);
+                    TextBlock obj6 = new TextBlock();
+                    obj6.Text = (string)Application.Current.FindResource((object)EncodedResources.GetString(1722));
+                    obj6.HorizontalAlignment = HorizontalAlignment.Center;
+                    obj6.Margin = new Thickness(0.0, 10.0, 0.0, 0.0);
+                    stackPanel3.Children.Add((UIElement)obj6);
+                    PageHome.ShowDifficultySelection(1, MainWindow.PageKind.PageCollectBalls, this.CreateLevelEntries(EncodedResources.GetString(1751), 3), (object)stackPanel3, App.HelpContext.CollectBalls);
+                    break;
+                case 5:
+                    main.NavigateTo(MainWindow.PageKind.PageBalloonsPop, (object)0);
+                    break;
+                case 6:
+                    Image obj7 = new Image();
+                    obj7.Stretch = Stretch.None;
+                    obj7.Source = (ImageSource)(DrawingImage)Application.Current.FindResource((object)EncodedResources.GetString(1780));
+                    PageHome.ShowDifficultySelection(6, MainWindow.PageKind.PageBlocks, this.CreateLevelEntries(EncodedResources.GetString(1823), 2), (object)obj7, App.HelpContext.Blocks);
+                    break;
+                case 7:
+                    App app = (App)Application.Current;
+                    PageExcerciseMenu.MenuEntry[] local = new PageExcerciseMenu.MenuEntry[3];
+                    App.CurHelpContext = App.HelpContext.GameSelection;
+                    local[0] = new PageExcerciseMenu.MenuEntry((string)app.FindResource((object)EncodedResources.GetString(1868)), (FrameworkElement)null, (object)App.GetSound(App.SoundCue.GameMemory));
+                    TextBlock obj8 = new TextBlock();
+                    obj8.Text = ((string)app.FindResource((object)EncodedResources.GetString(1897)) + EncodedResources.GetString(628) + ((UserProfile)AppState.Users.CurUser.Profile).GetBestScore().ToString());
+                    local[1] = new PageExcerciseMenu.MenuEntry((string)app.FindResource((object)EncodedResources.GetString(716)), (FrameworkElement)obj8, (object)App.GetSound(App.SoundCue.GameChallenge));
+                    local[2] = new PageExcerciseMenu.MenuEntry((string)app.FindResource((object)EncodedResources.GetString(475)), (FrameworkElement)null, (object)App.GetSound(App.SoundCue.GameDotsConnect));
+                    Image image1 = new Image();
+                    image1.Stretch = Stretch.None;
+                    image1.Source = (ImageSource)(DrawingImage)app.FindResource((object)EncodedResources.GetString(1932));
+                    Image image2 = new Image();
+                    image2.Stretch = Stretch.None;
+                    image2.Source = (ImageSource)(DrawingImage)app.FindResource((object)EncodedResources.GetString(1965));
+                    image2.Margin = new Thickness(10.0, 0.0, 0.0, 0.0);
+                    StackPanel stackPanel4 = new StackPanel();
+                    stackPanel4.HorizontalAlignment = HorizontalAlignment.Center;
+                    stackPanel4.Orientation = Orientation.Horizontal;
+                    stackPanel4.Children.Add((UIElement)image1);
+                    stackPanel4.Children.Add((UIElement)image2);
+                    PageExcerciseMenu.MenuPage menuPage = new PageExcerciseMenu.MenuPage((string)AppData.GetStrings()[(object)EncodedResources.GetString(2000)], (object)stackPanel4, (string)AppData.GetStrings()[(object)EncodedResources.GetString(2037)], local, new PageConfirmedCallback(PageHome.GameSel_PageConfirmed), App.GetSoundPath(App.SoundCue.ChooseGame));
+                    main.NavigateTo(MainWindow.PageKind.PageExSelector, (object)menuPage);
+                    break;
+            }
+        }
+
+        private PageExcerciseMenu.MenuEntry[] CreateLevelEntries(string resourcePrefix, int count) {
+            PageExcerciseMenu.MenuEntry[] entries = new PageExcerciseMenu.MenuEntry[count];
+            App app = (App)Application.Current;
+            for(int index = 0; index < count; ++index)
+                entries[index] = new PageExcerciseMenu.MenuEntry((string)app.FindResource((object)(resourcePrefix + (object)index)), (FrameworkElement)null, (object)App.GetSound(App.SoundCue.Level1 + index));
+            return entries;
+        }
+
+        private static void ShowDifficultySelection(int titleNumber, MainWindow.PageKind page, PageExcerciseMenu.MenuEntry[] entries, object header, App.HelpContext helpContext) {
+            App.CurHelpContext = helpContext;
+            PageHome.selectedPage = page;
+            PageExcerciseMenu.MenuPage menuPage = new PageExcerciseMenu.MenuPage((string)AppData.GetStrings()[(object)(EncodedResources.GetString(2076) + titleNumber.ToString())], header, (string)AppData.GetStrings()[(object)EncodedResources.GetString(2103)], entries, new PageConfirmedCallback(PageHome.DifficultySel_PageConfirmed), App.GetSoundPath(App.SoundCue.ChooseDifficulty));
+            ((MainWindow)Application.Current.MainWindow).NavigateTo(MainWindow.PageKind.PageExSelector, (object)menuPage);
+        }
+
+        private static void DifficultySel_PageConfirmed(object aSender, ResultEventArgs aArgs) {
+            PageHome.selectedDifficulty = aArgs.Result;
+            bool flag = true;
+            if(PageHome.selectedPage == MainWindow.PageKind.PageBlocks)
+                flag = PageSortLetters.HasEnoughLetters(PageHome.selectedDifficulty);
+            else if(PageHome.selectedPage == MainWindow.PageKind.PageMemory)
+                flag = PageMemory.HasEnoughLetters(PageHome.selectedDifficulty);
+            if(!flag) {
+                string str1 = (string)AppData.GetStrings()[(object)EncodedResources.GetString(2134)];
+                string str2 = (string)AppData.GetStrings()[(object)EncodedResources.GetString(2167)];
+                PageMessage.MessageButton[] buttons = new PageMessage.MessageButton[2];
+                buttons[0] = new PageMessage.MessageButton((string)AppData.GetStrings()[(object)EncodedResources.GetString(2214)]);
+                buttons[1] = new PageMessage.MessageButton((string)AppData.GetStrings()[(object)EncodedResources.GetString(2231)]);
+                PageMessage.MessagePage pageMessage = new PageMessage.MessagePage(str1, str2, buttons, MainWindow.BookmarkFlags.mandatory, new PageConfirmedCallback(PageHome.Warning_PageConfirmed), PageMessage.MessageAction.None, PageMessage.MessageAction.None);
+                ((MainWindow)Application.Current.MainWindow).NavigateTo(MainWindow.PageKind.PageMessage, (object)pageMessage, true, false);
+            } else
+                PageHome.OpenSelectedPage();
+        }
+
+        private static void Warning_PageConfirmed(object aSender, ResultEventArgs aArgs) {
+            if(aArgs.Result == 0)
+                ((MainWindow)Application.Current.MainWindow).PopPage();
+            else
+                PageHome.OpenSelectedPage();
+        }
+
+        private static void OpenSelectedPage() {
+            ((MainWindow)Application.Current.MainWindow).NavigateTo(PageHome.selectedPage, (object)PageHome.selectedDifficulty);
+        }
+
+        private static void GameSel_PageConfirmed(object aSender, ResultEventArgs aArgs) {
+            if(aArgs.Result == 0) {
+                App app = (App)Application.Current;
+                PageExcerciseMenu.MenuEntry[] entries = new PageExcerciseMenu.MenuEntry[3];
+                UserProfile profile = (UserProfile)AppState.Users.CurUser.Profile;
+                string str = (string)app.FindResource((object)EncodedResources.GetString(1897)) + EncodedResources.GetString(628);
+                for(int level = 0; level < 3; ++level) {
+                    TextBlock obj = new TextBlock();
+                    obj.Text = str + (object)profile.GetMemoryBestScore(level);
+                    entries[level] = new PageExcerciseMenu.MenuEntry((string)app.FindResource((object)(EncodedResources.GetString(2256) + level.ToString())), (FrameworkElement)obj, (object)App.GetSound(App.SoundCue.Level1 + level));
+                }
+                Image image = new Image();
+                image.Stretch = Stretch.None;
+                image.Source = (ImageSource)(DrawingImage)app.FindResource((object)EncodedResources.GetString(1932));
+                PageHome.ShowDifficultySelection(7, MainWindow.PageKind.PageMemory, entries, (object)image, App.HelpContext.Memory);
+            } else if(aArgs.Result == 1)
+                ((MainWindow)Application.Current.MainWindow).NavigateTo(MainWindow.PageKind.PageDifficultySel, (object)0);
+            else {
+                App app = (App)Application.Current;
+                PageExcerciseMenu.MenuEntry[] local = new PageExcerciseMenu.MenuEntry[3];
+                UserProfile profile = (UserProfile)AppState.Users.CurUser.Profile;
+                string str = (string)app.FindResource((object)EncodedResources.GetString(2291)) + EncodedResources.GetString(628);
+                for(int index = 0; index < 3; ++index) {
+                    int bestTime = profile.GetDotsConnectBestTime(index);
+                    TextBlock obj = new TextBlock();
+                    obj.Text = str + string.Format(EncodedResources.GetString(504), (object)(bestTime / 60), (object)(bestTime % 60));
+                    local[index] = new PageExcerciseMenu.MenuEntry((string)app.FindResource((object)(EncodedResources.GetString(1751) + index.ToString())), (FrameworkElement)obj, (object)App.GetSound(App.SoundCue.Level1 + index));
+                }
+                Image image = new Image();
+                image.Stretch = Stretch.None;
+                image.Source = (ImageSource)(DrawingImage)app.FindResource((object)EncodedResources.GetString(2324));
+                PageHome.ShowDifficultySelection(9, MainWindow.PageKind.PageDotsConnect, local, (object)image, App.HelpContext.DotsConnect);
+            }
+        }
+
+        private void MenuItem_MouseEnter(object sender, MouseEventArgs e) {
+            this.hoveredItem = ((LanleTor.MenuItem)sender).Number - 1;
+            this.hoverTimerId = DelayScheduler.Schedule((IDelayedPage)this, new TimeSpan(0, 0, 1), (object)0);
+        }
+
+        private void MenuItem_MouseLeave(object sender, MouseEventArgs e) {
+            if(this.hoveredItem < 0)
+                return;
+            DelayScheduler.Cancel(this.hoverTimerId);
+        }
+
+        [DebuggerNonUserCode]
+        public void InitializeComponent() {
+            if(this._contentLoaded)
+                return;
+            this._contentLoaded = true;
+            Uri resourceLocator = new Uri(EncodedResources.GetString(2363), UriKind.Relative);
+            Application.LoadComponent((object)this, resourceLocator);
+        }
+
+        [EditorBrowsable(EditorBrowsableState.Never)]
+        [DebuggerNonUserCode]
+        void IComponentConnector.Connect(int connectionId, object target) {
+            switch(connectionId) {
+                case 1:
+                    ((PageHome)target).Loaded += new RoutedEventHandler(this.UserControl_Loaded);
+                    ((PageHome)target).Unloaded += new RoutedEventHandler(this.UserControl_Unloaded);
+                    break;
+                case 2:
+                    ((LicenseStatus)target).ShowLicenseActivation += new RoutedEventHandler(this.LicenseStatus_ShowLicenseActivation);
+                    ((LicenseStatus)target).ShowFullLicenseSettings += new RoutedEventHandler(this.LicenseStatus_ShowFullLicenseSettings);
+                    break;
+                case 3:
+                    this.MenuPanel = (StackPanel)target;
+                    break;
+                default:
+                    this._contentLoaded = true;
+                    break;
+            }
+        }
+
+        [DebuggerNonUserCode]
+        [EditorBrowsable(EditorBrowsableState.Never)]
+        void IStyleConnector.Connect(int connectionId, object target) {
+            if(connectionId != 4)
+                return;
+            EventSetter eventSetter1 = new EventSetter();
+            eventSetter1.Event = UIElement.MouseEnterEvent;
+            eventSetter1.Handler = (Delegate)new MouseEventHandler(this.MenuItem_MouseEnter);
+            ((Style)target).Setters.Add((SetterBase)eventSetter1);
+            EventSetter eventSetter2 = new EventSetter();
+            eventSetter2.Event = UIElement.MouseLeaveEvent;
+            eventSetter2.Handler = (Delegate)new MouseEventHandler(this.MenuItem_MouseLeave);
+            ((Style)target).Setters.Add((SetterBase)eventSetter2);
+        }
+    }
+}
