@@ -1,7 +1,7 @@
 using A;
-using CydaZa;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Data;
 using System.Windows.Input;
 
 namespace LanleTor
@@ -22,32 +22,36 @@ namespace LanleTor
         public MenuItem()
         {
             InitializeComponent();
+            // The properties are registered under their table names, so the view is bound to them here.
+            NumberText.SetBinding(TextBlock.TextProperty, new Binding { Path = new PropertyPath(NumberProperty), Source = this });
+            TitleText.SetBinding(TextBlock.TextProperty, new Binding { Path = new PropertyPath(TitleProperty), Source = this });
+            SubTitlePresenter.SetBinding(ContentPresenter.ContentProperty, new Binding { Path = new PropertyPath(SubTitleProperty), Source = this });
         }
 
         /// <summary>Identifies the Number dependency property.</summary>
         public static readonly DependencyProperty NumberProperty = DependencyProperty.Register(
-            Strings.s(302), typeof(int), typeof(MenuItem)
+            b.p(302), typeof(int), typeof(MenuItem)
         );
 
         /// <summary>Identifies the Title dependency property.</summary>
         public static readonly DependencyProperty TitleProperty = DependencyProperty.Register(
-            Strings.s(315), typeof(string), typeof(MenuItem)
+            b.p(315), typeof(string), typeof(MenuItem)
         );
 
         /// <summary>Identifies the SubTitle dependency property.</summary>
         public static readonly DependencyProperty SubTitleProperty = DependencyProperty.Register(
-            Strings.s(326), typeof(object), typeof(MenuItem)
+            b.p(326), typeof(object), typeof(MenuItem)
         );
 
         /// <summary>Occurs when the control is clicked.</summary>
         public static readonly RoutedEvent ClickEvent = EventManager.RegisterRoutedEvent(
-            Strings.s(343), RoutingStrategy.Bubble,
+            b.p(343), RoutingStrategy.Bubble,
             typeof(RoutedEventHandler), typeof(MenuItem)
         );
 
         /// <summary>Identifies the EnabledSfxMask dependency property.</summary>
         public static readonly DependencyProperty EnabledSfxMaskProperty = DependencyProperty.Register(
-            Strings.s(354), typeof(uint), typeof(MenuItem),
+            b.p(354), typeof(uint), typeof(MenuItem),
             new PropertyMetadata(SFX_MOVE | SFX_CLICK)
         );
 
@@ -93,7 +97,7 @@ namespace LanleTor
                 // The click sound starts before the event is raised, so it plays even if a handler
                 // changes or closes the menu.
                 if ((EnabledSfxMask & SFX_CLICK) != 0)
-                    SoundEffects.Play(1);
+                    i.al(1);
                 RaiseEvent(new RoutedEventArgs(ClickEvent));
             }
         }
@@ -111,7 +115,7 @@ namespace LanleTor
             base.OnMouseEnter(e);
             SetVisualState(true);
             if ((EnabledSfxMask & SFX_MOVE) != 0)
-                SoundEffects.Play(0);
+                i.al(0);
         }
 
         protected override void OnMouseLeave(MouseEventArgs e)
@@ -127,9 +131,9 @@ namespace LanleTor
             // The state is taken from IsMouseOver rather than from which event called this, so
             // enter and leave share one method.
             if (IsMouseOver)
-                VisualStateManager.GoToState(this, Strings.s(199), useTransitions);
+                VisualStateManager.GoToState(this, b.p(199), useTransitions);
             else
-                VisualStateManager.GoToState(this, Strings.s(218), useTransitions);
+                VisualStateManager.GoToState(this, b.p(218), useTransitions);
         }
     }
 

@@ -193,6 +193,10 @@ ratingPart.SetBinding(RatingPart.FullPartFillProperty, binding);
 ratingPart.SetBinding(RatingPart.FullPartStrokeProperty, binding2);
 ratingPart.SetBinding(RatingPart.EmptyPartFillProperty, binding3);
 ratingPart.SetBinding(RatingPart.EmptyPartStrokeProperty, binding4);
+if (i > 0)
+{
+ratingPart.Margin = new Thickness(this.PartGab, 0.0, 0.0, 0.0);
+}
 this.ratings.Children.Insert(i, ratingPart);
 }
 // New parts start empty, so they are filled from the current Value.

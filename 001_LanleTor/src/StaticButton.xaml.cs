@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Data;
 using System.Windows.Input;
 using A;
 namespace LanleTor
@@ -29,6 +30,8 @@ private bool loc;
 public StaticButton()
 {
 this.InitializeComponent();
+// Title is registered under its table name, so the view's text is bound to it here.
+((TextBlock)this.FindName("TitleText")).SetBinding(TextBlock.TextProperty, new Binding { Path = new PropertyPath(StaticButton.TitleProperty), Source = this });
 }
 public static readonly DependencyProperty TitleProperty = DependencyProperty.Register(b.p(315), typeof(string), typeof(StaticButton));
 public static readonly RoutedEvent ClickEvent = EventManager.RegisterRoutedEvent(b.p(343), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(StaticButton));

@@ -88,11 +88,11 @@ namespace NorvoZo.Views {
             if(Licensing.Info.IsLicenseValid) {
                 if(this.menuClickHandler == null)
                     this.menuClickHandler = new RoutedEventHandler(this.MenuItem_Click);
-                this.MenuPanel.AddHandler(LanleTor.MenuItem.C, (Delegate)this.menuClickHandler);
+                this.MenuPanel.AddHandler(LanleTor.MenuItem.ClickEvent, (Delegate)this.menuClickHandler);
             } else {
                 if(this.menuClickHandler == null)
                     return;
-                this.MenuPanel.RemoveHandler(LanleTor.MenuItem.C, (Delegate)this.menuClickHandler);
+                this.MenuPanel.RemoveHandler(LanleTor.MenuItem.ClickEvent, (Delegate)this.menuClickHandler);
             }
         }
 

@@ -1,0 +1,25 @@
+using System.Media;
+namespace A
+{
+/// <summary>
+/// The library's hidden-string table. The texts are not decoded here: each lookup returns its id.
+/// </summary>
+internal static class b
+{
+internal static string p(int id)
+{
+return id.ToString();
+}
+}
+/// <summary>
+/// The interface sounds 0–5 (MenuItem, Bookmark and StaticButton hover and click), embedded as
+/// Sounds/0.wav … 5.wav. A clip starts and the call returns at once.
+/// </summary>
+internal static class i
+{
+internal static void al(int id)
+{
+new SoundPlayer(typeof(i).Assembly.GetManifestResourceStream("LanleTor.Sounds." + id + ".wav")).Play();
+}
+}
+}
