@@ -21,5 +21,14 @@ namespace Core {
 			_HeaderSize=299936;
 			_DataSize=634880;
 		}
+
+		/// <summary>
+		/// Читает поток целиком.
+		/// </summary>
+		public static byte[] ReadAll(Stream stream) {
+			MemoryStream buffer=new MemoryStream();
+			stream.CopyTo(buffer);
+			return buffer.ToArray();
+		}
 	}
 }

@@ -1,5 +1,6 @@
 using Core;
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Text;
 namespace Core {
@@ -252,11 +253,26 @@ namespace Core {
   /// Diese Klasse repräsentiert ein einzelnes Wort
   /// </summary>
   sealed class Word : LexiconItem, IComparable<Word> {
+    /// <summary>
+    /// What Pronounce speaks before the word itself
+    /// </summary>
     public enum WordKind {
-      Kind0,
-      Kind1,
-      Kind2,
-      Kind3,
+      /// <summary>
+      /// The word alone: inside a letter phrase, and where the word is shown without an article
+      /// </summary>
+      Plain,
+      /// <summary>
+      /// The language's default article, then the word: the word on its own, after a click on it
+      /// </summary>
+      WithArticle,
+      /// <summary>
+      /// The definite article, then the word
+      /// </summary>
+      WithDefiniteArticle,
+      /// <summary>
+      /// The indefinite article, then the word
+      /// </summary>
+      WithIndefiniteArticle,
     }
     /// <summary>
     /// Bestimmter Artikel
@@ -401,6 +417,29 @@ namespace Core {
         StringBuilder stringBuilder = AppData.Path.AppendFormat(EncodedResources.GetString(2581), (object) this.UID);
         return AppData.Path.ToString();
       }
+    }
+    /// <summary>
+    /// Die Stellen, an denen der Buchstabe im Wort steht
+    /// </summary>
+    public int[] GetLetterPositions(Letter letter) {
+      List<int> positions = new List<int>();
+      for (int index = 0; index < this.Letters.Length; ++index) {
+        if (this.Letters[index].Letter == letter)
+          positions.Add(index);
+      }
+      return positions.ToArray();
+    }
+    /// <summary>
+    /// Adds the word's sound to the package, after the article that kind names when the word has
+    /// one. append false starts a new sequence with the first sound, true adds to it.
+    /// </summary>
+    public void Pronounce(Word.WordKind kind, bool append, AudioSyncPackage package) {
+      Article article = kind == Word.WordKind.WithArticle ? this.DefaultArticle : (kind == Word.WordKind.WithDefiniteArticle ? this.DefiniteArticle : (kind == Word.WordKind.WithIndefiniteArticle ? this.IndefiniteArticle : (Article) null));
+      if (article != null) {
+        package.AddSound(article.SoundPath, append);
+        append = true;
+      }
+      package.AddSound(this.SoundPath, append);
     }
     /// <summary>
     /// Words sort by UID, and aWord must not be null.

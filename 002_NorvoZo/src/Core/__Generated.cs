@@ -13,7 +13,7 @@ namespace Core {
 			}
 			Users.CurUser = Users.Users[0];
 			if (((UserProfile)Users.CurUser.Profile).GetSessionCount() == 0) {
-				NorvoZo.MainWindow.FirstPage = NorvoZo.MainWindow.PageKind.UserSetup;
+				NorvoZo.MainWindow.FirstPage = NorvoZo.MainWindow.PageKind.Settings;
 			}
 		}
 		public static ContentState Content {
@@ -122,7 +122,7 @@ namespace NorvoZo.Views.Tasks {
 			}
 			this.isInputEnabled = true;
 		}
-		public void AdvanceLetter(object state) {
+		public void SetTaskEnabled(object state) {
 			this.letterBoxes[this.currentLetter - 1].IsActive = false;
 			if (this.currentLetter == this.letterBoxes.Count) {
 				this.IsCompleted = true;
@@ -273,6 +273,7 @@ namespace NorvoZo.Views.Tasks {
 				choices.RemoveAt(index);
 				NorvoZo.Controls.LetterCard card = new NorvoZo.Controls.LetterCard();
 				card.Letter = picked;
+				card.AddHandler(NorvoZo.Controls.LetterCard.ClickEvent, new System.Windows.RoutedEventHandler(this.LetterCard_Click));
 				if (this.ChoicePanel.Children.Count != 0) {
 					card.Margin = choiceMargin;
 				}
@@ -282,7 +283,7 @@ namespace NorvoZo.Views.Tasks {
 		private void WordCard_Click(object sender, System.Windows.RoutedEventArgs e) {
 			if (this.isInputEnabled) {
 				this.WordDisplay.Word.Pronounce(Core.Word.WordKind.WithArticle, false, App.CommonAudioSyncPackage);
-				global::Core.AudioPlayer.Play(App.CommonAudioSyncPackage, Core.AudioPlayer.PlaybackMode.Normal);
+				global::Core.AudioPlayer.Play(App.CommonAudioSyncPackage, Core.AudioPlayer.PlaybackMode.Default);
 			}
 		}
 		private void LetterCard_Click(object sender, System.Windows.RoutedEventArgs e) {
@@ -308,7 +309,7 @@ namespace NorvoZo.Views.Tasks {
 			else {
 				this.MistakesCnt = this.MistakesCnt + 1;
 			}
-			global::Core.AudioPlayer.Play(App.CommonAudioSyncPackage, Core.AudioPlayer.PlaybackMode.Normal, isCorrect ? this : null, null);
+			global::Core.AudioPlayer.Play(App.CommonAudioSyncPackage, Core.AudioPlayer.PlaybackMode.Default, isCorrect ? this : null, null);
 		}
 		[global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
@@ -322,7 +323,7 @@ namespace NorvoZo.Views.Tasks {
 		}
 		[global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-		internal System.Delegate CreateHandler(global::System.Type delegateType, string handler) {
+		internal System.Delegate _CreateDelegate(global::System.Type delegateType, string handler) {
 			return global::System.Delegate.CreateDelegate(delegateType, this, handler);
 		}
 		[global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -365,9 +366,12 @@ namespace NorvoZo.Views {
 		private NorvoZo.MainWindow.BookmarkFlags enabledBookmarks;
 		public PageIdentifyLetter(object d) {
 			InitializeComponent();
+			for (int index = 0; index < TasksPerPage; index++) {
+				((NorvoZo.Views.Tasks.TaskIdentifyLetter)(this.GetTaskContainer(index).Content)).Completed += new System.Windows.RoutedEventHandler(this.OnTaskCompleted);
+			}
 			this.hidePageAnimation = ((System.Windows.Media.Animation.Storyboard)(this.FindResource(global::Core.EncodedResources.GetString(309))));
 			this.showPageAnimation = ((System.Windows.Media.Animation.Storyboard)(this.FindResource(global::Core.EncodedResources.GetString(336))));
-			this.EnabledBookmarks = NorvoZo.MainWindow.BookmarkFlags.First | NorvoZo.MainWindow.BookmarkFlags.Fourth | NorvoZo.MainWindow.BookmarkFlags.Fifth;
+			this.EnabledBookmarks = NorvoZo.MainWindow.BookmarkFlags.BackBookmark | NorvoZo.MainWindow.BookmarkFlags.HelpBookmark | NorvoZo.MainWindow.BookmarkFlags.ExitBookmark;
 			this.level = ((int)(d));
 			this.ResetExercise();
 		}
@@ -399,12 +403,12 @@ namespace NorvoZo.Views {
 				return App.HelpContext.IdentifyLetter;
 			}
 		}
-		public void PlayPrompt() {
+		public void OnShown() {
 			if ((this.activeTask < 0)) {
-				global::Core.AudioPlayer.Play(App.GetSound(App.SoundCue.IdentifyLetterIntro), Core.AudioPlayer.PlaybackMode.Normal, this, 0);
+				global::Core.AudioPlayer.Play(App.GetSound(App.SoundCue.IdentifyLetterIntro), Core.AudioPlayer.PlaybackMode.Default, this, 0);
 			}
 		}
-		public bool CanEnable(NorvoZo.MainWindow.BookmarkFlags d) {
+		public bool IsEnableBookmark(NorvoZo.MainWindow.BookmarkFlags d) {
 			return true;
 		}
 		public bool HandleStep(object d) {
@@ -417,7 +421,7 @@ namespace NorvoZo.Views {
 					App.CommonAudioSyncPackage.AddSound(this.letters[this.completedTasks].SoundPath, false);
 					App.CommonAudioSyncPackage.AddSound(App.GetSound(App.SoundCue.AsIn), true);
 					((NorvoZo.Views.Tasks.TaskIdentifyLetter)(container.Content)).WordDisplay.Word.Pronounce(Core.Word.WordKind.Plain, true, App.CommonAudioSyncPackage);
-					global::Core.AudioPlayer.Play(App.CommonAudioSyncPackage, Core.AudioPlayer.PlaybackMode.Normal, this, 1);
+					global::Core.AudioPlayer.Play(App.CommonAudioSyncPackage, Core.AudioPlayer.PlaybackMode.Default, this, 1);
 				}
 			}
 			return false;
@@ -501,7 +505,7 @@ namespace NorvoZo.Views {
 			this.showPageAnimation.Begin();
 		}
 		private void AnimShowPage_Completed(object sender, System.EventArgs e) {
-			this.State = Core.PageState.Active;
+			this.State = Core.PageState.Running;
 			this.AdvanceStep();
 		}
 		private void ResultPage_PageConfirmed(object aSender, Core.ResultEventArgs aArgs) {

@@ -1,0 +1,11 @@
+using Core;
+namespace Core {
+  partial struct LanguageArticles {
+    /// <summary>
+    /// Anzulegender Artikel um das Wort zu beschreiben
+    /// </summary>
+    public LanguageArticles.ArticleMode GetArticleMode() {
+      return this.articleMode;
+    }
+  }
+}
