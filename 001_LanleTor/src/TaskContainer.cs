@@ -6,7 +6,7 @@ namespace LanleTor
 {
 /// <summary>
 /// Hosts one task. It draws the task's number, a frame while the task is active and, once the task
-/// is completed, a mark in the colour of its outcome.
+/// is completed, a mark in the colour of its outcome. Only the active task takes input.
 /// </summary>
 public sealed class TaskContainer : ContentControl
 {
@@ -17,12 +17,17 @@ Good,
 Poor
 }
 public static readonly DependencyProperty TaskNumberProperty = DependencyProperty.Register("TaskNumber", typeof(int), typeof(TaskContainer), new FrameworkPropertyMetadata(0, FrameworkPropertyMetadataOptions.AffectsRender));
-public static readonly DependencyProperty IsTaskActiveProperty = DependencyProperty.Register("IsTaskActive", typeof(bool), typeof(TaskContainer), new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.AffectsRender));
+public static readonly DependencyProperty IsTaskActiveProperty = DependencyProperty.Register("IsTaskActive", typeof(bool), typeof(TaskContainer), new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.AffectsRender, OnIsTaskActiveChanged));
 public static readonly DependencyProperty IsTaskCompletedProperty = DependencyProperty.Register("IsTaskCompleted", typeof(bool), typeof(TaskContainer), new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.AffectsRender));
 private TaskOutcome outcome;
 public TaskContainer()
 {
 this.Padding = new Thickness(32.0, 4.0, 4.0, 4.0);
+this.IsHitTestVisible = false;
+}
+private static void OnIsTaskActiveChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+{
+((TaskContainer)d).IsHitTestVisible = (bool)e.NewValue;
 }
 public int TaskNumber
 {
