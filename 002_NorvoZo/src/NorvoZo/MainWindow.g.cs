@@ -146,6 +146,33 @@ namespace NorvoZo {
                     this._isTemporary = value;
                 }
             }
+            
+            /// <summary>
+            /// Returns true, if entry holds a page
+            /// </summary>
+            public bool IsSet() {
+                return (this._userControl != null);
+            }
+            
+            /// <summary>
+            /// Copies type, page and temporary flag of the other entry
+            /// </summary>
+            public void Change(MainWindow.PageEntry info) {
+                this.Change(info.Type, info.Page, info.IsTemporary);
+            }
+            
+            public void Change(MainWindow.PageKind type, System.Windows.Controls.UserControl page, bool temporary) {
+                this.Type = type;
+                this.Page = page;
+                this.IsTemporary = temporary;
+            }
+            
+            /// <summary>
+            /// Empties the entry, so that IsSet() returns false
+            /// </summary>
+            public void Clear() {
+                this.Change(MainWindow.PageKind.None, null, false);
+            }
         }
         
         [System.FlagsAttribute()]
@@ -356,7 +383,7 @@ namespace NorvoZo {
                     _activation_dialog.BoardContent = _t;
                     NorvoZo.Views.PageMessage.MessageArgs _page_msg_dalog = new NorvoZo.Views.PageMessage.MessageArgs((string)Core.AppData.GetStrings()[Core.EncodedResources.GetString(5141)], (string)Core.AppData.GetStrings()[Core.EncodedResources.GetString(5168)], new NorvoZo.Views.PageMessage.MessageButton[2] {new NorvoZo.Views.PageMessage.MessageButton((string)Core.AppData.GetStrings()[Core.EncodedResources.GetString(5203)], App.GetSound(App.SoundCue.ExitConfirm))
                                     , new NorvoZo.Views.PageMessage.MessageButton((string)Core.AppData.GetStrings()[Core.EncodedResources.GetString(5218)], App.GetSound(App.SoundCue.ExitCancel))}
-                                , MainWindow.BookmarkFlags.BackBookmark | MainWindow.BookmarkFlags.HelpBookmark, new Core.PageConfirmedCallback(this.ExitPage_Confirmed), App.GetSoundSource(App.SoundCue.ExitQuestion)
+                                , MainWindow.BookmarkFlags.BackBookmark | MainWindow.BookmarkFlags.HelpBookmark, new Core.PageConfirmedCallback(this.ExitPage_Confirmed), App.GetSound(App.SoundCue.ExitQuestion)
                                 , _activation_dialog);
                     this.NavigateTo(PageKind.Message, _page_msg_dalog, true, false);
                 }
@@ -436,7 +463,7 @@ namespace NorvoZo {
                     break;
                 case PageKind.FillInLetter:
                     Pg = new NorvoZo.Views.PageFillInLetter(((int)(extraParam)) 
-                                    == 0 ? Core.TaskMode.Standard : Core.TaskMode.Advanced);
+                                    == 0 ? Core.TaskMode.FirstLetter : Core.TaskMode.GivenLetter);
                     break;
                 case PageKind.FindWords:
                     Pg = new NorvoZo.Views.PageFindWords();
@@ -445,7 +472,7 @@ namespace NorvoZo {
                     Pg = new NorvoZo.Views.PageFindLetter(((int)(extraParam)));
                     break;
                 case PageKind.FillInLetterAlt:
-                    Pg = new NorvoZo.Views.PageFillInLetter(Core.TaskMode.Alternate);
+                    Pg = new NorvoZo.Views.PageFillInLetter(Core.TaskMode.WholeWord);
                     break;
                 case PageKind.SortLetters:
                     Pg = new NorvoZo.Views.PageSortLetters(((int)(extraParam)));
@@ -687,7 +714,7 @@ namespace NorvoZo {
             _progress.Value = _rating;
             NorvoZo.Views.PageExcerciseMenu.MenuArgs _opt = new NorvoZo.Views.PageExcerciseMenu.MenuArgs(_header, _viewbox, (string)Core.AppData.GetStrings()[Core.EncodedResources.GetString(5231)], new NorvoZo.Views.PageExcerciseMenu.MenuItem[2] { new NorvoZo.Views.PageExcerciseMenu.MenuItem((string)Core.AppData.GetStrings()[Core.EncodedResources.GetString(5262)], App.GetSound(App.SoundCue.RatingStart))
                                 , new NorvoZo.Views.PageExcerciseMenu.MenuItem((string)Core.AppData.GetStrings()[Core.EncodedResources.GetString(5293)], App.GetSound(App.SoundCue.MenuBack))}
-                            , closed, App.GetSoundSource(App.SoundCue.RatingTitle));
+                            , closed, App.GetSound(App.SoundCue.RatingTitle));
             ((MainWindow)(System.Windows.Application.Current.MainWindow)).NavigateTo(PageKind.ExerciseMenu, _opt, true, false);
         }
         
