@@ -84,7 +84,7 @@ namespace NorvoZo.Views {
 
 
             // Default buttons; UpdateWords adds or removes AdvContent per letter.
-            EnabledBookmarks = MainWindow.BookmarkFlags.Words | MainWindow.BookmarkFlags.Back | MainWindow.BookmarkFlags.Home;
+            EnabledBookmarks = MainWindow.BookmarkFlags.BackBookmark | MainWindow.BookmarkFlags.HelpBookmark | MainWindow.BookmarkFlags.ExitBookmark;
 
             // Create letter cards
             Controls.LetterCard card;
@@ -92,6 +92,7 @@ namespace NorvoZo.Views {
                 card = new Controls.LetterCard();
                 {
                     card.Letter = new LetterSlot(letter);
+                    card.AddHandler(Controls.LetterCard.ClickEvent, new RoutedEventHandler(this.LetterCard_Click));
                 }
                 Int32 index = this.letterPanel.Children.Add(card);
             }
@@ -114,12 +115,12 @@ namespace NorvoZo.Views {
 
         #region Methods - IPage
 
-        public void OnDeactivated() { }
-        public bool OnBookmarkChanged(MainWindow.BookmarkFlags tag) {
+        public void OnShown() { }
+        public bool IsEnableBookmark(MainWindow.BookmarkFlags tag) {
             switch (tag) {
-                case MainWindow.BookmarkFlags.AdvContent:
-                    // Blocks card clicks until AnimShowWords_Completed restores Common.
-                    this.State = PageState.WellcomeAnimationOnly;
+                case MainWindow.BookmarkFlags.InfoBookmark:
+                    // Blocks card clicks until AnimShowWords_Completed restores Running.
+                    this.State = PageState.Animating;
                     ++this.wordPage;
                     // Toggles between two pages only: (0+1)&1 = 1 and (1+1)&1 = 0.
                     this.wordPage = this.wordPage & 1;
@@ -142,10 +143,10 @@ namespace NorvoZo.Views {
 
         private void LetterCard_Click(object sender, RoutedEventArgs e) {
             // Clicks are ignored while a hide or show animation runs.
-            if (this.State != PageState.Common) return;
+            if (this.State != PageState.Running) return;
 
             Controls.LetterCard card = (Controls.LetterCard)sender;
-            Boolean soundStarted = AudioPlayer.PlaySound(card.Letter.Letter.SoundPath, AudioPlayer.PlaybackMode.Default);
+            Boolean soundStarted = AudioPlayer.Play(card.Letter.Letter.SoundPath, AudioPlayer.PlaybackMode.Default);
 
             // Clicking the selected letter only replays its sound.
             if (card.IsSelected)
@@ -155,19 +156,19 @@ namespace NorvoZo.Views {
             this.selectedCard = card;
             this.selectedCard.IsSelected = true;
 
-            this.State = PageState.WellcomeAnimationOnly;
+            this.State = PageState.Animating;
             // The whole wordsGrid fades out; the new letter's words are filled in by
             // AnimHideWords_Completed, so they never appear before the fade ends.
             this.animHideWords.Begin(this.wordsGrid);
         }
 
         private void WordCard_Click(object sender, RoutedEventArgs e) {
-            if (this.State != PageState.Common) return;
+            if (this.State != PageState.Running) return;
 
             Controls.WordCard card = (Controls.WordCard)sender;
 
-            card.Word.PlaySound(Word.WordKind.OnScreen, false, App.CommonAudioSyncPackage);
-            Boolean soundStarted = AudioPlayer.PlaySound(App.CommonAudioSyncPackage, AudioPlayer.PlaybackMode.Default);
+            card.Word.Pronounce(Word.WordKind.WithArticle, false, App.CommonAudioSyncPackage);
+            Boolean soundStarted = AudioPlayer.Play(App.CommonAudioSyncPackage, AudioPlayer.PlaybackMode.Default);
         }
 
         private void AnimHideWords_Completed(object sender, EventArgs e) {
@@ -186,7 +187,7 @@ namespace NorvoZo.Views {
         }
 
         private void AnimShowWords_Completed(object sender, EventArgs e) {
-            this.State = PageState.Common;
+            this.State = PageState.Running;
         }
 
         #endregion
@@ -227,12 +228,12 @@ namespace NorvoZo.Views {
             // The next-page button is offered only when the letter has more than six words; the
             // main window is refreshed only when the flag actually changed.
             if (words.Length > CARDS_PER_PAGE) {
-                if ((this.EnabledBookmarks & MainWindow.BookmarkFlags.AdvContent) != MainWindow.BookmarkFlags.AdvContent) {
-                    this.EnabledBookmarks |= MainWindow.BookmarkFlags.AdvContent;
+                if ((this.EnabledBookmarks & MainWindow.BookmarkFlags.InfoBookmark) != MainWindow.BookmarkFlags.InfoBookmark) {
+                    this.EnabledBookmarks |= MainWindow.BookmarkFlags.InfoBookmark;
                     bmkChanges = true;
                 }
-            } else if ((this.EnabledBookmarks & MainWindow.BookmarkFlags.AdvContent) == MainWindow.BookmarkFlags.AdvContent) {
-                this.EnabledBookmarks &= ~MainWindow.BookmarkFlags.AdvContent;
+            } else if ((this.EnabledBookmarks & MainWindow.BookmarkFlags.InfoBookmark) == MainWindow.BookmarkFlags.InfoBookmark) {
+                this.EnabledBookmarks &= ~MainWindow.BookmarkFlags.InfoBookmark;
                 bmkChanges = true;
             }
 

@@ -16,10 +16,10 @@ namespace NorvoZo.Views {
 		internal PageCrossword(int layoutID) {
 			InitializeComponent();
 
-			EnabledBookmarks=MainWindow.BookmarkFlags.Home |
-			                 MainWindow.BookmarkFlags.Back |
-			                 MainWindow.BookmarkFlags.Menu |
-			                 MainWindow.BookmarkFlags.Repetition;
+			EnabledBookmarks=MainWindow.BookmarkFlags.BackBookmark |
+			                 MainWindow.BookmarkFlags.HelpBookmark |
+			                 MainWindow.BookmarkFlags.ExitBookmark |
+			                 MainWindow.BookmarkFlags.SettingsBookmark;
 
 			_LayoutID=layoutID;
 
@@ -34,8 +34,8 @@ namespace NorvoZo.Views {
 			for(int i=0; i<_Layouts[layoutID].CardCount; ++i)
 				CardGrid.Children.Add(new MemoryCard());
 
-			_TimeLabel.Append((String)Application.Current.FindResource(EncodedResources.cb(384))+
-			                  EncodedResources.cb(628));
+			_TimeLabel.Append((String)Application.Current.FindResource(EncodedResources.GetString(384))+
+			                  EncodedResources.GetString(628));
 			// Length of the fixed prefix. UpdateTimer cuts the builder back to this length before
 			// appending the time.
 			_TimeLabelFixed=_TimeLabel.Length;
@@ -65,34 +65,34 @@ namespace NorvoZo.Views {
 			get { return App.HelpContext.Crossword; }
 		}
 
-		public void PlayIntroOnce() {
+		public void OnShown() {
 			if(_PlayIntro) {
 				_PlayIntro=false;
-				AudioPlayer.__nca358758f6d27e6cf4527293(App.M(App.SoundCue.CrosswordIntro), AudioPlayer.PlaybackMode.Normal);
+				AudioPlayer.Play(App.GetSound(App.SoundCue.CrosswordIntro), AudioPlayer.PlaybackMode.Default);
 			}
 		}
 
-		public bool IsBookmarkAllowed(MainWindow.BookmarkFlags aValue) {
+		public bool IsEnableBookmark(MainWindow.BookmarkFlags aValue) {
 			return true;
 		}
 
-		public void OnTick(Object aValue) {
-			DelayScheduler.HH(_TimerID);
+		public void SetTaskEnabled(Object aValue) {
+			DelayScheduler.Cancel(_TimerID);
 
 			UserProfile profile=(UserProfile)AppState.Users.CurUser.Profile;
 
-			int bestPlayTime=profile.dv(_LayoutID);
+			int bestPlayTime=profile.GetDotsConnectBestTime(_LayoutID);
 			int playTime=GetPlayTime();
 
 			// A stored 0 counts as no record yet, so the first finished game is always written.
 			// After that only a shorter time is written.
 			if(bestPlayTime==0 || bestPlayTime>playTime)
-				profile.dw(_LayoutID, playTime);
+				profile.SetDotsConnectBestTime(_LayoutID, playTime);
 
-			DelayScheduler.GH(this, TimeSpan.FromSeconds(1), 1);
+			DelayScheduler.Schedule(this, TimeSpan.FromSeconds(1), 1);
 		}
 		
-		public bool ShowTimeResult(object aValue) {
+		public bool HandleStep(object aValue) {
 			// A value of 0 only refreshes the time label. Any other value shows the final time
 			// with the result menu.
 			if((int)aValue==0) {
@@ -106,22 +106,22 @@ namespace NorvoZo.Views {
 
 			TextBlock time=new TextBlock {
 				                                  Style=(Style)Application.Current.
-					                                               FindResource(EncodedResources.cb(363)),
+					                                               FindResource(EncodedResources.GetString(363)),
 				                                  VerticalAlignment=VerticalAlignment.Center,
 				                                  HorizontalAlignment=HorizontalAlignment.Center
 			                                  };
-			time.Text=(string)app.FindResource(EncodedResources.cb(384));
+			time.Text=(string)app.FindResource(EncodedResources.GetString(384));
 
 			// Under an hour the time splits into minutes and seconds, so 125 gives 2 and 5. From
 			// an hour on, 3725 gives 1, 2 and 5.
 			if(playTime<3600) //секунды
-				time.Text+=String.Format(EncodedResources.cb(409), playTime/60, playTime%60);
+				time.Text+=String.Format(EncodedResources.GetString(409), playTime/60, playTime%60);
 			else //часы, минуты, секунды
-				time.Text+=String.Format(EncodedResources.cb(438), playTime/3600, playTime%3600/60, 
+				time.Text+=String.Format(EncodedResources.GetString(438), playTime/3600, playTime%3600/60, 
 				                       playTime%3600%60);
 
 			((MainWindow)Application.Current.MainWindow)
-				.ShowExerciseMenu((string)app.FindResource(EncodedResources.cb(475)), time, App.M(App.SoundCue.Success),
+				.ShowExerciseMenu((string)app.FindResource(EncodedResources.GetString(475)), time, App.GetSound(App.SoundCue.Success),
 				           new PageConfirmedCallback(ResultPage_PageConfirmed));
 
 			return false;
@@ -143,17 +143,17 @@ namespace NorvoZo.Views {
 			// playing it again.
 			if(aArgs.WordID>=0) {
 				((MemoryCard)CardGrid.Children[aArgs.WordID]).IsTurned=false;
-				CrosswordBoard.Words[aArgs.WordID].Word.fa(Word.WordKind.WordOnly, false, App.CommonAudioSyncPackage);
+				CrosswordBoard.Words[aArgs.WordID].Word.Pronounce(Word.WordKind.Plain, false, App.CommonAudioSyncPackage);
 
-				App.CommonAudioSyncPackage.__nca358758f6d27e6cf4527293(App.M(App.SoundCue.Match), true);
+				App.CommonAudioSyncPackage.AddSound(App.GetSound(App.SoundCue.Match), true);
 				// Only the match that completes the board passes this page as the handler. Earlier
 				// matches pass null.
 				IActionHandler handler=CrosswordBoard.FoundWordsCount==CrosswordBoard.Words.Count ? this : null;
-				AudioPlayer.__nca358758f6d27e6cf4527293(
-					App.CommonAudioSyncPackage, AudioPlayer.PlaybackMode.Normal, handler, null);
+				AudioPlayer.Play(
+					App.CommonAudioSyncPackage, AudioPlayer.PlaybackMode.Default, handler, null);
 			}
-			else AudioPlayer.__nca358758f6d27e6cf4527293(
-				 App.M(App.SoundCue.Mismatch), AudioPlayer.PlaybackMode.Normal);
+			else AudioPlayer.Play(
+				 App.GetSound(App.SoundCue.Mismatch), AudioPlayer.PlaybackMode.Default);
 		}
 
 		//событие нажатия карточки слова
@@ -162,8 +162,8 @@ namespace NorvoZo.Views {
 
 			if(card.IsTurned) {
 				((Word)card.CardContent)
-					.fa(Word.WordKind.WordOnly, false, App.CommonAudioSyncPackage);
-				AudioPlayer.__nca358758f6d27e6cf4527293(App.CommonAudioSyncPackage, AudioPlayer.PlaybackMode.Normal);
+					.Pronounce(Word.WordKind.Plain, false, App.CommonAudioSyncPackage);
+				AudioPlayer.Play(App.CommonAudioSyncPackage, AudioPlayer.PlaybackMode.Default);
 			}
 		}
 
@@ -176,7 +176,7 @@ namespace NorvoZo.Views {
 			// Only the time after the prefix is replaced. Minutes do not wrap at an hour, so 3725
 			// seconds shows 62 and 5.
 			_TimeLabel.Length=_TimeLabelFixed;
-			_TimeLabel.AppendFormat(EncodedResources.cb(504), playTime/60, playTime%60);
+			_TimeLabel.AppendFormat(EncodedResources.GetString(504), playTime/60, playTime%60);
 
 			TimeLabel.Content=_TimeLabel.ToString();
 		}
@@ -212,7 +212,7 @@ namespace NorvoZo.Views {
 
 			UpdateTimer();
 
-			_TimerID=DelayScheduler.GH(this, TimeSpan.FromSeconds(1), 0);
+			_TimerID=DelayScheduler.Schedule(this, TimeSpan.FromSeconds(1), 0);
 		}
 
 		//когда пользователь подтвердил результат игры

@@ -63,7 +63,7 @@ namespace NorvoZo.Views {
             this.CmdHidePage = (Storyboard)this.FindResource("CmdHidePage");
             this.CmdShowPage = (Storyboard)this.FindResource("CmdShowPage");
 
-            this.EnabledBookmarks = MainWindow.BookmarkFlags.First | MainWindow.BookmarkFlags.Fourth | MainWindow.BookmarkFlags.Fifth;
+            this.EnabledBookmarks = MainWindow.BookmarkFlags.BackBookmark | MainWindow.BookmarkFlags.HelpBookmark | MainWindow.BookmarkFlags.ExitBookmark;
             PrepareGame();
 
         }
@@ -73,36 +73,36 @@ namespace NorvoZo.Views {
         #region IPage Members
 
 
-        public void OnActivated() {
+        public void OnShown() {
             // True only before any task on the screen is active.
             if (curTask < 0) // Если показывается впервые
-                AudioPlayer.Play(App.GetCue(App.SoundCue.FindLetter), AudioPlayer.PlaybackMode.Normal, this, 0);
+                AudioPlayer.Play(App.GetSound(App.SoundCue.FindLetter), AudioPlayer.PlaybackMode.Default, this, 0);
         }
 
 
-        public bool CanEnterPage(MainWindow.BookmarkFlags aBM) => true;
+        public bool IsEnableBookmark(MainWindow.BookmarkFlags aBM) => true;
 
         #endregion
 
 
         #region IActionHandler Members
 
-        public bool HandleAction(object aData) {
+        public bool HandleStep(object aData) {
             if ((int)aData == 0)
                 AdvanceTask();
             else if ((int)aData == 1) {
                 // Tasks run in order, so lst[nCompleted] is the current task.
                 WordLetterPair cur = lst[nCompleted];
-                App.CommonAudioSyncPackage.Play(cur.Letter.get_SoundPath(), false);
-                App.CommonAudioSyncPackage.Play(App.GetCuePath(App.SoundCue.LetterInWord), true);
-                cur.Word.Play(Word.WordKind.Primary, true, App.CommonAudioSyncPackage);
-                AudioPlayer.Play(App.CommonAudioSyncPackage, AudioPlayer.PlaybackMode.Normal, this, 1);
+                App.CommonAudioSyncPackage.AddSound(cur.Letter.SoundPath, false);
+                App.CommonAudioSyncPackage.AddSound(App.GetSound(App.SoundCue.LetterInWord), true);
+                cur.Word.Pronounce(Word.WordKind.Plain, true, App.CommonAudioSyncPackage);
+                AudioPlayer.Play(App.CommonAudioSyncPackage, AudioPlayer.PlaybackMode.Default, this, 1);
             }
             return false;
         }
 
 
-        public void OnTimer(object aArgs) {
+        public void SetTaskEnabled(object aArgs) {
             if ((int)aArgs == 0)
                 AdvanceTask();
             else {
@@ -123,8 +123,8 @@ namespace NorvoZo.Views {
             valuableMistakes = 0;
             nCompleted = 0;
 
-            // Letters are drawn with BuildMode.All, not BuildMode.Enabled as in the memory game.
-            List<Letter> letters = ContentState.CreateRandomAlphabet(CMaxTasks, null, ContentState.BuildMode.All);
+            // Letters are drawn with BuildMode.Random, not BuildMode.Enabled as in the memory game.
+            List<Letter> letters = ContentState.GetRandomLetters(CMaxTasks, null, ContentState.BuildMode.Random);
 
             int[] lOnStartCount = new int[letters.Count], lOnContainCount = new int[letters.Count];
             int lWordsCnt = 0;
@@ -205,7 +205,7 @@ namespace NorvoZo.Views {
                 // Past the fourth container, pause input and play the hide animation.
                 // AnimHidePage_Completed fills the next screen and AnimShowPage_Completed resumes.
                 if (++curTask == NRows) { // hide it
-                    State = PageState.NotActive;
+                    State = PageState.Animating;
                     ChildTasks(3).IsTaskActive = false;
                     curTask = -1;
                     CmdHidePage.Begin();
@@ -244,7 +244,7 @@ namespace NorvoZo.Views {
             if (lMistakes <= 2)
                 valuableMistakes += lMistakes == 0 ? 1 : (1.0f / (lMistakes * 2));
 
-            ((TaskContainer)lTask.Tag).SetState(lMistakes == 0 ? TaskContainer.TaskOutcome.Perfect : (lTask.MistakesCnt <= 2 ? TaskContainer.TaskOutcome.Good : TaskContainer.TaskOutcome.Poor));
+            ((TaskContainer)lTask.Tag).SetResult(lMistakes == 0 ? TaskContainer.TaskOutcome.Perfect : (lTask.MistakesCnt <= 2 ? TaskContainer.TaskOutcome.Good : TaskContainer.TaskOutcome.Poor));
             nCompleted++;
             uint res = DelayScheduler.Schedule(this,
                 new TimeSpan(0, 0, 1),
@@ -259,7 +259,7 @@ namespace NorvoZo.Views {
 
 
         private void AnimShowPage_Completed(object sender, EventArgs e) {
-            State = PageState.Active;
+            State = PageState.Running;
             AdvanceTask();
         }
 

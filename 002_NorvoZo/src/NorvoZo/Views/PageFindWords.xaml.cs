@@ -66,7 +66,7 @@ namespace NorvoZo.Views
 
 			AnimShowSmiley = (Storyboard)this.FindResource(EncodedResources.GetString(799));
 
-			EnabledBookmarks = MainWindow.BookmarkFlags.Home | MainWindow.BookmarkFlags.Settings | MainWindow.BookmarkFlags.Results;
+			EnabledBookmarks = MainWindow.BookmarkFlags.BackBookmark | MainWindow.BookmarkFlags.HelpBookmark | MainWindow.BookmarkFlags.ExitBookmark;
 
 			CreateTaskSequence();
 		}
@@ -77,7 +77,7 @@ namespace NorvoZo.Views
 		public bool AccessValidLicenseOnly { get { return (true); } }
 		public App.HelpContext HelpContextID { get { return (App.HelpContext.CFindWords); } }
 
-		public void OnEnter()
+		public void OnShown()
 		{
 			// -1 marks a fresh sequence whose first word has not been voiced, so the sound plays
 			// only on the first entry.
@@ -87,24 +87,24 @@ namespace NorvoZo.Views
 			}
 		}
 
-		public bool CanEnable(MainWindow.BookmarkFlags aFlag) { return (true); }
+		public bool IsEnableBookmark(MainWindow.BookmarkFlags aFlag) { return (true); }
 		#endregion
 
 		#region === IDelayedPage and IActionHandler members ===
-		public bool TryAdvance(object aSender)
+		public bool HandleStep(object aSender)
 		{
 			// The rating is FStars*100 divided by the letter count, truncated. For example, 8
 			// letters with 6 flawless and 2 one-error answers give 7 stars, so the rating is 87.
 			if (++FCountIndex == FWords.Count) {
 				((MainWindow)Application.Current.MainWindow).ShowRatingExercise((string)Application.Current.FindResource(EncodedResources.GetString(5876)), (int)((FStars * 100) / FWords.Count), new PageConfirmedCallback(this.ResultPage_PageConfirmed));
 			} else {
-				this.State = PageState.Busy;
+				this.State = PageState.Animating;
 				AnimHideLetter.Begin();
 			}
 
 			return (false);
 		}
-		public void ShowFoundCard(object aSender)
+		public void SetTaskEnabled(object aSender)
 		{
 			// Acts only for 0, the value WordCard_Click passes with a right pick.
 			if ((int)aSender == 0) {
@@ -140,9 +140,9 @@ namespace NorvoZo.Views
 		{
 			FStars = 0;
 			// Must be 0 here because NewCardSet indexes FWords with it. It is set to -1 afterwards
-			// for OnEnter.
+			// for OnShown.
 			FCountIndex = 0;
-			FWords = ContentState.SelectLettersRandomly(PageItemsCount, null, ContentState.BuildMode.All);
+			FWords = ContentState.GetRandomLetters(PageItemsCount, null, ContentState.BuildMode.Random);
 
 			this.NewCardSet(false);
 			FCountIndex = -1;
@@ -157,7 +157,7 @@ namespace NorvoZo.Views
 			FRepeatIfError4PlacedWord = 0;
 
 			this.questionLabel.Content = String.Format(EncodedResources.GetString(5930), FCountIndex + 1);
-			this.statsLabel.Content = String.Format(EncodedResources.GetString(631), lCurWord.GetLetter(true, 0), lCurWord.GetLetter(false, 0));
+			this.statsLabel.Content = String.Format(EncodedResources.GetString(631), lCurWord.GetText(true, 0), lCurWord.GetText(false, 0));
 
 			// Collapses only the slots used for the previous letter.
 			for (lPos = 0; lPos < this.FFoundWordesCount; lPos++) this.foundCardsPanel.Children[lPos].Visibility = Visibility.Collapsed;
@@ -171,7 +171,7 @@ namespace NorvoZo.Views
 
 			// The rest of the cards come from this list so the total is six, for example 3 right
 			// words plus 3 selected.
-			List<Word> lWordList = ContentState.SelectWordsRandomly(PageResultBank - lOfferedLettersWithoutRightAnswerCount, lCurWord, ContentState.BuildMode.OnlyExamples);
+			List<Word> lWordList = ContentState.SelectWordsRandomly(PageResultBank - lOfferedLettersWithoutRightAnswerCount, lCurWord, ContentState.BuildMode.Related);
 			List<Word> lOtherOptions = new List<Word>(lCurWord.WordsStartWith);
 			while (this.FRightWordsWereOffered != lOfferedLettersWithoutRightAnswerCount) {
 				lPos = RandomSource.Rnd.Next(lOtherOptions.Count);
@@ -195,17 +195,17 @@ namespace NorvoZo.Views
 
 		private void PlayWordSound()
 		{
-			App.CommonAudioSyncPackage.AddAudio(App.M(App.SoundCue.WordDefinition), false);
-			App.CommonAudioSyncPackage.AddAudio(FWords[FCountIndex].SoundPath, true);
+			App.CommonAudioSyncPackage.AddSound(App.GetSound(App.SoundCue.WordDefinition), false);
+			App.CommonAudioSyncPackage.AddSound(FWords[FCountIndex].SoundPath, true);
 
-			AudioPlayer.RunAsync(App.CommonAudioSyncPackage, AudioPlayer.PlaybackMode.Default);
+			AudioPlayer.Play(App.CommonAudioSyncPackage, AudioPlayer.PlaybackMode.Default);
 		}
 
 		#region === Events ===
 		private void WordCard_Click(object sender, RoutedEventArgs e)
 		{
 			// Ignores clicks during transitions and while a right pick is still animating.
-			if (this.State != PageState.Wait || !LockClick) {
+			if (this.State != PageState.Running || !LockClick) {
 				return;
 			}
 
@@ -222,12 +222,12 @@ namespace NorvoZo.Views
 				this.FRepeatIfError4PlacedWord++;
 			}
 
-			((UserProfile)AppState.Users.CurUser.Profile).ExcercisesResults[2].NewResult(lMatched);
+			((UserProfile)AppState.Users.CurUser.Profile).ExcercisesResults[2].AddResult(lMatched);
 
-			lWord.PlaySound(Word.WordKind.Selected, false, App.CommonAudioSyncPackage);
-			App.CommonAudioSyncPackage.AddAudio(App.M(lMatched ? App.SoundCue.RightPlaced : App.SoundCue.WrongPlaced), true);
+			lWord.Pronounce(Word.WordKind.WithArticle, false, App.CommonAudioSyncPackage);
+			App.CommonAudioSyncPackage.AddSound(App.GetSound(lMatched ? App.SoundCue.RightPlaced : App.SoundCue.WrongPlaced), true);
 
-			AudioPlayer.RunAsync(App.CommonAudioSyncPackage, AudioPlayer.PlaybackMode.Default, lMatched ? this : null, 0);
+			AudioPlayer.Play(App.CommonAudioSyncPackage, AudioPlayer.PlaybackMode.Default, lMatched ? this : null, 0);
 			if (lMatched) {
 				LockClick = false;
 			}
@@ -235,13 +235,13 @@ namespace NorvoZo.Views
 
 		private void FoundWordCard_Click(object sender, RoutedEventArgs e)
 		{
-			if (this.State != PageState.Wait || !LockClick) {
+			if (this.State != PageState.Running || !LockClick) {
 				return;
 			}
 
 			WordCard lPressedCard = (WordCard)sender;
-			lPressedCard.Word.PlaySound(Word.WordKind.Selected, false, App.CommonAudioSyncPackage);
-			AudioPlayer.RunAsync(App.CommonAudioSyncPackage, AudioPlayer.PlaybackMode.Default);
+			lPressedCard.Word.Pronounce(Word.WordKind.WithArticle, false, App.CommonAudioSyncPackage);
+			AudioPlayer.Play(App.CommonAudioSyncPackage, AudioPlayer.PlaybackMode.Default);
 		}
 
 		private void AnimHideLetter_Completed(object sender, EventArgs e)
@@ -257,7 +257,7 @@ namespace NorvoZo.Views
 		private void AnimShowLetter_Completed(object sender, EventArgs e)
 		{
 			this.letterPanel.Opacity = this.answerGrid.Opacity = 1;
-			this.State = PageState.Wait;
+			this.State = PageState.Running;
 			LockClick = true;
 		}
 
@@ -275,7 +275,7 @@ namespace NorvoZo.Views
 				if (this.FFoundWordesCount == this.FRightWordsWereOffered) {
 					// Once all right words are found, the page advances after one second.
 					// Otherwise clicks reopen for the next pick.
-					DelayScheduler.StartTimer(this, new TimeSpan(0, 0, 1), 0);
+					DelayScheduler.Schedule(this, new TimeSpan(0, 0, 1), 0);
 				} else {
 					LockClick = true;
 				}

@@ -23,6 +23,7 @@ namespace NorvoZo.Views
 		private ActivationStep FCurentPageType;
 		private String MyLastClipboard = null;
 		private Storyboard AnimHideCurrentPage, AnimShowCurrentPage;
+		private ActivationEvent FLastActivationEvent;
 
 	#endregion
 
@@ -32,7 +33,7 @@ namespace NorvoZo.Views
 			App lApp = ((App)Application.Current);
 			Uri lURI = new Uri((string)lApp.FindResource(EncodedResources.GetString(5028)));
 
-			EnabledBookmarks = MainWindow.BookmarkFlags.Home | MainWindow.BookmarkFlags.Settings | MainWindow.BookmarkFlags.Results;
+			EnabledBookmarks = MainWindow.BookmarkFlags.BackBookmark | MainWindow.BookmarkFlags.HelpBookmark | MainWindow.BookmarkFlags.ExitBookmark;
 
 			AnimHideCurrentPage = (Storyboard)this.FindResource(EncodedResources.GetString(4082));
 			AnimShowCurrentPage = (Storyboard)this.FindResource(EncodedResources.GetString(4101));
@@ -77,8 +78,8 @@ namespace NorvoZo.Views
 		/// </summary>
 		public bool AccessValidLicenseOnly { get { return (false); } }
 		public App.HelpContext HelpContextID { get { return (App.HelpContext.CParentControl); } }
-		public void OnEnter() { }
-		public bool CanEnable(MainWindow.BookmarkFlags aFlag) { return (true); }
+		public void OnShown() { }
+		public bool IsEnableBookmark(MainWindow.BookmarkFlags aFlag) { return (true); }
 		#endregion
 
 		private void UserControl_Loaded(object sender, RoutedEventArgs e) { ((MainWindow)Application.Current.MainWindow).ActivatePage(this); }
@@ -86,7 +87,7 @@ namespace NorvoZo.Views
 	#region === Events ===
 		private void Help_RequestNavigate(object sender, System.Windows.Navigation.RequestNavigateEventArgs e)
 		{
-			App.ShowHelpTopic(0, App.HelpFileName, (uint)App.HelpContext.CParentControl);
+			HelpViewer.Show(0, App.HelpFileName, (uint)App.HelpContext.CParentControl);
 		}
 
 		private void Hyperlink_RequestNavigate(object sender, System.Windows.Navigation.RequestNavigateEventArgs e)
@@ -136,9 +137,9 @@ namespace NorvoZo.Views
 			}
 
 			this.FCurentPageType = aPageType;
-			// The page stays Busy until the new panel is fully shown, when AnimShow_Completed sets
-			// Wait.
-			this.State = PageState.Busy;
+			// The page stays Animating until the new panel is fully shown, when AnimShow_Completed sets
+			// Running.
+			this.State = PageState.Animating;
 			this.AnimHideCurrentPage.Begin(this.CurentPage);
 		}
 
@@ -190,7 +191,7 @@ namespace NorvoZo.Views
 		private void AnimShow_Completed(object sender, EventArgs e)
 		{
 			this.AnimatedPage.Opacity = 1;
-			this.State = PageState.Wait;
+			this.State = PageState.Running;
 
 			// The key is checked only after the clipboard panel is fully shown.
 			if (FCurentPageType == ActivationStep.Clipboard) {
@@ -199,7 +200,7 @@ namespace NorvoZo.Views
 					// The key and activation code are stored only on success.
 					AppData.Profile.SetActivationKey(this.MyLastClipboard);
 					AppData.Profile.SetFullVerActivationCode(this.FLastActivationEvent.ActivationCode);
-					this.State = PageState.Wait;
+					this.State = PageState.Running;
 					((MainWindow)Application.Current.MainWindow).ReturnToRoot();
 				} else {
 					// A stolen product gets message 2 and every other failure gets message 3.

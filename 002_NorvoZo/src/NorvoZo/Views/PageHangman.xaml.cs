@@ -19,10 +19,10 @@ namespace NorvoZo.Views {
 		public PageHangman() {
 			InitializeComponent();
 
-			EnabledBookmarks=MainWindow.BookmarkFlags.Home |
-			                 MainWindow.BookmarkFlags.Back |
-			                 MainWindow.BookmarkFlags.Menu |
-			                 MainWindow.BookmarkFlags.Repetition;
+			EnabledBookmarks=MainWindow.BookmarkFlags.BackBookmark |
+			                 MainWindow.BookmarkFlags.HelpBookmark |
+			                 MainWindow.BookmarkFlags.ExitBookmark |
+			                 MainWindow.BookmarkFlags.SettingsBookmark;
 
 			// One card per letter in ContentState.Letters, built once. Each new word only clears
 			// their selection.
@@ -33,17 +33,17 @@ namespace NorvoZo.Views {
 				LetterGrid.Children.Add(letterCard);
 			}
 
-			_ScoreLabel.Append((string)Application.Current.FindResource(EncodedResources.cb(689)));
+			_ScoreLabel.Append((string)Application.Current.FindResource(EncodedResources.GetString(689)));
 			_ScoreLabel.Append(' ');
 			// Length of the prefix and its space. UpdateChanges cuts the builder back to this
 			// length before appending a number.
 			_ScoreLabelFixed=_ScoreLabel.Length;
 
-			_TriesLabel.Append((string)Application.Current.FindResource(EncodedResources.cb(1012)));
+			_TriesLabel.Append((string)Application.Current.FindResource(EncodedResources.GetString(1012)));
 			_TriesLabel.Append(' ');
 			_TriesLabelFixed=_TriesLabel.Length;
 
-			_ClueLabel.Append((string)Application.Current.FindResource(EncodedResources.cb(1051)));
+			_ClueLabel.Append((string)Application.Current.FindResource(EncodedResources.GetString(1051)));
 			_ClueLabel.Append(' ');
 			_ClueLabelFixed=_ClueLabel.Length;
 
@@ -80,40 +80,40 @@ namespace NorvoZo.Views {
 			get { return App.HelpContext.Hangman; }
 		}
 
-		public void PlayIntroOnce() {
+		public void OnShown() {
 			if(_PlayIntro) {
 				_PlayIntro=false;
 
-				AudioPlayer.__nca358758f6d27e6cf4527293(App.M(App.SoundCue.HangmanIntro), AudioPlayer.PlaybackMode.Normal);
+				AudioPlayer.Play(App.GetSound(App.SoundCue.HangmanIntro), AudioPlayer.PlaybackMode.Default);
 			}
 		}
 
-		public bool IsBookmarkAllowed(MainWindow.BookmarkFlags aValue) {
+		public bool IsEnableBookmark(MainWindow.BookmarkFlags aValue) {
 			return true;
 		}
 
-		public bool ShowResult(object aValue) {
+		public bool HandleStep(object aValue) {
 			UserProfile profile=(UserProfile)AppState.Users.CurUser.Profile;
 
 			// Only a score above the value from dt is passed to du. Ties and lower scores are not
 			// written.
-			if(profile.dt()<_Coins)
-				profile.du(_Coins);
+			if(profile.GetBestScore()<_Coins)
+				profile.SetBestScore(_Coins);
 
 			App app=(App)Application.Current;
 
 			StackPanel results=new StackPanel();
 			
-			Style style=(Style)Application.Current.FindResource(EncodedResources.cb(363));
+			Style style=(Style)Application.Current.FindResource(EncodedResources.GetString(363));
 
 			// _Word_Done counts solved words only. A lost word is never added.
 			TextBlock t1=new TextBlock();
-				t1.Text=String.Format(EncodedResources.cb(631),
-				                                             (string)app.FindResource(EncodedResources.cb(646)), _Word_Done);
+				t1.Text=String.Format(EncodedResources.GetString(631),
+				                                             (string)app.FindResource(EncodedResources.GetString(646)), _Word_Done);
 				t1.Style=style; t1.HorizontalAlignment=HorizontalAlignment.Center;
 
 			TextBlock t2=new TextBlock();
-				t2.Text=String.Format(EncodedResources.cb(631), (string)app.FindResource(EncodedResources.cb(689)), _Coins);
+				t2.Text=String.Format(EncodedResources.GetString(631), (string)app.FindResource(EncodedResources.GetString(689)), _Coins);
 				t2.Style=style; t2.HorizontalAlignment=HorizontalAlignment.Center;
 
 			results.Children.Add(t1);
@@ -122,13 +122,13 @@ namespace NorvoZo.Views {
 			results.HorizontalAlignment=HorizontalAlignment.Center;
 
 			((MainWindow)Application.Current.MainWindow)
-				.ShowExerciseMenu((string)app.FindResource(EncodedResources.cb(716)), results, null,
+				.ShowExerciseMenu((string)app.FindResource(EncodedResources.GetString(716)), results, null,
 				            new PageConfirmedCallback(ResultPage_PageConfirmed));
 			
 			return false;
 		}
 
-		public void OnTick(object aValue) {
+		public void SetTaskEnabled(object aValue) {
 			// A value of 0 means the word is still open, so input is re-enabled. Nonzero means the
 			// word was solved or lost.
 			if((int)aValue==0) {
@@ -138,10 +138,10 @@ namespace NorvoZo.Views {
 			// Once all WordsCount words are solved or every stroke is shown, no next word is
 			// started. A delayed call with value 0 is scheduled instead.
 			if(_Word_Done==WordsCount || _Hangman==StrokeCanvas.Children.Count) {
-				DelayScheduler.GH(this, new TimeSpan(0, 0, 1), 0); return;
+				DelayScheduler.Schedule(this, new TimeSpan(0, 0, 1), 0); return;
 			}
 
-			((Storyboard)FindResource(EncodedResources.cb(745))).Begin();
+			((Storyboard)FindResource(EncodedResources.GetString(745))).Begin();
 		}
 
 		#endregion
@@ -157,7 +157,7 @@ namespace NorvoZo.Views {
 		private void InitGame() {
 			SmileyShape.Opacity=0.0;
 
-			_Words=ContentState.fq(WordsCount, null, ContentState.BuildMode.Random);
+			_Words=ContentState.SelectWordsRandomly(WordsCount, null, ContentState.BuildMode.Random);
 			_ClueCount=StartClues;
 			_Word_Done=0;
 			_Coins=0;
@@ -294,11 +294,11 @@ namespace NorvoZo.Views {
 
 				UpdateChanges(UpdateScore | UpdateClues);
 
-				SmileyShape.Fill=(DrawingBrush)Application.Current.FindResource(EncodedResources.cb(772));
-				((Storyboard)FindResource(EncodedResources.cb(799))).Begin();
+				SmileyShape.Fill=(DrawingBrush)Application.Current.FindResource(EncodedResources.GetString(772));
+				((Storyboard)FindResource(EncodedResources.GetString(799))).Begin();
 
-				_Words[_Word_Done].fa(Word.WordKind.WordOnly, true, App.CommonAudioSyncPackage);
-				App.CommonAudioSyncPackage.__nca358758f6d27e6cf4527293(App.M(App.SoundCue.Success), true);
+				_Words[_Word_Done].Pronounce(Word.WordKind.Plain, true, App.CommonAudioSyncPackage);
+				App.CommonAudioSyncPackage.AddSound(App.GetSound(App.SoundCue.Success), true);
 
 				// Incremented last, since _Words[_Word_Done] above must still refer to the solved
 				// word.
@@ -309,8 +309,8 @@ namespace NorvoZo.Views {
         //событие выбора буквы
         private void LetterCard_Click(object sender, RoutedEventArgs e) {
 			// _AbleCheckWord blocks input while a guess's sound or the word change runs. It is
-			// cleared here and set again by OnTick(0), AnimShowWord_Completed or a new game.
-			if(!_AbleCheckWord || State!=PageState.PlayExercise)
+			// cleared here and set again by SetTaskEnabled(0), AnimShowWord_Completed or a new game.
+			if(!_AbleCheckWord || State!=PageState.Running)
                 return;
 
             LetterCard card=(LetterCard)e.Source;
@@ -334,8 +334,8 @@ namespace NorvoZo.Views {
                     ++letterCount;
                 }
 
-			App.CommonAudioSyncPackage.__nca358758f6d27e6cf4527293(letter.SoundPath, false);
-			App.CommonAudioSyncPackage.__nca358758f6d27e6cf4527293(App.M(letterCount!=0 ? App.SoundCue.Match : App.SoundCue.Mismatch), true);
+			App.CommonAudioSyncPackage.AddSound(letter.SoundPath, false);
+			App.CommonAudioSyncPackage.AddSound(App.GetSound(letterCount!=0 ? App.SoundCue.Match : App.SoundCue.Mismatch), true);
 
             card.IsSelected=true;
 
@@ -351,18 +351,18 @@ namespace NorvoZo.Views {
                 Path path=(Path)StrokeCanvas.Children[_Hangman];
 
                 path.Visibility=Visibility.Visible;
-                ((Storyboard)FindResource(EncodedResources.cb(830))).Begin(path);
+                ((Storyboard)FindResource(EncodedResources.GetString(830))).Begin(path);
 
                 // The last stroke loses the word. The remaining boxes are revealed and set
                 // IsActive, which sets them apart from guessed letters.
                 if(++_Hangman==StrokeCanvas.Children.Count) {
-					App.CommonAudioSyncPackage.__nca358758f6d27e6cf4527293(App.M(App.SoundCue.Failure), true);
-					App.CommonAudioSyncPackage.__nca358758f6d27e6cf4527293(App.M(App.SoundCue.HangmanLost), true);
+					App.CommonAudioSyncPackage.AddSound(App.GetSound(App.SoundCue.Failure), true);
+					App.CommonAudioSyncPackage.AddSound(App.GetSound(App.SoundCue.HangmanLost), true);
 
-					_Words[_Word_Done].fa(Word.WordKind.WordOnly, true, App.CommonAudioSyncPackage);
+					_Words[_Word_Done].Pronounce(Word.WordKind.Plain, true, App.CommonAudioSyncPackage);
 
-                    SmileyShape.Fill=(DrawingBrush)Application.Current.FindResource(EncodedResources.cb(865));
-                    ((Storyboard)FindResource(EncodedResources.cb(799))).Begin();
+                    SmileyShape.Fill=(DrawingBrush)Application.Current.FindResource(EncodedResources.GetString(865));
+                    ((Storyboard)FindResource(EncodedResources.GetString(799))).Begin();
 
                     foreach(LetterBox letterBox in WordPanel.Children) {
                         if(letterBox.IsLetterHidden) {
@@ -375,12 +375,12 @@ namespace NorvoZo.Views {
                 UpdateChanges(UpdateTries);
             }
 
-			// 1 is passed whenever the word ended either way, so OnTick moves on instead of
+			// 1 is passed whenever the word ended either way, so SetTaskEnabled moves on instead of
 			// re-enabling input.
 			bool wordFinished=letterCount!=0 ? _LettersLeft==0 : _Hangman==StrokeCanvas.Children.Count;
 
-			AudioPlayer.__nca358758f6d27e6cf4527293(
-				App.CommonAudioSyncPackage, AudioPlayer.PlaybackMode.Normal, this, wordFinished ? 1 : 0);
+			AudioPlayer.Play(
+				App.CommonAudioSyncPackage, AudioPlayer.PlaybackMode.Default, this, wordFinished ? 1 : 0);
         }
 
         private void AnimShowSmiley_Completed(object sender, EventArgs e) {
@@ -393,7 +393,7 @@ namespace NorvoZo.Views {
             SmileyShape.Opacity=0.0;
             InitWord();
 
-            ((Storyboard)FindResource(EncodedResources.cb(892))).Begin();
+            ((Storyboard)FindResource(EncodedResources.GetString(892))).Begin();
         }
 
         private void AnimShowWord_Completed(object sender, EventArgs e) {
@@ -402,7 +402,7 @@ namespace NorvoZo.Views {
 
 		//событие выбора подсказки
 		private void BtnClue_Click(object sender, RoutedEventArgs e) {
-			if(State!=PageState.PlayExercise || !_AbleCheckWord || _ClueCount==0)
+			if(State!=PageState.Running || !_AbleCheckWord || _ClueCount==0)
 				return;
 
 			_AbleCheckWord=false;
@@ -442,10 +442,10 @@ namespace NorvoZo.Views {
 					break;
 				}
 
-			App.CommonAudioSyncPackage.__nca358758f6d27e6cf4527293(letter.SoundPath, false);
+			App.CommonAudioSyncPackage.AddSound(letter.SoundPath, false);
 			UpdateWordOpen(letterCount);
-			AudioPlayer.__nca358758f6d27e6cf4527293(
-				App.CommonAudioSyncPackage, AudioPlayer.PlaybackMode.Normal, this, _LettersLeft!=0 ? 0 : 1);
+			AudioPlayer.Play(
+				App.CommonAudioSyncPackage, AudioPlayer.PlaybackMode.Default, this, _LettersLeft!=0 ? 0 : 1);
 		}
 
 		//когда пользователь подтвердил результат игры

@@ -31,7 +31,7 @@ namespace NorvoZo.Views {
         public PageHome() {
             this.hoveredItem = -1;
             this.InitializeComponent();
-            this.EnabledBookmarks = MainWindow.BookmarkFlags.edfilter;
+            this.EnabledBookmarks = MainWindow.BookmarkFlags.SettingsBookmark | MainWindow.BookmarkFlags.HelpBookmark | MainWindow.BookmarkFlags.ExitBookmark;
             Licensing.Info.PropertyChanged += this.licenseChangedHandler = new PropertyChangedEventHandler(this.LicenseInfo_PropertyChanged);
             App current = (App)Application.Current;
             int index = 0;
@@ -96,7 +96,7 @@ namespace NorvoZo.Views {
             }
         }
 
-        public void EnsureDataPaths() {
+        public void OnShown() {
             if(!PageHome.isFirstActivation)
                 return;
             PageHome.isFirstActivation = false;
@@ -105,13 +105,13 @@ namespace NorvoZo.Views {
             AudioPlayer.Play((object)AppData.Path.ToString(), AudioPlayer.PlaybackMode.all);
         }
 
-        public bool IsBookmarkAllowed(MainWindow.BookmarkFlags flags) {
+        public bool IsEnableBookmark(MainWindow.BookmarkFlags flags) {
             return true;
         }
 
-        public bool HandleHoverDismissed(object action) {
+        public bool HandleStep(object action) {
             if((int)action == 0) {
-                AudioPlayer.Play(App.GetSoundPath((App.SoundCue)this.hoveredItem), AudioPlayer.PlaybackMode.single);
+                AudioPlayer.Play(App.GetSound((App.SoundCue)this.hoveredItem), AudioPlayer.PlaybackMode.single);
                 this.hoveredItem = -1;
             }
             return false;
@@ -129,21 +129,21 @@ namespace NorvoZo.Views {
         }
 
         private void LicenseStatus_ShowLicenseActivation(object sender, RoutedEventArgs e) {
-            ((MainWindow)Application.Current.MainWindow).NavigateTo(MainWindow.PageKind.LicenseSettings, (object)null);
+            ((MainWindow)Application.Current.MainWindow).NavigateTo(MainWindow.PageKind.FullVerActivation, (object)null);
         }
 
         private void LicenseStatus_ShowFullLicenseSettings(object sender, RoutedEventArgs e) {
-            ((MainWindow)Application.Current.MainWindow).NavigateTo(MainWindow.PageKind.FullLicenseSettings, (object)null);
+            ((MainWindow)Application.Current.MainWindow).NavigateTo(MainWindow.PageKind.LicenseDetails, (object)null);
         }
 
         private void MenuItem_Click(object sender, RoutedEventArgs e) {
-            if(State != PageState.ready)
+            if(State != PageState.Running)
                 return;
             MainWindow main = (MainWindow)Application.Current.MainWindow;
             LanleTor.MenuItem menuItem = (LanleTor.MenuItem)e.Source;
             switch(menuItem.Number - 1) {
                 case 0:
-                    main.NavigateTo(MainWindow.PageKind.PageVoices, (object)0);
+                    main.NavigateTo(MainWindow.PageKind.Alphabet, (object)0);
                     break;
                 case 1:
                     StackPanel stackPanel1 = new StackPanel();
@@ -157,7 +157,7 @@ namespace NorvoZo.Views {
                     obj2.HorizontalAlignment = HorizontalAlignment.Center;
                     obj2.Margin = new Thickness(0.0, 10.0, 0.0, 0.0);
                     stackPanel1.Children.Add((UIElement)obj2);
-                    PageHome.ShowDifficultySelection(1, MainWindow.PageKind.PageSortLetters, this.CreateLevelEntries(EncodedResources.GetString(1568), 2), (object)stackPanel1, App.HelpContext.SortLetters);
+                    PageHome.ShowDifficultySelection(1, MainWindow.PageKind.IdentifyLetter, this.CreateLevelEntries(EncodedResources.GetString(1568), 2), (object)stackPanel1, App.HelpContext.SortLetters);
                     break;
                 case 2:
                     StackPanel stackPanel2 = new StackPanel();
@@ -172,10 +172,10 @@ namespace NorvoZo.Views {
                     obj4.HorizontalAlignment = HorizontalAlignment.Center;
                     obj4.Margin = new Thickness(0.0, 10.0, 0.0, 0.0);
                     stackPanel2.Children.Add((UIElement)obj4);
-                    PageHome.ShowDifficultySelection(2, MainWindow.PageKind.PageWordCaptor, this.CreateLevelEntries(EncodedResources.GetString(1675), 2), (object)stackPanel2, App.HelpContext.WordsCaptor);
+                    PageHome.ShowDifficultySelection(2, MainWindow.PageKind.FillInLetter, this.CreateLevelEntries(EncodedResources.GetString(1675), 2), (object)stackPanel2, App.HelpContext.WordsCaptor);
                     break;
                 case 3:
-                    main.NavigateTo(MainWindow.PageKind.PageExColorBox, (object)0);
+                    main.NavigateTo(MainWindow.PageKind.FindWords, (object)0);
                     break;
                 case 4:
                     StackPanel stackPanel3 = new StackPanel();
@@ -189,26 +189,26 @@ namespace NorvoZo.Views {
                     obj6.HorizontalAlignment = HorizontalAlignment.Center;
                     obj6.Margin = new Thickness(0.0, 10.0, 0.0, 0.0);
                     stackPanel3.Children.Add((UIElement)obj6);
-                    PageHome.ShowDifficultySelection(1, MainWindow.PageKind.PageCollectBalls, this.CreateLevelEntries(EncodedResources.GetString(1751), 3), (object)stackPanel3, App.HelpContext.CollectBalls);
+                    PageHome.ShowDifficultySelection(1, MainWindow.PageKind.FindLetter, this.CreateLevelEntries(EncodedResources.GetString(1751), 3), (object)stackPanel3, App.HelpContext.CollectBalls);
                     break;
                 case 5:
-                    main.NavigateTo(MainWindow.PageKind.PageBalloonsPop, (object)0);
+                    main.NavigateTo(MainWindow.PageKind.FillInLetterAlt, (object)0);
                     break;
                 case 6:
                     Image obj7 = new Image();
                     obj7.Stretch = Stretch.None;
                     obj7.Source = (ImageSource)(DrawingImage)Application.Current.FindResource((object)EncodedResources.GetString(1780));
-                    PageHome.ShowDifficultySelection(6, MainWindow.PageKind.PageBlocks, this.CreateLevelEntries(EncodedResources.GetString(1823), 2), (object)obj7, App.HelpContext.Blocks);
+                    PageHome.ShowDifficultySelection(6, MainWindow.PageKind.SortLetters, this.CreateLevelEntries(EncodedResources.GetString(1823), 2), (object)obj7, App.HelpContext.Blocks);
                     break;
                 case 7:
                     App app = (App)Application.Current;
-                    PageExcerciseMenu.MenuEntry[] local = new PageExcerciseMenu.MenuEntry[3];
+                    PageExcerciseMenu.MenuItem[] local = new PageExcerciseMenu.MenuItem[3];
                     App.CurHelpContext = App.HelpContext.GameSelection;
-                    local[0] = new PageExcerciseMenu.MenuEntry((string)app.FindResource((object)EncodedResources.GetString(1868)), (FrameworkElement)null, (object)App.GetSound(App.SoundCue.GameMemory));
+                    local[0] = new PageExcerciseMenu.MenuItem((string)app.FindResource((object)EncodedResources.GetString(1868)), (FrameworkElement)null, (object)App.GetSound(App.SoundCue.GameMemory));
                     TextBlock obj8 = new TextBlock();
                     obj8.Text = ((string)app.FindResource((object)EncodedResources.GetString(1897)) + EncodedResources.GetString(628) + ((UserProfile)AppState.Users.CurUser.Profile).GetBestScore().ToString());
-                    local[1] = new PageExcerciseMenu.MenuEntry((string)app.FindResource((object)EncodedResources.GetString(716)), (FrameworkElement)obj8, (object)App.GetSound(App.SoundCue.GameChallenge));
-                    local[2] = new PageExcerciseMenu.MenuEntry((string)app.FindResource((object)EncodedResources.GetString(475)), (FrameworkElement)null, (object)App.GetSound(App.SoundCue.GameDotsConnect));
+                    local[1] = new PageExcerciseMenu.MenuItem((string)app.FindResource((object)EncodedResources.GetString(716)), (FrameworkElement)obj8, (object)App.GetSound(App.SoundCue.GameChallenge));
+                    local[2] = new PageExcerciseMenu.MenuItem((string)app.FindResource((object)EncodedResources.GetString(475)), (FrameworkElement)null, (object)App.GetSound(App.SoundCue.GameDotsConnect));
                     Image image1 = new Image();
                     image1.Stretch = Stretch.None;
                     image1.Source = (ImageSource)(DrawingImage)app.FindResource((object)EncodedResources.GetString(1932));
@@ -221,33 +221,33 @@ namespace NorvoZo.Views {
                     stackPanel4.Orientation = Orientation.Horizontal;
                     stackPanel4.Children.Add((UIElement)image1);
                     stackPanel4.Children.Add((UIElement)image2);
-                    PageExcerciseMenu.MenuPage menuPage = new PageExcerciseMenu.MenuPage((string)AppData.GetStrings()[(object)EncodedResources.GetString(2000)], (object)stackPanel4, (string)AppData.GetStrings()[(object)EncodedResources.GetString(2037)], local, new PageConfirmedCallback(PageHome.GameSel_PageConfirmed), App.GetSoundPath(App.SoundCue.ChooseGame));
-                    main.NavigateTo(MainWindow.PageKind.PageExSelector, (object)menuPage);
+                    PageExcerciseMenu.MenuArgs menuPage = new PageExcerciseMenu.MenuArgs((string)AppData.GetStrings()[(object)EncodedResources.GetString(2000)], (object)stackPanel4, (string)AppData.GetStrings()[(object)EncodedResources.GetString(2037)], local, new PageConfirmedCallback(PageHome.GameSel_PageConfirmed), App.GetSound(App.SoundCue.ChooseGame));
+                    main.NavigateTo(MainWindow.PageKind.ExerciseMenu, (object)menuPage);
                     break;
             }
         }
 
-        private PageExcerciseMenu.MenuEntry[] CreateLevelEntries(string resourcePrefix, int count) {
-            PageExcerciseMenu.MenuEntry[] entries = new PageExcerciseMenu.MenuEntry[count];
+        private PageExcerciseMenu.MenuItem[] CreateLevelEntries(string resourcePrefix, int count) {
+            PageExcerciseMenu.MenuItem[] entries = new PageExcerciseMenu.MenuItem[count];
             App app = (App)Application.Current;
             for(int index = 0; index < count; ++index)
-                entries[index] = new PageExcerciseMenu.MenuEntry((string)app.FindResource((object)(resourcePrefix + (object)index)), (FrameworkElement)null, (object)App.GetSound(App.SoundCue.Level1 + index));
+                entries[index] = new PageExcerciseMenu.MenuItem((string)app.FindResource((object)(resourcePrefix + (object)index)), (FrameworkElement)null, (object)App.GetSound(App.SoundCue.Level1 + index));
             return entries;
         }
 
-        private static void ShowDifficultySelection(int titleNumber, MainWindow.PageKind page, PageExcerciseMenu.MenuEntry[] entries, object header, App.HelpContext helpContext) {
+        private static void ShowDifficultySelection(int titleNumber, MainWindow.PageKind page, PageExcerciseMenu.MenuItem[] entries, object header, App.HelpContext helpContext) {
             App.CurHelpContext = helpContext;
             PageHome.selectedPage = page;
-            PageExcerciseMenu.MenuPage menuPage = new PageExcerciseMenu.MenuPage((string)AppData.GetStrings()[(object)(EncodedResources.GetString(2076) + titleNumber.ToString())], header, (string)AppData.GetStrings()[(object)EncodedResources.GetString(2103)], entries, new PageConfirmedCallback(PageHome.DifficultySel_PageConfirmed), App.GetSoundPath(App.SoundCue.ChooseDifficulty));
-            ((MainWindow)Application.Current.MainWindow).NavigateTo(MainWindow.PageKind.PageExSelector, (object)menuPage);
+            PageExcerciseMenu.MenuArgs menuPage = new PageExcerciseMenu.MenuArgs((string)AppData.GetStrings()[(object)(EncodedResources.GetString(2076) + titleNumber.ToString())], header, (string)AppData.GetStrings()[(object)EncodedResources.GetString(2103)], entries, new PageConfirmedCallback(PageHome.DifficultySel_PageConfirmed), App.GetSound(App.SoundCue.ChooseDifficulty));
+            ((MainWindow)Application.Current.MainWindow).NavigateTo(MainWindow.PageKind.ExerciseMenu, (object)menuPage);
         }
 
         private static void DifficultySel_PageConfirmed(object aSender, ResultEventArgs aArgs) {
             PageHome.selectedDifficulty = aArgs.Result;
             bool flag = true;
-            if(PageHome.selectedPage == MainWindow.PageKind.PageBlocks)
+            if(PageHome.selectedPage == MainWindow.PageKind.SortLetters)
                 flag = PageSortLetters.HasEnoughLetters(PageHome.selectedDifficulty);
-            else if(PageHome.selectedPage == MainWindow.PageKind.PageMemory)
+            else if(PageHome.selectedPage == MainWindow.PageKind.Memory)
                 flag = PageMemory.HasEnoughLetters(PageHome.selectedDifficulty);
             if(!flag) {
                 string str1 = (string)AppData.GetStrings()[(object)EncodedResources.GetString(2134)];
@@ -255,8 +255,8 @@ namespace NorvoZo.Views {
                 PageMessage.MessageButton[] buttons = new PageMessage.MessageButton[2];
                 buttons[0] = new PageMessage.MessageButton((string)AppData.GetStrings()[(object)EncodedResources.GetString(2214)]);
                 buttons[1] = new PageMessage.MessageButton((string)AppData.GetStrings()[(object)EncodedResources.GetString(2231)]);
-                PageMessage.MessagePage pageMessage = new PageMessage.MessagePage(str1, str2, buttons, MainWindow.BookmarkFlags.mandatory, new PageConfirmedCallback(PageHome.Warning_PageConfirmed), PageMessage.MessageAction.None, PageMessage.MessageAction.None);
-                ((MainWindow)Application.Current.MainWindow).NavigateTo(MainWindow.PageKind.PageMessage, (object)pageMessage, true, false);
+                PageMessage.MessageArgs pageMessage = new PageMessage.MessageArgs(str1, str2, buttons, MainWindow.BookmarkFlags.HelpBookmark | MainWindow.BookmarkFlags.ExitBookmark, new PageConfirmedCallback(PageHome.Warning_PageConfirmed), PageMessage.MessageOptions.None, PageMessage.MessageOptions.None);
+                ((MainWindow)Application.Current.MainWindow).NavigateTo(MainWindow.PageKind.Message, (object)pageMessage, true, false);
             } else
                 PageHome.OpenSelectedPage();
         }
@@ -275,35 +275,35 @@ namespace NorvoZo.Views {
         private static void GameSel_PageConfirmed(object aSender, ResultEventArgs aArgs) {
             if(aArgs.Result == 0) {
                 App app = (App)Application.Current;
-                PageExcerciseMenu.MenuEntry[] entries = new PageExcerciseMenu.MenuEntry[3];
+                PageExcerciseMenu.MenuItem[] entries = new PageExcerciseMenu.MenuItem[3];
                 UserProfile profile = (UserProfile)AppState.Users.CurUser.Profile;
                 string str = (string)app.FindResource((object)EncodedResources.GetString(1897)) + EncodedResources.GetString(628);
                 for(int level = 0; level < 3; ++level) {
                     TextBlock obj = new TextBlock();
                     obj.Text = str + (object)profile.GetMemoryBestScore(level);
-                    entries[level] = new PageExcerciseMenu.MenuEntry((string)app.FindResource((object)(EncodedResources.GetString(2256) + level.ToString())), (FrameworkElement)obj, (object)App.GetSound(App.SoundCue.Level1 + level));
+                    entries[level] = new PageExcerciseMenu.MenuItem((string)app.FindResource((object)(EncodedResources.GetString(2256) + level.ToString())), (FrameworkElement)obj, (object)App.GetSound(App.SoundCue.Level1 + level));
                 }
                 Image image = new Image();
                 image.Stretch = Stretch.None;
                 image.Source = (ImageSource)(DrawingImage)app.FindResource((object)EncodedResources.GetString(1932));
-                PageHome.ShowDifficultySelection(7, MainWindow.PageKind.PageMemory, entries, (object)image, App.HelpContext.Memory);
+                PageHome.ShowDifficultySelection(7, MainWindow.PageKind.Memory, entries, (object)image, App.HelpContext.Memory);
             } else if(aArgs.Result == 1)
-                ((MainWindow)Application.Current.MainWindow).NavigateTo(MainWindow.PageKind.PageDifficultySel, (object)0);
+                ((MainWindow)Application.Current.MainWindow).NavigateTo(MainWindow.PageKind.Hangman, (object)0);
             else {
                 App app = (App)Application.Current;
-                PageExcerciseMenu.MenuEntry[] local = new PageExcerciseMenu.MenuEntry[3];
+                PageExcerciseMenu.MenuItem[] local = new PageExcerciseMenu.MenuItem[3];
                 UserProfile profile = (UserProfile)AppState.Users.CurUser.Profile;
                 string str = (string)app.FindResource((object)EncodedResources.GetString(2291)) + EncodedResources.GetString(628);
                 for(int index = 0; index < 3; ++index) {
                     int bestTime = profile.GetDotsConnectBestTime(index);
                     TextBlock obj = new TextBlock();
                     obj.Text = str + string.Format(EncodedResources.GetString(504), (object)(bestTime / 60), (object)(bestTime % 60));
-                    local[index] = new PageExcerciseMenu.MenuEntry((string)app.FindResource((object)(EncodedResources.GetString(1751) + index.ToString())), (FrameworkElement)obj, (object)App.GetSound(App.SoundCue.Level1 + index));
+                    local[index] = new PageExcerciseMenu.MenuItem((string)app.FindResource((object)(EncodedResources.GetString(1751) + index.ToString())), (FrameworkElement)obj, (object)App.GetSound(App.SoundCue.Level1 + index));
                 }
                 Image image = new Image();
                 image.Stretch = Stretch.None;
                 image.Source = (ImageSource)(DrawingImage)app.FindResource((object)EncodedResources.GetString(2324));
-                PageHome.ShowDifficultySelection(9, MainWindow.PageKind.PageDotsConnect, local, (object)image, App.HelpContext.DotsConnect);
+                PageHome.ShowDifficultySelection(9, MainWindow.PageKind.Crossword, local, (object)image, App.HelpContext.DotsConnect);
             }
         }
 

@@ -33,6 +33,7 @@ namespace NorvoZo.Views {
 
         // States
         private DeactivationStep nextState;
+        private LicenseResult result;
 
         // Others
         private static Microsoft.Win32.SaveFileDialog fileExportDlg;
@@ -59,7 +60,7 @@ namespace NorvoZo.Views {
         public PageLicenseDetails() {
             InitializeComponent();
 
-            this.EnabledBookmarks = MainWindow.BookmarkFlags.Words | MainWindow.BookmarkFlags.Back | MainWindow.BookmarkFlags.Home;
+            this.EnabledBookmarks = MainWindow.BookmarkFlags.BackBookmark | MainWindow.BookmarkFlags.HelpBookmark | MainWindow.BookmarkFlags.ExitBookmark;
 
             // Resources
             this.animHide = (Storyboard)FindResource("animHide");
@@ -81,8 +82,8 @@ namespace NorvoZo.Views {
 
         #region Methods - IPage
 
-        public void OnDeactivated() { }
-        public bool OnBookmarkChanged(MainWindow.BookmarkFlags tag) {
+        public void OnShown() { }
+        public bool IsEnableBookmark(MainWindow.BookmarkFlags tag) {
             return true;
         }
 
@@ -230,7 +231,7 @@ namespace NorvoZo.Views {
             this.nextState = goToState;
 
             // animate changing
-            this.state = PageState.WellcomeAnimationOnly;
+            this.state = PageState.Animating;
             // Page input is blocked until AnimShow_Completed; the fade-out targets whichever panel
             // is visible now.
             this.animHide.Begin(this.prevShown);
@@ -257,7 +258,7 @@ namespace NorvoZo.Views {
             this.nextShown.Opacity = 1;
             // Input is restored first; when the Confirm panel has just faded in, deactivation runs
             // here and the page then moves on to the Result step.
-            this.state = PageState.Common;
+            this.state = PageState.Running;
 
 
             // Process next state

@@ -98,7 +98,7 @@ namespace NorvoZo.Views {
 
             CmdHideCard = (Storyboard)this.FindResource("CmdHideCard");
 
-            this.EnabledBookmarks = MainWindow.BookmarkFlags.First | MainWindow.BookmarkFlags.Fourth | MainWindow.BookmarkFlags.Fifth;
+            this.EnabledBookmarks = MainWindow.BookmarkFlags.BackBookmark | MainWindow.BookmarkFlags.HelpBookmark | MainWindow.BookmarkFlags.ExitBookmark;
 
             PrepareGame();
 
@@ -110,10 +110,10 @@ namespace NorvoZo.Views {
         #region IPage members
 
 
-        public void OnActivated() { }
+        public void OnShown() { }
 
 
-        public bool CanEnterPage(MainWindow.BookmarkFlags aBM) => true;
+        public bool IsEnableBookmark(MainWindow.BookmarkFlags aBM) => true;
 
         #endregion
 
@@ -121,7 +121,7 @@ namespace NorvoZo.Views {
 
         #region IActionHandler members
 
-        public bool HandleAction(object aData) {
+        public bool HandleStep(object aData) {
             switch ((int)aData) {
                 case 0: // Select card. Two times.
                     MemoryCard lTurnedOverCard = Selection[SelCards - 1];
@@ -164,8 +164,8 @@ namespace NorvoZo.Views {
                         // With false the package is only filled; the Right/Wrong cue is appended
                         // and the whole sequence is started here.
                         PlayCardBackSound(lTurnedOverCard, false);
-                        App.CommonAudioSyncPackage.Play(App.GetCuePath(IsTurningBack ? App.SoundCue.Right : App.SoundCue.Wrong), true);
-                        AudioPlayer.Play(App.CommonAudioSyncPackage, AudioPlayer.PlaybackMode.Normal, this, 0);
+                        App.CommonAudioSyncPackage.AddSound(App.GetSound(IsTurningBack ? App.SoundCue.Right : App.SoundCue.Wrong), true);
+                        AudioPlayer.Play(App.CommonAudioSyncPackage, AudioPlayer.PlaybackMode.Default, this, 0);
                     }
                     break;
 
@@ -197,7 +197,7 @@ namespace NorvoZo.Views {
         }
 
 
-        public void OnTimer(object aArgs) {
+        public void SetTaskEnabled(object aArgs) {
             // Only tag 0 is handled: it queues step 1 one second later.
             if ((int)aArgs == 0) {
                 uint res = DelayScheduler.Schedule(this,
@@ -223,7 +223,7 @@ namespace NorvoZo.Views {
             // cards, 6 letters.
             int lRandomHalf = lPairs / 2;
 
-            List<Letter> lLetters = ContentState.CreateRandomAlphabet(lRandomHalf, null, ContentState.BuildMode.Enabled);
+            List<Letter> lLetters = ContentState.GetRandomLetters(lRandomHalf, null, ContentState.BuildMode.Enabled);
             List<LexiconItem> lSelection = new List<LexiconItem>(lLetters);
             List<MemoryCard> lWords = new List<MemoryCard>(lRandomHalf);
             List<MemoryCard> lSounds = new List<MemoryCard>(lRandomHalf);
@@ -243,6 +243,7 @@ namespace NorvoZo.Views {
                 }
                 else {                           // Не существует -> создаем
                     lMemCard = new MemoryCard();
+                    lMemCard.AddHandler(MemoryCard.ClickEvent, new RoutedEventHandler(Card_Click));
                     lP.Add(new Viewbox() { Child = lMemCard });
                 }
 
@@ -293,7 +294,7 @@ namespace NorvoZo.Views {
 
         // Turn up selected card.
         private void Card_Click(object sender, RoutedEventArgs e) {
-            if (State != PageState.Active || !CanTake)
+            if (State != PageState.Running || !CanTake)
                 return;
 
             MemoryCard card = ((MemoryCard)sender);
@@ -332,8 +333,8 @@ namespace NorvoZo.Views {
             // PageResult.
             UserProfile lCurKid = (UserProfile)AppState.Users.CurUser.Profile;
             // Only a higher score replaces the stored best for this level.
-            if (lCurKid.GetGameScore(Level) < Attempts) // Update
-                lCurKid.SetGameScore(Level, Attempts);
+            if (lCurKid.GetMemoryBestScore(Level) < Attempts) // Update
+                lCurKid.SetMemoryBestScore(Level, Attempts);
 
             App lApp = (App)Application.Current;
             // Создадим контрол.
@@ -356,7 +357,7 @@ namespace NorvoZo.Views {
             ((MainWindow)Application.Current.MainWindow).ShowExerciseMenu(
                 (string)lApp.FindResource("SKS_TERMINATED_PORTRAIT"),
                 lPanel,
-                App.GetCuePath(App.SoundCue.GameOver), new PageConfirmedCallback(ResultPage_PageConfirmed));
+                App.GetSound(App.SoundCue.GameOver), new PageConfirmedCallback(ResultPage_PageConfirmed));
         }
 
 
@@ -369,17 +370,17 @@ namespace NorvoZo.Views {
             if (aCard.CardContent is LetterSlot) {
                 Letter lt = ((LetterSlot)aCard.CardContent).Letter;
 
-                App.CommonAudioSyncPackage.Play(lt.get_SoundPath(), false);
-                App.CommonAudioSyncPackage.Play(App.GetCuePath(App.SoundCue.LetterStartsWord), true);
+                App.CommonAudioSyncPackage.AddSound(lt.SoundPath, false);
+                App.CommonAudioSyncPackage.AddSound(App.GetSound(App.SoundCue.LetterStartsWord), true);
 
-                ((Word)((CardPair)aCard.Tag).OpositeCard.CardContent).Play(Word.WordKind.Primary, true, App.CommonAudioSyncPackage);
+                ((Word)((CardPair)aCard.Tag).OpositeCard.CardContent).Pronounce(Word.WordKind.Plain, true, App.CommonAudioSyncPackage);
             }
             else {
-                ((Word)aCard.CardContent).Play(Word.WordKind.Secondary, false, App.CommonAudioSyncPackage);
+                ((Word)aCard.CardContent).Pronounce(Word.WordKind.WithArticle, false, App.CommonAudioSyncPackage);
             }
 
             if (aPlayAndTakeAnotherClick)
-                AudioPlayer.Play(App.CommonAudioSyncPackage, AudioPlayer.PlaybackMode.Normal);
+                AudioPlayer.Play(App.CommonAudioSyncPackage, AudioPlayer.PlaybackMode.Default);
         }
 
 

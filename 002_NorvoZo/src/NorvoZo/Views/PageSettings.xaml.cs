@@ -52,7 +52,7 @@ namespace NorvoZo.Views {
 
             // With no current page behind the settings, the First bookmark stays disabled.
             this.EnabledBookmarks =
-                ((MainWindow)Application.Current.MainWindow).CurPage.Page == null ? (MainWindow.BookmarkFlags.Fourth | MainWindow.BookmarkFlags.Fifth) : (MainWindow.BookmarkFlags.First | MainWindow.BookmarkFlags.Fourth | MainWindow.BookmarkFlags.Fifth);
+                ((MainWindow)Application.Current.MainWindow).CurPage.Page == null ? (MainWindow.BookmarkFlags.HelpBookmark | MainWindow.BookmarkFlags.ExitBookmark) : (MainWindow.BookmarkFlags.BackBookmark | MainWindow.BookmarkFlags.HelpBookmark | MainWindow.BookmarkFlags.ExitBookmark);
 
             int lEnabledCnt = 0;
             // One card per letter, in ContentState.Letters order; BtnSave_Click relies on card i
@@ -60,6 +60,7 @@ namespace NorvoZo.Views {
             foreach (Letter lt in ContentState.Letters) {
                 LetterCard lCard = new LetterCard();
                 lCard.Letter = new LetterSlot(lt);
+                lCard.AddHandler(LetterCard.ClickEvent, new RoutedEventHandler(LetterCard_Click));
                 if (lt.IsEnabled) {
                     lCard.IsSelected = true;
                     lEnabledCnt++;
@@ -70,10 +71,10 @@ namespace NorvoZo.Views {
         }
 
 
-        public void OnActivated() { }
+        public void OnShown() { }
 
 
-        public bool CanEnterPage(MainWindow.BookmarkFlags aBM) => true;
+        public bool IsEnableBookmark(MainWindow.BookmarkFlags aBM) => true;
 
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e) {
@@ -83,7 +84,7 @@ namespace NorvoZo.Views {
 
         private void LetterCard_Click(object sender, RoutedEventArgs e) {
             // Clicks are ignored while the page is not active.
-            if (State != PageState.Active)
+            if (State != PageState.Running)
                 return;
 
             LetterCard lCard = (LetterCard)sender;
@@ -97,7 +98,7 @@ namespace NorvoZo.Views {
 
 
         private void BtnSave_Click(object sender, RoutedEventArgs e) {
-            if (State != PageState.Active)
+            if (State != PageState.Running)
                 return;
 
             UserProfile lKid = (UserProfile)AppState.Users.CurUser.Profile;
@@ -117,7 +118,7 @@ namespace NorvoZo.Views {
             if (lMW.CurPage.IsTemporary)
                 lMW.PopPage();
             else
-                lMW.NavigateTo(MainWindow.PageKind.Main, 0, false, true);
+                lMW.NavigateTo(MainWindow.PageKind.Home, 0, false, true);
         }
 
 

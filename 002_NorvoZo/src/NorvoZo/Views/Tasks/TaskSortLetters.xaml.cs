@@ -91,8 +91,8 @@ namespace NorvoZo.Views.Tasks {
 
         #region ITask implementation
 
-        public void OnDeactivated() { }
-        public void CheckCompletion(Object answers) {
+        public void ActivateFirstLetter() { }
+        public void SetTaskEnabled(Object answers) {
             // After a match input stays off until this runs; once every slot is filled the task
             // completes and input is left off.
             if (this.matchedLetters == this.curExpectedLetter) {
@@ -111,7 +111,7 @@ namespace NorvoZo.Views.Tasks {
 
             this.isInputEnabled = true;
 
-            // With no topics both counters are 0, so the first CheckCompletion completes the task
+            // With no topics both counters are 0, so the first SetTaskEnabled completes the task
             // at once.
             this.curExpectedLetter = topics.Length;
             this.matchedLetters = 0;
@@ -140,6 +140,7 @@ namespace NorvoZo.Views.Tasks {
                     NorvoZo.Controls.LetterCard card = new NorvoZo.Controls.LetterCard();
                     {
                         card.Letter = letter;
+                        card.AddHandler(NorvoZo.Controls.LetterCard.ClickEvent, new RoutedEventHandler(this.LetterCard_Click));
                         card.IsLetterHidden = true;
                         card.Tag = TAG_NOTHING;
 
@@ -161,6 +162,7 @@ namespace NorvoZo.Views.Tasks {
                         NorvoZo.Controls.LetterCard card = new NorvoZo.Controls.LetterCard();
                         {
                             card.Letter = letters[indexRnd];
+                            card.AddHandler(NorvoZo.Controls.LetterCard.ClickEvent, new RoutedEventHandler(this.LetterCard_Click));
                             card.Tag = null;
 
                             letters.RemoveAt(indexRnd);
@@ -205,7 +207,7 @@ namespace NorvoZo.Views.Tasks {
                 // returned above; it only replays its sound.
                 if ((Int32)card.Tag == TAG_NOTHING) {
                     // Play sound at this point
-                    AudioPlayer.PlaySound(cardLetter.SoundPath, AudioPlayer.PlaybackMode.Default);
+                    AudioPlayer.Play(cardLetter.SoundPath, AudioPlayer.PlaybackMode.Default);
 
                     // Revealed card in the sorted row only plays its sound
                     return;
@@ -216,7 +218,7 @@ namespace NorvoZo.Views.Tasks {
             // interchangeable here.
             Boolean matched = ((NorvoZo.Controls.LetterCard)this.sortedPanel.Children[this.matchedLetters]).Letter.Letter.UID == cardLetter.UID;
 
-            ((UserProfile)AppState.Users.CurUser.Profile).ExcercisesResults[5].AddAttempt(matched);
+            ((UserProfile)AppState.Users.CurUser.Profile).ExcercisesResults[5].AddResult(matched);
 
             if (matched) {
                 // Show current point
@@ -240,13 +242,13 @@ namespace NorvoZo.Views.Tasks {
             // give matched/mismatched feedback
             {
                 // Play sound
-                App.CommonAudioSyncPackage.PlaySound(cardLetter.SoundPath, false);
+                App.CommonAudioSyncPackage.AddSound(cardLetter.SoundPath, false);
 
                 // Play feedback
-                App.CommonAudioSyncPackage.PlaySound(App.FindSoundCue(matched ? App.SoundCue.ResultWellcome : App.SoundCue.ResultTryMore), true);
+                App.CommonAudioSyncPackage.AddSound(App.GetSound(matched ? App.SoundCue.ResultWellcome : App.SoundCue.ResultTryMore), true);
 
                 // Only a match passes this page as action handler; a mismatch gets no callback.
-                AudioPlayer.PlaySound(App.CommonAudioSyncPackage, AudioPlayer.PlaybackMode.Default, matched ? (IActionHandler)this : null, null);
+                AudioPlayer.Play(App.CommonAudioSyncPackage, AudioPlayer.PlaybackMode.Default, matched ? (IActionHandler)this : null, null);
             }
         }
 
