@@ -99,9 +99,9 @@ namespace Core {
     /// <summary>
     /// Asks the update service in the background; Waiter is signalled when the answer is in.
     /// </summary>
-    public sealed class UpdateCheck {
+    public abstract class ServiceCheck {
       private ManualResetEvent waiter = new ManualResetEvent(false);
-      private UpdateService.Answer answer;
+      protected UpdateService.Answer answer;
       public void Start() {
         ThreadPool.QueueUserWorkItem((WaitCallback) (state => {
           this.answer = UpdateService.Ask(System.IO.Path.Combine(AppData.DataFolder, "update.txt"));
@@ -113,6 +113,11 @@ namespace Core {
           return (WaitHandle) this.waiter;
         }
       }
+    }
+    /// <summary>
+    /// The latest version and where to get it
+    /// </summary>
+    public sealed class UpdateCheck : AppData.ServiceCheck {
       public bool NewVersionExists() {
         return this.answer.LatestVersion != (Version) null && this.answer.LatestVersion > AppData.ProgramVersion;
       }
@@ -123,23 +128,9 @@ namespace Core {
       }
     }
     /// <summary>
-    /// Fetches the bulletin in the background; Waiter is signalled when the answer is in. A
-    /// bulletin hidden once stays hidden.
+    /// The bulletin. A bulletin hidden once stays hidden.
     /// </summary>
-    public sealed class BulletinCheck {
-      private ManualResetEvent waiter = new ManualResetEvent(false);
-      private UpdateService.Answer answer;
-      public void Start() {
-        ThreadPool.QueueUserWorkItem((WaitCallback) (state => {
-          this.answer = UpdateService.Ask(System.IO.Path.Combine(AppData.DataFolder, "update.txt"));
-          this.waiter.Set();
-        }));
-      }
-      public WaitHandle Waiter {
-        get {
-          return (WaitHandle) this.waiter;
-        }
-      }
+    public sealed class BulletinCheck : AppData.ServiceCheck {
       public bool IsAvailable() {
         return this.answer.BulletinID != null && this.answer.BulletinID != AppData.Profile.HiddenBulletin;
       }
