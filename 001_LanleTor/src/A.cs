@@ -17,9 +17,14 @@ return id.ToString();
 /// </summary>
 internal static class i
 {
+private static readonly SoundPlayer[] players = new SoundPlayer[6];
 internal static void al(int id)
 {
-new SoundPlayer(typeof(i).Assembly.GetManifestResourceStream("LanleTor.Sounds." + id + ".wav")).Play();
+if (players[id] == null)
+{
+players[id] = new SoundPlayer(typeof(i).Assembly.GetManifestResourceStream("LanleTor.Sounds." + id + ".wav"));
+}
+players[id].Play();
 }
 }
 }

@@ -22,8 +22,13 @@ public static readonly DependencyProperty IsTaskCompletedProperty = DependencyPr
 private TaskOutcome outcome;
 public TaskContainer()
 {
-this.Padding = new Thickness(32.0, 4.0, 4.0, 4.0);
 this.IsHitTestVisible = false;
+}
+protected override void OnContentChanged(object oldContent, object newContent)
+{
+base.OnContentChanged(oldContent, newContent);
+// The task keeps clear of the number and the mark drawn at the left.
+((FrameworkElement)newContent).Margin = new Thickness(32.0, 4.0, 4.0, 4.0);
 }
 private static void OnIsTaskActiveChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
 {
