@@ -74,6 +74,9 @@ namespace NorvoZo.Controls {
 
         protected override void OnMouseLeftButtonDown(MouseButtonEventArgs e) {
             base.OnMouseLeftButtonDown(e);
+            // A finished board takes no more selections, so nothing cuts off its last sound.
+            if (this.FoundWordsCount == this.words.Count)
+                return;
             this.CellAt(e, out this.startColumn, out this.startRow);
             this.endColumn = this.startColumn;
             this.endRow = this.startRow;

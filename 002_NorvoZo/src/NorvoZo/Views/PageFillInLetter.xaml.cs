@@ -100,7 +100,8 @@ namespace NorvoZo.Views {
         private void PrepareGame() {
             valuableMistakes = 0;
             nCompleted = 0;
-            letters = ContentState.GetRandomLetters(CMaxTasks, null, ContentState.BuildMode.Random);
+            // A whole word hides only its enabled letters, so its first letter must be one of them.
+            letters = ContentState.GetRandomLetters(CMaxTasks, null, mode == TaskMode.WholeWord ? ContentState.BuildMode.Enabled : ContentState.BuildMode.Random);
             MakeTasksVisible(0);
         }
 

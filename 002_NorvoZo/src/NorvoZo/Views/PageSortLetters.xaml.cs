@@ -105,7 +105,7 @@ namespace NorvoZo.Views {
         private void MakeTasksVisible(int newPage) {
             for (int idx = 0; idx < NRows; ++idx) {
                 TaskContainer lCnt = ChildTasks(idx);
-                ((TaskSortLetters)lCnt.Content).LoadLetters(ContentState.GetRandomLetters(LettersOnLevel[level], null, ContentState.BuildMode.Enabled).ToArray());
+                ((TaskSortLetters)lCnt.Content).LoadLetters(ContentState.GetRandomLetters(LettersOnLevel[level], null, HasEnoughLetters(level) ? ContentState.BuildMode.Enabled : ContentState.BuildMode.Random).ToArray());
                 lCnt.TaskNumber = newPage * NRows + idx + 1;
                 lCnt.IsTaskActive = lCnt.IsTaskCompleted = false;
             }
