@@ -5,10 +5,12 @@ namespace LanleTor
 {
 /// <summary>
 /// The part of a Bookmark that the user sees and clicks: a coloured sheet with an icon. A hidden
-/// sheet is drawn retracted. A click raises the bubbling BookmarkClick.
+/// sheet is drawn retracted and takes no click. A press and a release on a shown sheet raise the
+/// bubbling BookmarkClick.
 /// </summary>
 public sealed class BookmarkSheet : FrameworkElement
 {
+private bool pressed;
 public static readonly DependencyProperty IconProperty = DependencyProperty.Register("Icon", typeof(DrawingBrush), typeof(BookmarkSheet), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender));
 public static readonly DependencyProperty IsHiddenProperty = DependencyProperty.Register("IsHidden", typeof(bool), typeof(BookmarkSheet), new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.AffectsRender));
 public static readonly DependencyProperty SheetColorProperty = DependencyProperty.Register("SheetColor", typeof(SolidColorBrush), typeof(BookmarkSheet), new FrameworkPropertyMetadata(Brushes.SteelBlue, FrameworkPropertyMetadataOptions.AffectsRender));
@@ -71,10 +73,24 @@ if (!this.IsHidden && this.Icon != null)
 drawingContext.DrawRectangle(this.Icon, null, new Rect(8.0, 4.0, this.ActualWidth - 16.0, this.ActualHeight - 8.0));
 }
 }
+protected override void OnMouseLeftButtonDown(MouseButtonEventArgs e)
+{
+base.OnMouseLeftButtonDown(e);
+this.pressed = !this.IsHidden;
+}
+protected override void OnMouseLeave(MouseEventArgs e)
+{
+base.OnMouseLeave(e);
+this.pressed = false;
+}
 protected override void OnMouseLeftButtonUp(MouseButtonEventArgs e)
 {
 base.OnMouseLeftButtonUp(e);
+if (this.pressed && !this.IsHidden)
+{
+this.pressed = false;
 this.RaiseEvent(new RoutedEventArgs(BookmarkSheet.BookmarkClickEvent));
+}
 }
 }
 }
