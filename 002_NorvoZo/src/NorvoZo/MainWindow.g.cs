@@ -400,7 +400,7 @@ namespace NorvoZo {
                     System.Uri _download_uri;
                     if (System.Uri.TryCreate(Core.AppData.Update.DownloadURL, System.UriKind.Absolute, out _download_uri) 
                                 && (_download_uri.Scheme == System.Uri.UriSchemeHttp || _download_uri.Scheme == System.Uri.UriSchemeHttps)) {
-                        System.Diagnostics.Process P = System.Diagnostics.Process.Start(_download_uri.AbsoluteUri);
+                        System.Diagnostics.Process P = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(_download_uri.AbsoluteUri) { UseShellExecute = true });
                     }
                 }
                 catch (System.Exception) {
@@ -694,7 +694,7 @@ namespace NorvoZo {
         
         private void Hyperlink_RequestNavigate(object sender, System.Windows.Navigation.RequestNavigateEventArgs e) {
             try {
-                System.Diagnostics.Process.Start(e.Uri.AbsoluteUri);
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(e.Uri.AbsoluteUri) { UseShellExecute = true });
             }
             catch (System.Exception) {
             }

@@ -102,7 +102,7 @@ namespace NorvoZo.Views
 		private void RunAddress(string aAdress)
 		{
 			try {
-				Process lP = Process.Start(aAdress);
+				Process lP = Process.Start(new ProcessStartInfo(aAdress) { UseShellExecute = true });
 			}
 			catch (Exception) { }
 		}
