@@ -75,8 +75,9 @@ namespace Core {
       return (Cursor) null;
     }
     /// <summary>
-    /// Hands a support request to the system's mail client: the lines, then this machine's code
-    /// when withMachineCode is true.
+    /// Hands a support request to the system's mail client, addressed as the activation page's
+    /// support link: the lines, then this machine's code when withMachineCode is true, make the
+    /// body. A failed launch is swallowed.
     /// </summary>
     public static void MakeRequest(AppData.PageDisplayResult place, string[] lines, bool withMachineCode) {
       StringBuilder body = new StringBuilder();
@@ -84,9 +85,14 @@ namespace Core {
         body.AppendLine(line);
       if (withMachineCode)
         body.AppendLine(Licensing.LocalMachineCode);
-      ProcessStartInfo startInfo = new ProcessStartInfo("mailto:?subject=" + Uri.EscapeDataString(place.ToString()) + "&body=" + Uri.EscapeDataString(body.ToString()));
-      startInfo.UseShellExecute = true;
-      Process.Start(startInfo);
+      try {
+        string address = string.Format(EncodedResources.GetString(5790), (string) AppData.GetStrings()[EncodedResources.GetString(5114)], (string) AppData.GetStrings()[EncodedResources.GetString(5835)]);
+        ProcessStartInfo startInfo = new ProcessStartInfo(address + (address.Contains("?") ? "&body=" : "?body=") + Uri.EscapeDataString(body.ToString()));
+        startInfo.UseShellExecute = true;
+        Process.Start(startInfo);
+      }
+      catch (Exception) {
+      }
     }
     /// <summary>
     /// Version of the running program
