@@ -223,7 +223,7 @@ namespace NorvoZo.Views {
             // cards, 6 letters.
             int lRandomHalf = lPairs / 2;
 
-            List<Letter> lLetters = ContentState.GetRandomLetters(lRandomHalf, null, ContentState.BuildMode.Enabled);
+            List<Letter> lLetters = ContentState.GetRandomLetters(lRandomHalf, null, HasEnoughLetters(Level) ? ContentState.BuildMode.Enabled : ContentState.BuildMode.Random);
             List<LexiconItem> lSelection = new List<LexiconItem>(lLetters);
             List<MemoryCard> lWords = new List<MemoryCard>(lRandomHalf);
             List<MemoryCard> lSounds = new List<MemoryCard>(lRandomHalf);
