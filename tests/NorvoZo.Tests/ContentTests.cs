@@ -20,7 +20,8 @@ namespace NorvoZo.Tests {
             for (int index = 0; index < ContentState.Letters.Length; index++) {
                 Letter letter = ContentState.Letters[index];
                 Assert.Equal(index, letter.UID);
-                Assert.NotEmpty(letter.WordsStartWith);
+                // Alphabet shows a letter's words on two pages of six.
+                Assert.InRange(letter.WordsStartWith.Length, 1, 12);
                 foreach (Word word in letter.WordsStartWith)
                     Assert.Same(letter, word.Letters[0].Letter);
                 foreach (Word word in letter.WordsContain) {
