@@ -39,7 +39,8 @@ namespace NorvoZo.Views.Tasks {
         }
 
         /// <summary>
-        /// Level 0 shows the word in capitals, level 1 in small letters and level 2 as it is written.
+        /// Level 0 shows the word in capitals, level 1 in small letters and level 2 with a capital
+        /// first letter and small letters after it.
         /// </summary>
         internal void PrepareTask(Word word, Letter letter, Int32 level) {
             this.letter = letter;
@@ -53,8 +54,7 @@ namespace NorvoZo.Views.Tasks {
                 if (item.Letter == null)
                     continue;
                 LetterSlot slot = item;
-                if (level != 2)
-                    slot.IsUpperCase = level == 0;
+                slot.IsUpperCase = level == 0 || (level == 2 && this.LetterPanel.Children.Count == 0);
                 if (slot.Letter.UID == letter.UID)
                     ++this.lettersLeft;
 
