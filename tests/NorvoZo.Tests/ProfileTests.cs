@@ -30,19 +30,7 @@ namespace NorvoZo.Tests {
         }
 
         [Fact]
-        public void FirstStartHasNoSessionUntilOneIsCountedAndSaved() {
-            UserCollection users = new UserCollection(typeof(UserProfile));
-            Assert.Empty(users.Users);
-            UserProfile profile = new UserProfile();
-            users.AddUser(profile);
-            Assert.Equal(0, profile.GetSessionCount());
-            profile.AddSession();
-            users.Save();
-            Assert.Equal(1, ((UserProfile)new UserCollection(typeof(UserProfile)).Users[0].Profile).GetSessionCount());
-        }
-
-        [Fact]
-        public void ScoresResultsAndLetterChoicesSurviveSavingAndReachTheLetters() {
+        public void SessionsScoresResultsAndLetterChoicesSurviveSavingAndReachTheLetters() {
             UserCollection users = new UserCollection(typeof(UserProfile));
             UserProfile profile = new UserProfile();
             users.AddUser(profile);
@@ -53,8 +41,9 @@ namespace NorvoZo.Tests {
             profile.SetMemoryBestScore(1, 12);
             profile.ExcercisesResults[4].AddResult(false);
             profile.SetLetterEnabled(2, false);
+            profile.AddSession();
             // Each change reaches the collection, whose listener (AppState) saves it.
-            Assert.Equal(5, changes);
+            Assert.Equal(6, changes);
             users.Save();
 
             UserCollection loaded = new UserCollection(typeof(UserProfile));
@@ -64,6 +53,7 @@ namespace NorvoZo.Tests {
             Assert.Equal(0, copy.GetDotsConnectBestTime(0));
             Assert.Equal(12, copy.GetMemoryBestScore(1));
             Assert.Equal(1, copy.ExcercisesResults[4].WrongAnswers);
+            Assert.Equal(1, copy.GetSessionCount());
             loaded.CurUser = loaded.Users[0];
             Assert.False(ContentState.Letters[2].IsEnabled);
             Assert.True(ContentState.Letters[1].IsEnabled);
@@ -93,6 +83,12 @@ namespace NorvoZo.Tests {
             AppData.Bulletin.Hide();
             AppData.Load();
             Assert.False(AppData.Bulletin.IsAvailable());
+            // A version older than the program's (1.0) is no update.
+            File.WriteAllLines(Path.Combine(this.folder, "update.txt"), new[] { "version=0.9" });
+            AppData.UpdateCheck olderCheck = new AppData.UpdateCheck();
+            olderCheck.Start();
+            Assert.True(olderCheck.Waiter.WaitOne(TimeSpan.FromSeconds(10)));
+            Assert.False(olderCheck.NewVersionExists());
         }
     }
 }

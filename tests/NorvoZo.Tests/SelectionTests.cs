@@ -35,9 +35,9 @@ namespace NorvoZo.Tests {
         [Fact]
         public void RelatedWordsDoNotStartWithTheReference() {
             Letter reference = ContentState.Letters[0];
-            List<Word> words = ContentState.SelectWordsRandomly(6, reference, ContentState.BuildMode.Related);
-            Assert.Equal(6, words.Count);
-            Assert.Equal(6, words.Distinct().Count());
+            List<Word> words = ContentState.SelectWordsRandomly(ContentState.Words.Length, reference, ContentState.BuildMode.Related);
+            Assert.Equal(ContentState.Words.Length - reference.WordsStartWith.Length, words.Count);
+            Assert.Equal(words.Count, words.Distinct().Count());
             Assert.All(words, word => Assert.NotSame(reference, word.Letters[0].Letter));
         }
     }
