@@ -83,7 +83,7 @@ namespace NorvoZo.Views {
             animShowWords = (Storyboard)FindResource("animShowWords");
 
 
-            // Default buttons; UpdateWords adds or removes AdvContent per letter.
+            // Default buttons; UpdateWords adds or removes InfoBookmark per letter.
             EnabledBookmarks = MainWindow.BookmarkFlags.BackBookmark | MainWindow.BookmarkFlags.HelpBookmark | MainWindow.BookmarkFlags.ExitBookmark;
 
             // Create letter cards

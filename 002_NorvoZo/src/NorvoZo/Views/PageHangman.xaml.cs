@@ -95,8 +95,8 @@ namespace NorvoZo.Views {
 		public bool HandleStep(object aValue) {
 			UserProfile profile=(UserProfile)AppState.Users.CurUser.Profile;
 
-			// Only a score above the value from dt is passed to du. Ties and lower scores are not
-			// written.
+			// Only a score above GetBestScore is passed to SetBestScore. Ties and lower scores are
+			// not written.
 			if(profile.GetBestScore()<_Coins)
 				profile.SetBestScore(_Coins);
 
