@@ -75,9 +75,15 @@ namespace Core {
       return (Cursor) null;
     }
     /// <summary>
-    /// Hands a support request to the system's mail client, addressed as the activation page's
-    /// support link: the lines, then this machine's code when withMachineCode is true, make the
-    /// body. A failed launch is swallowed.
+    /// The support address: the activation page's support link and MakeRequest's recipient.
+    /// </summary>
+    public static string GetSupportAddress() {
+      return string.Format(EncodedResources.GetString(5790), (string) Application.Current.FindResource(EncodedResources.GetString(5114)), (string) Application.Current.FindResource(EncodedResources.GetString(5835)));
+    }
+    /// <summary>
+    /// Hands a support request to the system's mail client, addressed to GetSupportAddress: the
+    /// lines, then this machine's code when withMachineCode is true, make the body. A failed
+    /// launch is swallowed.
     /// </summary>
     public static void MakeRequest(AppData.PageDisplayResult place, string[] lines, bool withMachineCode) {
       StringBuilder body = new StringBuilder();
@@ -86,7 +92,7 @@ namespace Core {
       if (withMachineCode)
         body.AppendLine(Licensing.LocalMachineCode);
       try {
-        string address = string.Format(EncodedResources.GetString(5790), (string) AppData.GetStrings()[EncodedResources.GetString(5114)], (string) AppData.GetStrings()[EncodedResources.GetString(5835)]);
+        string address = AppData.GetSupportAddress();
         ProcessStartInfo startInfo = new ProcessStartInfo(address + (address.Contains("?") ? "&body=" : "?body=") + Uri.EscapeDataString(body.ToString()));
         startInfo.UseShellExecute = true;
         Process.Start(startInfo);

@@ -62,7 +62,7 @@ namespace NorvoZo.Views
 			this.supportLinkBlock.Inlines.Add(lhl);
 			this.supportLinkBlock.Inlines.Add(lParts[2]);
 			lhl = new Hyperlink(new Run(lParts[3]));
-			lhl.NavigateUri = new Uri(String.Format(EncodedResources.GetString(5790), (string)lApp.FindResource(EncodedResources.GetString(5114)), (string)lApp.FindResource(EncodedResources.GetString(5835))));
+			lhl.NavigateUri = new Uri(AppData.GetSupportAddress());
 			lhl.RequestNavigate += new System.Windows.Navigation.RequestNavigateEventHandler(Hyperlink_RequestNavigate);
 			this.supportLinkBlock.Inlines.Add(lhl);
 			this.supportLinkBlock.Inlines.Add(lParts[4]);
