@@ -129,7 +129,7 @@ namespace NorvoZo.Views {
             int[] lOnStartCount = new int[letters.Count], lOnContainCount = new int[letters.Count];
             int lWordsCnt = 0;
             for (int i = 0; i < letters.Count; ++i)
-                lWordsCnt += lOnStartCount[i] = letters[i].WordsStartWith.Length + (lOnContainCount[i] = letters[i].WordsContain.Length);
+                lWordsCnt += (lOnStartCount[i] = letters[i].WordsStartWith.Length) + (lOnContainCount[i] = letters[i].WordsContain.Length);
 
             lst = new List<WordLetterPair>(Math.Min(CMaxTasks, lWordsCnt));
             // Each pass gives every letter with words left one more task, taking words that
