@@ -175,9 +175,8 @@ namespace NorvoZo.Views
 			List<Word> lOtherOptions = new List<Word>(lCurWord.WordsStartWith);
 			while (this.FRightWordsWereOffered != lOfferedLettersWithoutRightAnswerCount) {
 				lPos = RandomSource.Rnd.Next(lOtherOptions.Count);
-				// Next(Count)+1 always inserts after the first card, so card 0 never holds a right
-				// word.
-				lWordList.Insert(RandomSource.Rnd.Next(lWordList.Count) + 1, lOtherOptions[lPos]);
+				// Next(Count + 1) can insert at any place, the first card included.
+				lWordList.Insert(RandomSource.Rnd.Next(lWordList.Count + 1), lOtherOptions[lPos]);
 				lOtherOptions.RemoveAt(lPos);
 				this.FRightWordsWereOffered++;
 			}
