@@ -189,7 +189,7 @@ namespace NorvoZo.Views {
                     obj6.HorizontalAlignment = HorizontalAlignment.Center;
                     obj6.Margin = new Thickness(0.0, 10.0, 0.0, 0.0);
                     stackPanel3.Children.Add((UIElement)obj6);
-                    PageHome.ShowDifficultySelection(1, MainWindow.PageKind.FindLetter, this.CreateLevelEntries(EncodedResources.GetString(1751), 3), (object)stackPanel3, App.HelpContext.CollectBalls);
+                    PageHome.ShowDifficultySelection(4, MainWindow.PageKind.FindLetter, this.CreateLevelEntries(EncodedResources.GetString(1751), 3), (object)stackPanel3, App.HelpContext.CollectBalls);
                     break;
                 case 5:
                     main.NavigateTo(MainWindow.PageKind.FillInLetterAlt, (object)0);
