@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using A;
 namespace LanleTor
 {
 /// <summary>
@@ -18,7 +17,7 @@ internal VisualStateGroup commonStates;
 internal VisualState normalState;
 internal VisualState mouseOverState;
 internal BookmarkSheet sheet;
-private bool loc;
+private bool _contentLoaded;
 public Bookmark()
 {
 this.InitializeComponent();
@@ -91,7 +90,7 @@ if (!this.IsHidden)
 // visual state below.
 if (e.RoutedEvent == Mouse.MouseEnterEvent && (this.EnabledSfxMask & 1u) != 0u)
 {
-i.al(2);
+SoundEffects.Play(2);
 }
 }
 // This runs even when hidden, so a hidden tab is still driven back to NormalState.
@@ -101,7 +100,7 @@ private void Sheet_Click(object sender, RoutedEventArgs e)
 {
 if (!this.IsHidden && (this.EnabledSfxMask & 2u) != 0u)
 {
-i.al(3);
+SoundEffects.Play(3);
 }
 }
 /// <summary>
@@ -124,11 +123,11 @@ VisualStateManager.GoToState(this, stateName, useTransitions);
 [System.Diagnostics.DebuggerNonUserCode]
 public void InitializeComponent()
 {
-if (this.loc)
+if (this._contentLoaded)
 {
 return;
 }
-this.loc = true;
+this._contentLoaded = true;
 Uri resourceLocator = new Uri("/LanleTor;component/bookmark.xaml", UriKind.Relative);
 Application.LoadComponent(this, resourceLocator);
 }
@@ -155,7 +154,7 @@ case 4:
 this.sheet = (BookmarkSheet)target;
 return;
 default:
-this.loc = true;
+this._contentLoaded = true;
 return;
 }
 }

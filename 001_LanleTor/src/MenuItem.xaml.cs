@@ -1,4 +1,3 @@
-using A;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
@@ -30,28 +29,28 @@ namespace LanleTor
 
         /// <summary>Identifies the Number dependency property.</summary>
         public static readonly DependencyProperty NumberProperty = DependencyProperty.Register(
-            b.p(302), typeof(int), typeof(MenuItem)
+            Strings.GetString(302), typeof(int), typeof(MenuItem)
         );
 
         /// <summary>Identifies the Title dependency property.</summary>
         public static readonly DependencyProperty TitleProperty = DependencyProperty.Register(
-            b.p(315), typeof(string), typeof(MenuItem)
+            Strings.GetString(315), typeof(string), typeof(MenuItem)
         );
 
         /// <summary>Identifies the SubTitle dependency property.</summary>
         public static readonly DependencyProperty SubTitleProperty = DependencyProperty.Register(
-            b.p(326), typeof(object), typeof(MenuItem)
+            Strings.GetString(326), typeof(object), typeof(MenuItem)
         );
 
         /// <summary>Occurs when the control is clicked.</summary>
         public static readonly RoutedEvent ClickEvent = EventManager.RegisterRoutedEvent(
-            b.p(343), RoutingStrategy.Bubble,
+            Strings.GetString(343), RoutingStrategy.Bubble,
             typeof(RoutedEventHandler), typeof(MenuItem)
         );
 
         /// <summary>Identifies the EnabledSfxMask dependency property.</summary>
         public static readonly DependencyProperty EnabledSfxMaskProperty = DependencyProperty.Register(
-            b.p(354), typeof(uint), typeof(MenuItem),
+            Strings.GetString(354), typeof(uint), typeof(MenuItem),
             new PropertyMetadata(SFX_MOVE | SFX_CLICK)
         );
 
@@ -97,7 +96,7 @@ namespace LanleTor
                 // The click sound starts before the event is raised, so it plays even if a handler
                 // changes or closes the menu.
                 if ((EnabledSfxMask & SFX_CLICK) != 0)
-                    i.al(1);
+                    SoundEffects.Play(1);
                 RaiseEvent(new RoutedEventArgs(ClickEvent));
             }
         }
@@ -115,7 +114,7 @@ namespace LanleTor
             base.OnMouseEnter(e);
             SetVisualState(true);
             if ((EnabledSfxMask & SFX_MOVE) != 0)
-                i.al(0);
+                SoundEffects.Play(0);
         }
 
         protected override void OnMouseLeave(MouseEventArgs e)
@@ -131,9 +130,9 @@ namespace LanleTor
             // The state is taken from IsMouseOver rather than from which event called this, so
             // enter and leave share one method.
             if (IsMouseOver)
-                VisualStateManager.GoToState(this, b.p(199), useTransitions);
+                VisualStateManager.GoToState(this, Strings.GetString(199), useTransitions);
             else
-                VisualStateManager.GoToState(this, b.p(218), useTransitions);
+                VisualStateManager.GoToState(this, Strings.GetString(218), useTransitions);
         }
     }
 

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Media;
-using A;
 namespace LanleTor
 {
 /// <summary>
@@ -12,7 +11,7 @@ namespace LanleTor
 public sealed class Ratings : UserControl, System.Windows.Markup.IComponentConnector
 {
 internal StackPanel ratings;
-private bool loc;
+private bool _contentLoaded;
 public Ratings()
 {
 this.InitializeComponent();
@@ -23,16 +22,16 @@ this.InitialiseParts();
 /// <summary>
 /// Any change rebuilds every part, and negative counts are coerced to 0.
 /// </summary>
-public static readonly DependencyProperty PartsCountProperty = DependencyProperty.Register(b.p(1692), typeof(int), typeof(Ratings), new PropertyMetadata(5, OnPartsCountChanged, PartsCountCoerceValue));
+public static readonly DependencyProperty PartsCountProperty = DependencyProperty.Register(Strings.GetString(1692), typeof(int), typeof(Ratings), new PropertyMetadata(5, OnPartsCountChanged, PartsCountCoerceValue));
 /// <summary>
 /// Value is clamped to 0–100, so 150 becomes 100 and -5 becomes 0.
 /// </summary>
-public static readonly DependencyProperty ValueProperty = DependencyProperty.Register(b.p(188), typeof(int), typeof(Ratings), new PropertyMetadata(0, OnValueChanged, ValueCoerceValue));
-public static readonly DependencyProperty EmptyPartFillProperty = DependencyProperty.Register(b.p(76), typeof(Brush), typeof(Ratings), new FrameworkPropertyMetadata(new SolidColorBrush(Color.FromArgb(255, 255, 172, 131))));
-public static readonly DependencyProperty EmptyPartStrokeProperty = DependencyProperty.Register(b.p(103), typeof(Brush), typeof(Ratings), new FrameworkPropertyMetadata(Brushes.Transparent));
-public static readonly DependencyProperty FullPartFillProperty = DependencyProperty.Register(b.p(134), typeof(Brush), typeof(Ratings), new FrameworkPropertyMetadata(new SolidColorBrush(Color.FromArgb(255, 255, 240, 0))));
-public static readonly DependencyProperty FullPartStrokeProperty = DependencyProperty.Register(b.p(159), typeof(Brush), typeof(Ratings), new FrameworkPropertyMetadata(Brushes.Transparent));
-public static readonly DependencyProperty PartGabProperty = DependencyProperty.Register(b.p(1713), typeof(double), typeof(Ratings), new PropertyMetadata(4.0, OnPartGabChanged, PartGabCoerceValue));
+public static readonly DependencyProperty ValueProperty = DependencyProperty.Register(Strings.GetString(188), typeof(int), typeof(Ratings), new PropertyMetadata(0, OnValueChanged, ValueCoerceValue));
+public static readonly DependencyProperty EmptyPartFillProperty = DependencyProperty.Register(Strings.GetString(76), typeof(Brush), typeof(Ratings), new FrameworkPropertyMetadata(new SolidColorBrush(Color.FromArgb(255, 255, 172, 131))));
+public static readonly DependencyProperty EmptyPartStrokeProperty = DependencyProperty.Register(Strings.GetString(103), typeof(Brush), typeof(Ratings), new FrameworkPropertyMetadata(Brushes.Transparent));
+public static readonly DependencyProperty FullPartFillProperty = DependencyProperty.Register(Strings.GetString(134), typeof(Brush), typeof(Ratings), new FrameworkPropertyMetadata(new SolidColorBrush(Color.FromArgb(255, 255, 240, 0))));
+public static readonly DependencyProperty FullPartStrokeProperty = DependencyProperty.Register(Strings.GetString(159), typeof(Brush), typeof(Ratings), new FrameworkPropertyMetadata(Brushes.Transparent));
+public static readonly DependencyProperty PartGabProperty = DependencyProperty.Register(Strings.GetString(1713), typeof(double), typeof(Ratings), new PropertyMetadata(4.0, OnPartGabChanged, PartGabCoerceValue));
 public int PartsCount
 {
 get
@@ -238,11 +237,11 @@ num -= num2;
 [System.Diagnostics.DebuggerNonUserCode]
 public void InitializeComponent()
 {
-if (this.loc)
+if (this._contentLoaded)
 {
 return;
 }
-this.loc = true;
+this._contentLoaded = true;
 Uri resourceLocator = new Uri("/LanleTor;component/ratings.xaml", UriKind.Relative);
 System.Windows.Application.LoadComponent(this, resourceLocator);
 }
@@ -254,7 +253,7 @@ if (connectionId == 1)
 this.ratings = (StackPanel)target;
 return;
 }
-this.loc = true;
+this._contentLoaded = true;
 }
 }
 }

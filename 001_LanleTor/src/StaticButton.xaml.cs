@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
-using A;
 namespace LanleTor
 {
 /// <summary>
@@ -26,15 +25,15 @@ internal VisualState normalState;
 internal VisualState mouseOverState;
 internal System.Windows.Shapes.Path topPart;
 internal System.Windows.Shapes.Path bottomPart;
-private bool loc;
+private bool _contentLoaded;
 public StaticButton()
 {
 this.InitializeComponent();
 // Title is registered under its table name, so the view's text is bound to it here.
 ((TextBlock)this.FindName("TitleText")).SetBinding(TextBlock.TextProperty, new Binding { Path = new PropertyPath(StaticButton.TitleProperty), Source = this });
 }
-public static readonly DependencyProperty TitleProperty = DependencyProperty.Register(b.p(315), typeof(string), typeof(StaticButton));
-public static readonly RoutedEvent ClickEvent = EventManager.RegisterRoutedEvent(b.p(343), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(StaticButton));
+public static readonly DependencyProperty TitleProperty = DependencyProperty.Register(Strings.GetString(315), typeof(string), typeof(StaticButton));
+public static readonly RoutedEvent ClickEvent = EventManager.RegisterRoutedEvent(Strings.GetString(343), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(StaticButton));
 /// <summary>
 /// The default of 3 enables both the hover and the click sound.
 /// </summary>
@@ -76,7 +75,7 @@ this.flag = false;
 // The sound is requested before Click is raised, so it happens even if a handler throws.
 if ((this.EnabledSfxMask & 2u) != 0u)
 {
-i.al(5);
+SoundEffects.Play(5);
 }
 this.RaiseEvent(new RoutedEventArgs(StaticButton.ClickEvent));
 }
@@ -98,7 +97,7 @@ base.OnMouseEnter(e);
 this.SetVisualState(true);
 if ((this.EnabledSfxMask & 1u) != 0u)
 {
-i.al(4);
+SoundEffects.Play(4);
 }
 }
 protected override void OnMouseLeave(MouseEventArgs e)
@@ -125,11 +124,11 @@ VisualStateManager.GoToState(this, stateName, useTransitions);
 [System.Diagnostics.DebuggerNonUserCode]
 public void InitializeComponent()
 {
-if (this.loc)
+if (this._contentLoaded)
 {
 return;
 }
-this.loc = true;
+this._contentLoaded = true;
 Uri resourceLocator = new Uri("/LanleTor;component/staticbutton.xaml", UriKind.Relative);
 System.Windows.Application.LoadComponent(this, resourceLocator);
 }
@@ -160,7 +159,7 @@ case 7:
 this.bottomPart = (System.Windows.Shapes.Path)target;
 return;
 default:
-this.loc = true;
+this._contentLoaded = true;
 return;
 }
 }

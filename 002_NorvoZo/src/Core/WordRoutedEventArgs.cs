@@ -5,11 +5,11 @@ namespace Core {
 
 
     /// <summary>
-    /// Carries the chosen word's ID with Crossword.SelectActivityEvent.
+    /// Carries the chosen word's ID with Crossword.SelectionConfirmedEvent.
     /// </summary>
     public sealed class WordRoutedEventArgs : RoutedEventArgs {
         public WordRoutedEventArgs(int wordID)
-            : base(Crossword.SelectActivityEvent) {
+            : base(Crossword.SelectionConfirmedEvent) {
             this.WordID = wordID;
         }
 

@@ -25,7 +25,7 @@ namespace NorvoZo.Controls {
         }
 
         /// <summary>Occurs when the user lets go of a selection.</summary>
-        public static readonly RoutedEvent SelectActivityEvent = EventManager.RegisterRoutedEvent(
+        public static readonly RoutedEvent SelectionConfirmedEvent = EventManager.RegisterRoutedEvent(
             "SelectionConfirmed", RoutingStrategy.Bubble, typeof(WordRoutedEventHandler), typeof(Crossword));
 
         private readonly UniformGrid grid = new UniformGrid();
@@ -44,14 +44,14 @@ namespace NorvoZo.Controls {
         public int FoundWordsCount { get; private set; }
 
         public event WordRoutedEventHandler SelectionConfirmed {
-            add { this.AddHandler(SelectActivityEvent, value); }
-            remove { this.RemoveHandler(SelectActivityEvent, value); }
+            add { this.AddHandler(SelectionConfirmedEvent, value); }
+            remove { this.RemoveHandler(SelectionConfirmedEvent, value); }
         }
 
         /// <summary>
         /// Builds a new board of columns by rows cells with up to count words in it.
         /// </summary>
-        public void P(int columns, int rows, int count, CellKind kind) {
+        public void Build(int columns, int rows, int count, CellKind kind) {
             LetterSlot[,] cells = new LetterSlot[columns, rows];
             this.extended = kind == CellKind.Extended;
             // All words in random order: Place takes the first count that find room.

@@ -33,18 +33,18 @@ namespace NorvoZo.Controls {
             this.face.RenderTransformOrigin = new Point(0.5, 0.5);
             this.face.RenderTransform = this.flip;
             this.Content = this.face;
-            this.T(false, false);
+            this.Turn(false, false);
         }
 
         public object CardContent {
             get { return this.cardContent; }
-            set { this.cardContent = value; this.T(this.isTurned, false); }
+            set { this.cardContent = value; this.Turn(this.isTurned, false); }
         }
 
         /// <summary>True while the card lies face up.</summary>
         public bool IsTurned {
             get { return this.isTurned; }
-            set { this.T(value, true); }
+            set { this.Turn(value, true); }
         }
 
         public event RoutedEventHandler Click {
@@ -55,7 +55,7 @@ namespace NorvoZo.Controls {
         /// <summary>
         /// Lays the card face up (turned) or face down, flipping it over when animated.
         /// </summary>
-        public void T(bool turned, bool animated) {
+        public void Turn(bool turned, bool animated) {
             this.isTurned = turned;
             this.face.Background = turned ? Brushes.White : Brushes.SteelBlue;
             this.face.Child = turned ? CreateFace(this.cardContent) : null;

@@ -189,7 +189,7 @@ namespace NorvoZo.Views {
 		private void InitField() {
 			GridSetup setup=_Layouts[_LayoutID];
 
-			CrosswordBoard.P(setup.Columns,  setup.Rows,  setup.CardCount, setup.Kind);
+			CrosswordBoard.Build(setup.Columns,  setup.Rows,  setup.CardCount, setup.Kind);
 
 			List<PuzzleWord> words=CrosswordBoard.Words;
 
@@ -197,7 +197,7 @@ namespace NorvoZo.Views {
 			for(i=0; i<words.Count; ++i) {
 				MemoryCard card=(MemoryCard)CardGrid.Children[i];
 				card.CardContent=words[i].Word;
-				card.T(true, false);
+				card.Turn(true, false);
 				card.Visibility=Visibility.Visible;
 			}
 
