@@ -87,7 +87,7 @@ namespace Core {
         AudioPlayer.playbacks.Remove(mode);
         playback.Player.Close();
         if (playback.Handler != null)
-          playback.Handler.SetTaskEnabled(playback.Value);
+          playback.Handler.OnPlaybackEnded(playback.Value);
         return;
       }
       string path = playback.Sounds.Dequeue();

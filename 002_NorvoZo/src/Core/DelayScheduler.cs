@@ -17,7 +17,7 @@ namespace Core {
     private static Dictionary<uint, DelayScheduler.Entry> entries = new Dictionary<uint, DelayScheduler.Entry>();
     private static uint lastTimerId;
     /// <summary>
-    /// After delay, page.HandleStep(value) runs; while it returns true the timer runs again with
+    /// After delay, page.OnDelayElapsed(value) runs; while it returns true the timer runs again with
     /// the same delay and value. Returns the timer's id for Cancel.
     /// </summary>
     public static uint Schedule(IDelayedPage page, TimeSpan delay, object value) {
@@ -27,7 +27,7 @@ namespace Core {
       entry.Timer = new DispatcherTimer();
       entry.Timer.Interval = delay;
       entry.Timer.Tick += (EventHandler) ((sender, e) => {
-        if (!page.HandleStep(value))
+        if (!page.OnDelayElapsed(value))
           DelayScheduler.Cancel(timerId);
       });
       DelayScheduler.entries[timerId] = entry;

@@ -53,7 +53,7 @@ namespace Core {
     /// Runs when the delay has passed, with the value given to Schedule. True re-arms the same
     /// timer (same id, delay and value); false drops it.
     /// </summary>
-    bool HandleStep(object value);
+    bool OnDelayElapsed(object value);
   }
   /// <summary>
   /// A page or task that AudioPlayer calls back.
@@ -63,7 +63,7 @@ namespace Core {
     /// Runs on the UI thread when the playback started with this handler has ended, with the value
     /// given to Play.
     /// </summary>
-    void SetTaskEnabled(object value);
+    void OnPlaybackEnded(object value);
   }
   /// <summary>
   /// A task inside a TaskContainer.
@@ -72,7 +72,7 @@ namespace Core {
     /// <summary>
     /// Runs when the task's container becomes active.
     /// </summary>
-    void ActivateFirstLetter();
+    void Activate();
   }
   /// <summary>
   /// Called when a message or menu page is closed; args.Result holds the pressed button's index.

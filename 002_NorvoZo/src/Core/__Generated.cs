@@ -116,13 +116,13 @@ namespace NorvoZo.Views.Tasks {
 				this.mistakesCount = value;
 			}
 		}
-		public void ActivateFirstLetter() {
+		public void Activate() {
 			if (this.letterBoxes.Count != 0) {
 				this.letterBoxes[0].IsActive = true;
 			}
 			this.isInputEnabled = true;
 		}
-		public void SetTaskEnabled(object state) {
+		public void OnPlaybackEnded(object value) {
 			this.letterBoxes[this.currentLetter - 1].IsActive = false;
 			if (this.currentLetter == this.letterBoxes.Count) {
 				this.IsCompleted = true;
@@ -364,7 +364,7 @@ namespace NorvoZo.Views {
 		private bool _contentLoaded;
 		private Core.PageState state;
 		private NorvoZo.MainWindow.BookmarkFlags enabledBookmarks;
-		public PageIdentifyLetter(object d) {
+		public PageIdentifyLetter(object level) {
 			InitializeComponent();
 			for (int index = 0; index < TasksPerPage; index++) {
 				((NorvoZo.Views.Tasks.TaskIdentifyLetter)(this.GetTaskContainer(index).Content)).Completed += new System.Windows.RoutedEventHandler(this.OnTaskCompleted);
@@ -372,7 +372,7 @@ namespace NorvoZo.Views {
 			this.hidePageAnimation = ((System.Windows.Media.Animation.Storyboard)(this.FindResource(global::Core.EncodedResources.GetString(309))));
 			this.showPageAnimation = ((System.Windows.Media.Animation.Storyboard)(this.FindResource(global::Core.EncodedResources.GetString(336))));
 			this.EnabledBookmarks = NorvoZo.MainWindow.BookmarkFlags.BackBookmark | NorvoZo.MainWindow.BookmarkFlags.HelpBookmark | NorvoZo.MainWindow.BookmarkFlags.ExitBookmark;
-			this.level = ((int)(d));
+			this.level = ((int)(level));
 			this.ResetExercise();
 		}
 		private static int[] ChoiceCounts = new int[] {3, 5};
@@ -408,15 +408,15 @@ namespace NorvoZo.Views {
 				global::Core.AudioPlayer.Play(App.GetSound(App.SoundCue.IdentifyLetterIntro), Core.AudioPlayer.PlaybackMode.Default, this, 0);
 			}
 		}
-		public bool IsEnableBookmark(NorvoZo.MainWindow.BookmarkFlags d) {
+		public bool IsEnableBookmark(NorvoZo.MainWindow.BookmarkFlags flag) {
 			return true;
 		}
-		public bool HandleStep(object d) {
-			if ((((int)(d)) == 0)) {
+		public bool OnDelayElapsed(object value) {
+			if ((((int)(value)) == 0)) {
 				this.AdvanceStep();
 			}
 			else {
-				if ((((int)(d)) == 1)) {
+				if ((((int)(value)) == 1)) {
 					LanleTor.TaskContainer container = this.GetTaskContainer(this.activeTask);
 					App.CommonAudioSyncPackage.AddSound(this.letters[this.completedTasks].SoundPath, false);
 					App.CommonAudioSyncPackage.AddSound(App.GetSound(App.SoundCue.AsIn), true);
@@ -426,8 +426,8 @@ namespace NorvoZo.Views {
 			}
 			return false;
 		}
-		public void SetTaskEnabled(object d) {
-			if ((((int)(d)) == 0)) {
+		public void OnPlaybackEnded(object value) {
+			if ((((int)(value)) == 0)) {
 				this.AdvanceStep();
 			}
 			else {

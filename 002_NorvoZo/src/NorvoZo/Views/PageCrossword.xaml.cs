@@ -76,7 +76,7 @@ namespace NorvoZo.Views {
 			return true;
 		}
 
-		public void SetTaskEnabled(Object aValue) {
+		public void OnPlaybackEnded(Object aValue) {
 			DelayScheduler.Cancel(_TimerID);
 
 			UserProfile profile=(UserProfile)AppState.Users.CurUser.Profile;
@@ -92,7 +92,7 @@ namespace NorvoZo.Views {
 			DelayScheduler.Schedule(this, TimeSpan.FromSeconds(1), 1);
 		}
 		
-		public bool HandleStep(object aValue) {
+		public bool OnDelayElapsed(object aValue) {
 			// A value of 0 only refreshes the time label. Any other value shows the final time
 			// with the result menu.
 			if((int)aValue==0) {

@@ -73,7 +73,7 @@ namespace NorvoZo.Views {
 
         #region IDelayedPage and IActionHandler Members
 
-        public bool HandleStep(object aData) {
+        public bool OnDelayElapsed(object aData) {
             if ((int)aData == 0)
                 AdvanceTask();
             else {
@@ -84,7 +84,7 @@ namespace NorvoZo.Views {
             return false;
         }
 
-        public void SetTaskEnabled(object aArgs) {
+        public void OnPlaybackEnded(object aArgs) {
             // Re-enable the container that AdvanceTask disabled until the prompt ended.
             ChildTasks(curTask).IsEnabled = true;
         }
@@ -147,7 +147,7 @@ namespace NorvoZo.Views {
                     ChildTasks(curTask - 1).IsTaskActive = false;
                 TaskContainer lCnt = ChildTasks(curTask);
                 lCnt.IsTaskActive = true;
-                ((ITask)lCnt.Content).ActivateFirstLetter();
+                ((ITask)lCnt.Content).Activate();
                 // Kept disabled until the prompt started by the one-second timer ends.
                 lCnt.IsEnabled = false;
                 DelayScheduler.Schedule(this, new TimeSpan(0, 0, 1), 1);

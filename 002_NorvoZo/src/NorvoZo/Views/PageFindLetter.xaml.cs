@@ -87,7 +87,7 @@ namespace NorvoZo.Views {
 
         #region IActionHandler Members
 
-        public bool HandleStep(object aData) {
+        public bool OnDelayElapsed(object aData) {
             if ((int)aData == 0)
                 AdvanceTask();
             else if ((int)aData == 1) {
@@ -102,7 +102,7 @@ namespace NorvoZo.Views {
         }
 
 
-        public void SetTaskEnabled(object aArgs) {
+        public void OnPlaybackEnded(object aArgs) {
             if ((int)aArgs == 0)
                 AdvanceTask();
             else {

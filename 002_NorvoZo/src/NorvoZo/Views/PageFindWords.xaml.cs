@@ -91,7 +91,7 @@ namespace NorvoZo.Views
 		#endregion
 
 		#region === IDelayedPage and IActionHandler members ===
-		public bool HandleStep(object aSender)
+		public bool OnDelayElapsed(object aValue)
 		{
 			// The rating is FStars*100 divided by the letter count, truncated. For example, 8
 			// letters with 6 flawless and 2 one-error answers give 7 stars, so the rating is 87.
@@ -104,10 +104,10 @@ namespace NorvoZo.Views
 
 			return (false);
 		}
-		public void SetTaskEnabled(object aSender)
+		public void OnPlaybackEnded(object aValue)
 		{
 			// Acts only for 0, the value WordCard_Click passes with a right pick.
-			if ((int)aSender == 0) {
+			if ((int)aValue == 0) {
 				this.FCountOfRunAnimations++;
 				AnimHideWord.Begin(this.FCard);
 				// The n-th found word goes into slot n-1. There are three slots, and at most three

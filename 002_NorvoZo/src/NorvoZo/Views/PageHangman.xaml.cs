@@ -92,7 +92,7 @@ namespace NorvoZo.Views {
 			return true;
 		}
 
-		public bool HandleStep(object aValue) {
+		public bool OnDelayElapsed(object aValue) {
 			UserProfile profile=(UserProfile)AppState.Users.CurUser.Profile;
 
 			// Only a score above GetBestScore is passed to SetBestScore. Ties and lower scores are
@@ -128,7 +128,7 @@ namespace NorvoZo.Views {
 			return false;
 		}
 
-		public void SetTaskEnabled(object aValue) {
+		public void OnPlaybackEnded(object aValue) {
 			// A value of 0 means the word is still open, so input is re-enabled. Nonzero means the
 			// word was solved or lost.
 			if((int)aValue==0) {
@@ -309,7 +309,7 @@ namespace NorvoZo.Views {
         //событие выбора буквы
         private void LetterCard_Click(object sender, RoutedEventArgs e) {
 			// _AbleCheckWord blocks input while a guess's sound or the word change runs. It is
-			// cleared here and set again by SetTaskEnabled(0), AnimShowWord_Completed or a new game.
+			// cleared here and set again by OnPlaybackEnded(0), AnimShowWord_Completed or a new game.
 			if(!_AbleCheckWord || State!=PageState.Running)
                 return;
 
@@ -375,7 +375,7 @@ namespace NorvoZo.Views {
                 UpdateChanges(UpdateTries);
             }
 
-			// 1 is passed whenever the word ended either way, so SetTaskEnabled moves on instead of
+			// 1 is passed whenever the word ended either way, so OnPlaybackEnded moves on instead of
 			// re-enabling input.
 			bool wordFinished=letterCount!=0 ? _LettersLeft==0 : _Hangman==StrokeCanvas.Children.Count;
 

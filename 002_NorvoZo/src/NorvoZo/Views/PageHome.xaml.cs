@@ -109,7 +109,7 @@ namespace NorvoZo.Views {
             return true;
         }
 
-        public bool HandleStep(object action) {
+        public bool OnDelayElapsed(object action) {
             if((int)action == 0) {
                 AudioPlayer.Play(App.GetSound((App.SoundCue)this.hoveredItem), AudioPlayer.PlaybackMode.single);
                 this.hoveredItem = -1;

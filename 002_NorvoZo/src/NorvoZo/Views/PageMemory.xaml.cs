@@ -121,7 +121,7 @@ namespace NorvoZo.Views {
 
         #region IActionHandler members
 
-        public bool HandleStep(object aData) {
+        public bool OnDelayElapsed(object aData) {
             switch ((int)aData) {
                 case 0: // Select card. Two times.
                     MemoryCard lTurnedOverCard = Selection[SelCards - 1];
@@ -197,7 +197,7 @@ namespace NorvoZo.Views {
         }
 
 
-        public void SetTaskEnabled(object aArgs) {
+        public void OnPlaybackEnded(object aArgs) {
             // Only tag 0 is handled: it queues step 1 one second later.
             if ((int)aArgs == 0) {
                 uint res = DelayScheduler.Schedule(this,

@@ -84,7 +84,7 @@ namespace NorvoZo.Views {
         #endregion
 
 
-        public bool HandleStep(object aData) {
+        public bool OnDelayElapsed(object aData) {
             AdvanceTask();
             return false;
         }
@@ -134,7 +134,7 @@ namespace NorvoZo.Views {
                     ChildTasks(curTask - 1).IsTaskActive = false;
                 TaskContainer lCnt = ChildTasks(curTask);
                 lCnt.IsTaskActive = true;
-                ((ITask)lCnt.Content).ActivateFirstLetter();
+                ((ITask)lCnt.Content).Activate();
             }
         }
 

@@ -31,7 +31,7 @@ namespace NorvoZo.Views.Tasks {
         /// <summary>
         /// Runs when the sound of the right pick ends: the task is completed.
         /// </summary>
-        public void SetTaskEnabled(Object state) {
+        public void OnPlaybackEnded(Object value) {
             RaiseEvent(new RoutedEventArgs(CompletedEvent));
         }
 

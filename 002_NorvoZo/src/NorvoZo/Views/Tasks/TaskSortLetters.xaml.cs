@@ -91,8 +91,8 @@ namespace NorvoZo.Views.Tasks {
 
         #region ITask implementation
 
-        public void ActivateFirstLetter() { }
-        public void SetTaskEnabled(Object answers) {
+        public void Activate() { }
+        public void OnPlaybackEnded(Object value) {
             // After a match input stays off until this runs; once every slot is filled the task
             // completes and input is left off.
             if (this.matchedLetters == this.curExpectedLetter) {
@@ -111,7 +111,7 @@ namespace NorvoZo.Views.Tasks {
 
             this.isInputEnabled = true;
 
-            // With no topics both counters are 0, so the first SetTaskEnabled completes the task
+            // With no topics both counters are 0, so the first OnPlaybackEnded completes the task
             // at once.
             this.curExpectedLetter = topics.Length;
             this.matchedLetters = 0;
