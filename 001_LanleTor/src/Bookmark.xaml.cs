@@ -88,7 +88,7 @@ if (!this.IsHidden)
 {
 // Only a MouseEnter routed event plays the sound; any other event routed here just refreshes the
 // visual state below.
-if (e.RoutedEvent == Mouse.MouseEnterEvent && (this.EnabledSfxMask & 1u) != 0u)
+if (e.RoutedEvent == Mouse.MouseEnterEvent && (this.EnabledSfxMask & SfxMouseEnter) != 0u)
 {
 SoundEffects.Play(2);
 }
@@ -98,7 +98,7 @@ this.SetVisualState(true);
 }
 private void Sheet_Click(object sender, RoutedEventArgs e)
 {
-if (!this.IsHidden && (this.EnabledSfxMask & 2u) != 0u)
+if (!this.IsHidden && (this.EnabledSfxMask & SfxClick) != 0u)
 {
 SoundEffects.Play(3);
 }

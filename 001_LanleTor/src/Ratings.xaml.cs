@@ -207,12 +207,12 @@ this.ResetParts();
 /// </summary>
 private void ResetParts()
 {
-double num = (double)this.Value;
-double num2 = 100.0 / (double)this.PartsCount;
+double remaining = this.Value;
+double partShare = 100.0 / this.PartsCount;
 for (int i = 0; i < this.PartsCount; i++)
 {
 RatingPart ratingPart = (RatingPart)this.ratings.Children[i];
-if (num >= num2)
+if (remaining >= partShare)
 {
 ratingPart.Value = 1.0;
 }
@@ -220,9 +220,9 @@ else
 {
 // Once the remainder is used up it goes negative, and this keeps later parts at 0 instead of a
 // negative fill.
-if (num > 0.0)
+if (remaining > 0.0)
 {
-ratingPart.Value = num / num2;
+ratingPart.Value = remaining / partShare;
 }
 else
 {
@@ -231,7 +231,7 @@ ratingPart.Value = 0.0;
 }
 // The part's share is subtracted even from a partial part, so the next one starts at or below
 // zero.
-num -= num2;
+remaining -= partShare;
 }
 }
 [System.Diagnostics.DebuggerNonUserCode]

@@ -17,7 +17,7 @@ public const uint SfxClick = 2u;
 /// This is set on a left press and cleared on release or mouse leave; it marks a press still
 /// eligible to become a click.
 /// </summary>
-private bool flag;
+private bool pressed;
 internal System.Windows.Media.Animation.BeginStoryboard beginStoryboard;
 internal System.Windows.Controls.Canvas layoutRoot;
 internal VisualStateGroup commonStates;
@@ -63,17 +63,17 @@ this.RemoveHandler(StaticButton.ClickEvent, value);
 protected override void OnMouseLeftButtonDown(MouseButtonEventArgs e)
 {
 base.OnMouseLeftButtonDown(e);
-this.flag = true;
+this.pressed = true;
 }
 protected override void OnMouseLeftButtonUp(MouseButtonEventArgs e)
 {
 base.OnMouseLeftButtonUp(e);
 // A release without a matching press here, such as one that started elsewhere, raises nothing.
-if (this.flag)
+if (this.pressed)
 {
-this.flag = false;
+this.pressed = false;
 // The sound is requested before Click is raised, so it happens even if a handler throws.
-if ((this.EnabledSfxMask & 2u) != 0u)
+if ((this.EnabledSfxMask & SfxClick) != 0u)
 {
 SoundEffects.Play(5);
 }
@@ -95,7 +95,7 @@ protected override void OnMouseEnter(MouseEventArgs e)
 {
 base.OnMouseEnter(e);
 this.SetVisualState(true);
-if ((this.EnabledSfxMask & 1u) != 0u)
+if ((this.EnabledSfxMask & SfxMouseEnter) != 0u)
 {
 SoundEffects.Play(4);
 }
@@ -105,7 +105,7 @@ protected override void OnMouseLeave(MouseEventArgs e)
 base.OnMouseLeave(e);
 // Leaving cancels the pending press, so pressing, leaving, re-entering and releasing gives no
 // click.
-this.flag = false;
+this.pressed = false;
 this.SetVisualState(true);
 }
 private void SetVisualState(bool useTransitions)
