@@ -299,7 +299,7 @@ namespace NorvoZo {
                 this.ScaledView.Margin = new System.Windows.Thickness(-margin_x, -margin_y, 0, 0);
             }
             // Ждём окончания инициализации, попутно обрабатываем проверку на обновления (если есть)
-            bool _app_init = Core.AppData.Update.Waiter.WaitOne();
+            Core.AppData.Update.Waiter.WaitOne();
             if (Core.AppData.Update.NewVersionExists()) {
                 NorvoZo.Views.PageMessage.MessageArgs _page_msg_argn = new NorvoZo.Views.PageMessage.MessageArgs((string)Core.AppData.GetStrings()[Core.EncodedResources.GetString(4820)], (string)Core.AppData.GetStrings()[Core.EncodedResources.GetString(4851)], new NorvoZo.Views.PageMessage.MessageButton[2] {new NorvoZo.Views.PageMessage.MessageButton((string)Core.AppData.GetStrings()[Core.EncodedResources.GetString(4878)])
                                 , new NorvoZo.Views.PageMessage.MessageButton((string)Core.AppData.GetStrings()[Core.EncodedResources.GetString(2231)])}
@@ -308,7 +308,7 @@ namespace NorvoZo {
             }
             else {
                 // Подключаем биллетень(если есть)
-                bool _bulletin_init = Core.AppData.Bulletin.Waiter.WaitOne();
+                Core.AppData.Bulletin.Waiter.WaitOne();
                 if (Core.AppData.Bulletin.IsAvailable()) {
                     NorvoZo.Views.PageMessage.MessageOptions _flags = NorvoZo.Views.PageMessage.MessageOptions.None;
                     if (((int)Core.AppData.Bulletin.MessageFlags & 1) 
@@ -358,10 +358,10 @@ namespace NorvoZo {
             // On Exit bookmark click
             else if (_tag == Core.EncodedResources.GetString(4947)) {
                 if (_curr_page.IsEnableBookmark(MainWindow.BookmarkFlags.ExitBookmark)) {
-                    NorvoZo.Controls.Blackboard _activation_dialog = new NorvoZo.Controls.Blackboard();
-                    _activation_dialog.VerticalAlignment = System.Windows.VerticalAlignment.Top;
-                    _activation_dialog.Margin = new System.Windows.Thickness(0, 30, 0, 0);
-                    _activation_dialog.BoardTitle = null;
+                    NorvoZo.Controls.Blackboard _exit_board = new NorvoZo.Controls.Blackboard();
+                    _exit_board.VerticalAlignment = System.Windows.VerticalAlignment.Top;
+                    _exit_board.Margin = new System.Windows.Thickness(0, 30, 0, 0);
+                    _exit_board.BoardTitle = null;
                     System.Windows.Controls.TextBlock _t = new System.Windows.Controls.TextBlock();
                     _t.TextWrapping = System.Windows.TextWrapping.Wrap;
                     _t.TextAlignment = System.Windows.TextAlignment.Center;
@@ -380,11 +380,11 @@ namespace NorvoZo {
                     _l1.RequestNavigate += this.Hyperlink_RequestNavigate;
                     _t.Inlines.Add(_l1);
                     _t.Inlines.Add(new System.Windows.Documents.Run(_s[2]));
-                    _activation_dialog.BoardContent = _t;
+                    _exit_board.BoardContent = _t;
                     NorvoZo.Views.PageMessage.MessageArgs _page_msg_dalog = new NorvoZo.Views.PageMessage.MessageArgs((string)Core.AppData.GetStrings()[Core.EncodedResources.GetString(5141)], (string)Core.AppData.GetStrings()[Core.EncodedResources.GetString(5168)], new NorvoZo.Views.PageMessage.MessageButton[2] {new NorvoZo.Views.PageMessage.MessageButton((string)Core.AppData.GetStrings()[Core.EncodedResources.GetString(5203)], App.GetSound(App.SoundCue.ExitConfirm))
                                     , new NorvoZo.Views.PageMessage.MessageButton((string)Core.AppData.GetStrings()[Core.EncodedResources.GetString(5218)], App.GetSound(App.SoundCue.ExitCancel))}
                                 , MainWindow.BookmarkFlags.BackBookmark | MainWindow.BookmarkFlags.HelpBookmark, new Core.PageConfirmedCallback(this.ExitPage_Confirmed), App.GetSound(App.SoundCue.ExitQuestion)
-                                , _activation_dialog);
+                                , _exit_board);
                     this.NavigateTo(PageKind.Message, _page_msg_dalog, true, false);
                 }
             }
@@ -400,7 +400,7 @@ namespace NorvoZo {
                     System.Uri _download_uri;
                     if (System.Uri.TryCreate(Core.AppData.Update.DownloadURL, System.UriKind.Absolute, out _download_uri) 
                                 && (_download_uri.Scheme == System.Uri.UriSchemeHttp || _download_uri.Scheme == System.Uri.UriSchemeHttps)) {
-                        System.Diagnostics.Process P = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(_download_uri.AbsoluteUri) { UseShellExecute = true });
+                        System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(_download_uri.AbsoluteUri) { UseShellExecute = true });
                     }
                 }
                 catch (System.Exception) {
@@ -448,10 +448,10 @@ namespace NorvoZo {
         /// <summary>
         /// Helper function
         /// </summary>
-        private System.Windows.Controls.UserControl CreateAndAppendPage(PageKind updatemePageType, object extraParam) {
+        private System.Windows.Controls.UserControl CreateAndAppendPage(PageKind pageType, object extraParam) {
             // Создаём новую страничку
             System.Windows.Controls.UserControl Pg = null;
-            switch (updatemePageType) {
+            switch (pageType) {
                 case PageKind.Home:
                     Pg = new NorvoZo.Views.PageHome();
                     break;
@@ -510,7 +510,7 @@ namespace NorvoZo {
             // Помещаем страницу в обе колонки
             System.Windows.Controls.Grid.SetColumnSpan(Pg, 2);
             // Применяем новую страницу на рабочее поле окна
-            int _z_index = this.ContentGrid.Children.Add(Pg);
+            this.ContentGrid.Children.Add(Pg);
             return Pg;
         }
         
@@ -520,8 +520,8 @@ namespace NorvoZo {
         private void _SaveCurrentPageParams() {
             // Сохраняем копию текущей странички в предыдущей странице
             this._prevShownPageInfo.Change(this._currShownPageInfo);
-            Core.IPage Tmp = ((Core.IPage)(this._currShownPageInfo.Page));
-            Tmp.State = Core.PageState.Hiding;
+            Core.IPage page = ((Core.IPage)(this._currShownPageInfo.Page));
+            page.State = Core.PageState.Hiding;
             if ((this._currShownPageInfo.Page is Core.IDelayedPage)) {
                 Core.DelayScheduler.Cancel((Core.IDelayedPage)(this._currShownPageInfo.Page));
             }
@@ -537,19 +537,19 @@ namespace NorvoZo {
         /// <summary>
         /// Переходим на указанную страничку, текущая переводится в состояние "Hiding"
         /// </summary>
-        public void NavigateTo(PageKind updatemePageType, object extraParam) {
-            this.NavigateTo(updatemePageType, extraParam, force_reinit_page_data: false, temporary: false);
+        public void NavigateTo(PageKind pageType, object extraParam) {
+            this.NavigateTo(pageType, extraParam, force_reinit_page_data: false, temporary: false);
         }
         
         /// <summary>
         /// Переходим на указанную страничку, текущая переводится в состояние "Hiding"
         /// </summary>
-        public void NavigateTo(PageKind updatemePageType, object extraParam, bool temporary, bool force_reinit_page_data) {
+        public void NavigateTo(PageKind pageType, object extraParam, bool temporary, bool force_reinit_page_data) {
             if (this._currShownPageInfo.IsSet()) {
                 this._SaveCurrentPageParams();
             }
             // Достаём новую страницу
-            System.Windows.Controls.UserControl Pg = this.CreateAndAppendPage(updatemePageType, extraParam);
+            System.Windows.Controls.UserControl Pg = this.CreateAndAppendPage(pageType, extraParam);
             // Если страница временная (после выхода отсюда нужно вернуть)
             if (temporary) {
                 this._moreShownPagesInfo.Add(new PageEntry(this._currShownPageInfo));
@@ -566,11 +566,11 @@ namespace NorvoZo {
                 }
                 this._isExitRequested = true;
             }
-            this._currShownPageInfo.Change(updatemePageType, Pg, temporary);
+            this._currShownPageInfo.Change(pageType, Pg, temporary);
             // Обновляем параметры после первого показа окна
             if ((force_reinit_page_data 
                         || (this._defaultMainPage == PageKind.None))) {
-                this._defaultMainPage = updatemePageType;
+                this._defaultMainPage = pageType;
                 this._defaultParam = extraParam;
                 this._forceReInitPageData = false;
             }
