@@ -445,7 +445,7 @@ namespace NorvoZo.Views {
 		}
 		private void ShowPage(int page) {
 			int slot = 0;
-			for (int index = page * 4; (index < ((page * 4) + 4)); index++) {
+			for (int index = page * TasksPerPage; (index < ((page * TasksPerPage) + TasksPerPage)); index++) {
 				LanleTor.TaskContainer container = this.GetTaskContainer(slot++);
 				if ((this.letters.Count > index)) {
 					NorvoZo.Views.Tasks.TaskIdentifyLetter task = ((NorvoZo.Views.Tasks.TaskIdentifyLetter)(container.Content));
@@ -469,9 +469,9 @@ namespace NorvoZo.Views {
 				return;
 			}
 			this.activeTask = this.activeTask + 1;
-			if ((this.activeTask == 4)) {
+			if ((this.activeTask == TasksPerPage)) {
 				this.State = Core.PageState.Animating;
-				this.GetTaskContainer(3).IsTaskActive = false;
+				this.GetTaskContainer(TasksPerPage - 1).IsTaskActive = false;
 				this.activeTask = -1;
 				this.hidePageAnimation.Begin();
 				return;
