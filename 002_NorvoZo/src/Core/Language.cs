@@ -1,4 +1,3 @@
-using Core;
 using System.Globalization;
 
 namespace Core {
@@ -35,7 +34,7 @@ namespace Core {
     /// </summary>
     public LanguageArticles(int languageId, string[] definite, string[] indefinite, LanguageArticles.ArticleMode mode) {
       this.lcid = languageId;
-      this.culture = (CultureInfo) null;
+      this.culture = null;
       this.definiteArticles = definite;
       this.indefiniteArticles = indefinite;
       this.articleMode = mode;
@@ -71,7 +70,7 @@ namespace Core {
     /// <summary>
     /// Sprachen-Definition
     /// </summary>
-    public static readonly LanguageArticles[] Languages = new LanguageArticles[10] {
+    public static readonly LanguageArticles[] Languages = new LanguageArticles[LanguageCount] {
         new LanguageArticles(1033, (string[]) null, (string[]) null, LanguageArticles.ArticleMode.NoArticle),
         new LanguageArticles(1031, new string[3] { EncodedResources.GetString(2450), EncodedResources.GetString(2457), EncodedResources.GetString(2450) }, new string[3] { EncodedResources.GetString(2466), EncodedResources.GetString(2473), EncodedResources.GetString(2480) }, LanguageArticles.ArticleMode.DefiniteArticle),
         new LanguageArticles(3082, (string[]) null, (string[]) null, LanguageArticles.ArticleMode.NoArticle),

@@ -1,4 +1,3 @@
-using Core;
 namespace Core {
   /// <summary>
   /// Diese Klasse speichert eine Anzahl von Antworten und wie viele gute und wie viele falsche Antworten

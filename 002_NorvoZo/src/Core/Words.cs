@@ -1,4 +1,3 @@
-using Core;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -50,7 +49,7 @@ namespace Core {
     public virtual string SoundPath {
       // Items that do not override this have no sound, so callers get null.
       get {
-        return (string) null;
+        return null;
       }
     }
   }
@@ -82,8 +81,8 @@ namespace Core {
       // spelling count, then that many length-prefixed strings. A count of zero leaves an empty
       // spelling array.
       this.IsEnabled = true;
-      this.UID = (int) reader.ReadByte();
-      int count = (int) reader.ReadByte();
+      this.UID = reader.ReadByte();
+      int count = reader.ReadByte();
       this.spellings = new string[count];
       for (int index = 0; index < count; ++index)
         this.spellings[index] = reader.ReadString();
@@ -126,7 +125,7 @@ namespace Core {
         // AppData.Path is a shared buffer that each call resets. Only the finished string is safe
         // to keep, because the next path lookup overwrites the buffer.
         AppData.ResetPath(AppData.PathRoot.Base);
-        StringBuilder stringBuilder = AppData.Path.AppendFormat(EncodedResources.GetString(2487), (object) this.UID);
+        AppData.Path.AppendFormat(EncodedResources.GetString(2487), this.UID);
         return AppData.Path.ToString();
       }
     }
@@ -168,13 +167,12 @@ namespace Core {
     public LetterSlot(System.IO.BinaryReader reader) {
       this = new LetterSlot();
       byte letterId = reader.ReadByte();
-      int index = (int) letterId;
-      if ((int) letterId == (int) byte.MaxValue) {
-        this.Letter = (Letter) null;
+      if (letterId == byte.MaxValue) {
+        this.Letter = null;
       } else {
-        this.Letter = ContentState.Letters[index];
-        this.VariantID = (int) reader.ReadByte();
-        this.IsUpperCase = (int) reader.ReadByte() != 0;
+        this.Letter = ContentState.Letters[letterId];
+        this.VariantID = reader.ReadByte();
+        this.IsUpperCase = reader.ReadByte() != 0;
       }
     }
     /// <summary>
@@ -208,7 +206,7 @@ namespace Core {
     public bool IsUpperCase {
       get {
         // Bit 31, mask 0x80000000, is the upper-case flag.
-        return ((ulong) this.info & 2147483648UL) > 0UL;
+        return (this.info & 2147483648U) != 0U;
       }
       set {
         if (value)
@@ -297,14 +295,14 @@ namespace Core {
     /// IndefinitiveArticles[1].
     /// </summary>
     public Word(System.IO.BinaryReader reader) {
-      this.UID = (int) reader.ReadInt16();
-      int definiteIndex = (int) reader.ReadByte();
-      if (definiteIndex != (int) byte.MaxValue)
+      this.UID = reader.ReadInt16();
+      int definiteIndex = reader.ReadByte();
+      if (definiteIndex != byte.MaxValue)
         this.DefiniteArticle = definiteIndex >= ContentState.DefinitiveArticles.Length ? ContentState.IndefinitiveArticles[definiteIndex - ContentState.DefinitiveArticles.Length] : ContentState.DefinitiveArticles[definiteIndex];
-      int indefiniteIndex = (int) reader.ReadByte();
-      if (indefiniteIndex != (int) byte.MaxValue)
+      int indefiniteIndex = reader.ReadByte();
+      if (indefiniteIndex != byte.MaxValue)
         this.IndefiniteArticle = indefiniteIndex >= ContentState.IndefinitiveArticles.Length ? ContentState.DefinitiveArticles[indefiniteIndex - ContentState.IndefinitiveArticles.Length] : ContentState.IndefinitiveArticles[indefiniteIndex];
-      int letterCount = (int) reader.ReadByte();
+      int letterCount = reader.ReadByte();
       this.Letters = new LetterSlot[letterCount];
       StringBuilder stringBuilder = new StringBuilder(letterCount);
       for (int index = 0; index < letterCount; ++index) {
@@ -326,7 +324,7 @@ namespace Core {
         // article.
         switch (LanguageTable.Languages[(int) AppData.Profile.LngUID].GetArticleMode()) {
           case LanguageArticles.ArticleMode.NoArticle:
-            return (Article) null;
+            return null;
           case LanguageArticles.ArticleMode.DefiniteArticle:
             return this.DefiniteArticle;
           default:
@@ -407,14 +405,14 @@ namespace Core {
       get {
         // This uses the same shared path buffer as SoundPath.
         AppData.ResetPath(AppData.PathRoot.Base);
-        StringBuilder stringBuilder = AppData.Path.AppendFormat(EncodedResources.GetString(2536), (object) this.UID);
+        AppData.Path.AppendFormat(EncodedResources.GetString(2536), this.UID);
         return AppData.Path.ToString();
       }
     }
     public override string SoundPath {
       get {
         AppData.ResetPath(AppData.PathRoot.Base);
-        StringBuilder stringBuilder = AppData.Path.AppendFormat(EncodedResources.GetString(2581), (object) this.UID);
+        AppData.Path.AppendFormat(EncodedResources.GetString(2581), this.UID);
         return AppData.Path.ToString();
       }
     }
@@ -434,7 +432,7 @@ namespace Core {
     /// one. append false starts a new sequence with the first sound, true adds to it.
     /// </summary>
     public void Pronounce(Word.WordKind kind, bool append, AudioSyncPackage package) {
-      Article article = kind == Word.WordKind.WithArticle ? this.DefaultArticle : (kind == Word.WordKind.WithDefiniteArticle ? this.DefiniteArticle : (kind == Word.WordKind.WithIndefiniteArticle ? this.IndefiniteArticle : (Article) null));
+      Article article = kind == Word.WordKind.WithArticle ? this.DefaultArticle : (kind == Word.WordKind.WithDefiniteArticle ? this.DefiniteArticle : (kind == Word.WordKind.WithIndefiniteArticle ? this.IndefiniteArticle : null));
       if (article != null) {
         package.AddSound(article.SoundPath, append);
         append = true;
