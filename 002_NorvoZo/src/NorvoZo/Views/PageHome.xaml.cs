@@ -146,69 +146,69 @@ namespace NorvoZo.Views {
                     main.NavigateTo(MainWindow.PageKind.Alphabet, (object)0);
                     break;
                 case 1:
-                    StackPanel stackPanel1 = new StackPanel();
-                    stackPanel1.VerticalAlignment = VerticalAlignment.Center;
-                    Image obj1 = new Image();
-                    obj1.Stretch = Stretch.None;
-                    obj1.Source = (ImageSource)(DrawingImage)Application.Current.FindResource((object)EncodedResources.GetString(1512));
-                    stackPanel1.Children.Add((UIElement)obj1);
-                    TextBlock obj2 = new TextBlock();
-                    obj2.Text = (string)Application.Current.FindResource((object)EncodedResources.GetString(1539));
-                    obj2.HorizontalAlignment = HorizontalAlignment.Center;
-                    obj2.Margin = new Thickness(0.0, 10.0, 0.0, 0.0);
-                    stackPanel1.Children.Add((UIElement)obj2);
-                    PageHome.ShowDifficultySelection(1, MainWindow.PageKind.IdentifyLetter, this.CreateLevelEntries(EncodedResources.GetString(1568), 2), (object)stackPanel1, App.HelpContext.SortLetters);
+                    StackPanel identifyHeader = new StackPanel();
+                    identifyHeader.VerticalAlignment = VerticalAlignment.Center;
+                    Image identifyPicture = new Image();
+                    identifyPicture.Stretch = Stretch.None;
+                    identifyPicture.Source = (DrawingImage)Application.Current.FindResource(EncodedResources.GetString(1512));
+                    identifyHeader.Children.Add(identifyPicture);
+                    TextBlock identifyCaption = new TextBlock();
+                    identifyCaption.Text = (string)Application.Current.FindResource(EncodedResources.GetString(1539));
+                    identifyCaption.HorizontalAlignment = HorizontalAlignment.Center;
+                    identifyCaption.Margin = new Thickness(0.0, 10.0, 0.0, 0.0);
+                    identifyHeader.Children.Add(identifyCaption);
+                    PageHome.ShowDifficultySelection(1, MainWindow.PageKind.IdentifyLetter, this.CreateLevelEntries(EncodedResources.GetString(1568), 2), identifyHeader, App.HelpContext.SortLetters);
                     break;
                 case 2:
-                    StackPanel stackPanel2 = new StackPanel();
-                    stackPanel2.VerticalAlignment = VerticalAlignment.Center;
-                    stackPanel2.HorizontalAlignment = HorizontalAlignment.Center;
-                    Image obj3 = new Image();
-                    obj3.Stretch = Stretch.None;
-                    obj3.Source = (ImageSource)(DrawingImage)Application.Current.FindResource((object)EncodedResources.GetString(1619));
-                    stackPanel2.Children.Add((UIElement)obj3);
-                    TextBlock obj4 = new TextBlock();
-                    obj4.Text = (string)Application.Current.FindResource((object)EncodedResources.GetString(1646));
-                    obj4.HorizontalAlignment = HorizontalAlignment.Center;
-                    obj4.Margin = new Thickness(0.0, 10.0, 0.0, 0.0);
-                    stackPanel2.Children.Add((UIElement)obj4);
-                    PageHome.ShowDifficultySelection(2, MainWindow.PageKind.FillInLetter, this.CreateLevelEntries(EncodedResources.GetString(1675), 2), (object)stackPanel2, App.HelpContext.WordsCaptor);
+                    StackPanel fillInHeader = new StackPanel();
+                    fillInHeader.VerticalAlignment = VerticalAlignment.Center;
+                    fillInHeader.HorizontalAlignment = HorizontalAlignment.Center;
+                    Image fillInPicture = new Image();
+                    fillInPicture.Stretch = Stretch.None;
+                    fillInPicture.Source = (DrawingImage)Application.Current.FindResource(EncodedResources.GetString(1619));
+                    fillInHeader.Children.Add(fillInPicture);
+                    TextBlock fillInCaption = new TextBlock();
+                    fillInCaption.Text = (string)Application.Current.FindResource(EncodedResources.GetString(1646));
+                    fillInCaption.HorizontalAlignment = HorizontalAlignment.Center;
+                    fillInCaption.Margin = new Thickness(0.0, 10.0, 0.0, 0.0);
+                    fillInHeader.Children.Add(fillInCaption);
+                    PageHome.ShowDifficultySelection(2, MainWindow.PageKind.FillInLetter, this.CreateLevelEntries(EncodedResources.GetString(1675), 2), fillInHeader, App.HelpContext.WordsCaptor);
                     break;
                 case 3:
                     main.NavigateTo(MainWindow.PageKind.FindWords, (object)0);
                     break;
                 case 4:
-                    StackPanel stackPanel3 = new StackPanel();
-                    stackPanel3.VerticalAlignment = VerticalAlignment.Center;
-                    Image obj5 = new Image();
-                    obj5.Stretch = Stretch.None;
-                    obj5.Source = (ImageSource)(DrawingImage)Application.Current.FindResource((object)EncodedResources.GetString(1512));
-                    stackPanel3.Children.Add((UIElement)obj5);
-                    TextBlock obj6 = new TextBlock();
-                    obj6.Text = (string)Application.Current.FindResource((object)EncodedResources.GetString(1722));
-                    obj6.HorizontalAlignment = HorizontalAlignment.Center;
-                    obj6.Margin = new Thickness(0.0, 10.0, 0.0, 0.0);
-                    stackPanel3.Children.Add((UIElement)obj6);
-                    PageHome.ShowDifficultySelection(4, MainWindow.PageKind.FindLetter, this.CreateLevelEntries(EncodedResources.GetString(1751), 3), (object)stackPanel3, App.HelpContext.CollectBalls);
+                    StackPanel findHeader = new StackPanel();
+                    findHeader.VerticalAlignment = VerticalAlignment.Center;
+                    Image findPicture = new Image();
+                    findPicture.Stretch = Stretch.None;
+                    findPicture.Source = (DrawingImage)Application.Current.FindResource(EncodedResources.GetString(1512));
+                    findHeader.Children.Add(findPicture);
+                    TextBlock findCaption = new TextBlock();
+                    findCaption.Text = (string)Application.Current.FindResource(EncodedResources.GetString(1722));
+                    findCaption.HorizontalAlignment = HorizontalAlignment.Center;
+                    findCaption.Margin = new Thickness(0.0, 10.0, 0.0, 0.0);
+                    findHeader.Children.Add(findCaption);
+                    PageHome.ShowDifficultySelection(4, MainWindow.PageKind.FindLetter, this.CreateLevelEntries(EncodedResources.GetString(1751), 3), findHeader, App.HelpContext.CollectBalls);
                     break;
                 case 5:
                     main.NavigateTo(MainWindow.PageKind.FillInLetterAlt, (object)0);
                     break;
                 case 6:
-                    Image obj7 = new Image();
-                    obj7.Stretch = Stretch.None;
-                    obj7.Source = (ImageSource)(DrawingImage)Application.Current.FindResource((object)EncodedResources.GetString(1780));
-                    PageHome.ShowDifficultySelection(6, MainWindow.PageKind.SortLetters, this.CreateLevelEntries(EncodedResources.GetString(1823), 2), (object)obj7, App.HelpContext.Blocks);
+                    Image sortPicture = new Image();
+                    sortPicture.Stretch = Stretch.None;
+                    sortPicture.Source = (DrawingImage)Application.Current.FindResource(EncodedResources.GetString(1780));
+                    PageHome.ShowDifficultySelection(6, MainWindow.PageKind.SortLetters, this.CreateLevelEntries(EncodedResources.GetString(1823), 2), sortPicture, App.HelpContext.Blocks);
                     break;
                 case 7:
                     App app = (App)Application.Current;
-                    PageExcerciseMenu.MenuItem[] local = new PageExcerciseMenu.MenuItem[3];
+                    PageExcerciseMenu.MenuItem[] games = new PageExcerciseMenu.MenuItem[3];
                     App.CurHelpContext = App.HelpContext.GameSelection;
-                    local[0] = new PageExcerciseMenu.MenuItem((string)app.FindResource((object)EncodedResources.GetString(1868)), (FrameworkElement)null, (object)App.GetSound(App.SoundCue.GameMemory));
-                    TextBlock obj8 = new TextBlock();
-                    obj8.Text = ((string)app.FindResource((object)EncodedResources.GetString(1897)) + EncodedResources.GetString(628) + ((UserProfile)AppState.Users.CurUser.Profile).GetBestScore().ToString());
-                    local[1] = new PageExcerciseMenu.MenuItem((string)app.FindResource((object)EncodedResources.GetString(716)), (FrameworkElement)obj8, (object)App.GetSound(App.SoundCue.GameChallenge));
-                    local[2] = new PageExcerciseMenu.MenuItem((string)app.FindResource((object)EncodedResources.GetString(475)), (FrameworkElement)null, (object)App.GetSound(App.SoundCue.GameDotsConnect));
+                    games[0] = new PageExcerciseMenu.MenuItem((string)app.FindResource(EncodedResources.GetString(1868)), null, App.GetSound(App.SoundCue.GameMemory));
+                    TextBlock challengeScore = new TextBlock();
+                    challengeScore.Text = ((string)app.FindResource(EncodedResources.GetString(1897)) + EncodedResources.GetString(628) + ((UserProfile)AppState.Users.CurUser.Profile).GetBestScore().ToString());
+                    games[1] = new PageExcerciseMenu.MenuItem((string)app.FindResource(EncodedResources.GetString(716)), challengeScore, App.GetSound(App.SoundCue.GameChallenge));
+                    games[2] = new PageExcerciseMenu.MenuItem((string)app.FindResource(EncodedResources.GetString(475)), null, App.GetSound(App.SoundCue.GameDotsConnect));
                     Image image1 = new Image();
                     image1.Stretch = Stretch.None;
                     image1.Source = (ImageSource)(DrawingImage)app.FindResource((object)EncodedResources.GetString(1932));
@@ -216,12 +216,12 @@ namespace NorvoZo.Views {
                     image2.Stretch = Stretch.None;
                     image2.Source = (ImageSource)(DrawingImage)app.FindResource((object)EncodedResources.GetString(1965));
                     image2.Margin = new Thickness(10.0, 0.0, 0.0, 0.0);
-                    StackPanel stackPanel4 = new StackPanel();
-                    stackPanel4.HorizontalAlignment = HorizontalAlignment.Center;
-                    stackPanel4.Orientation = Orientation.Horizontal;
-                    stackPanel4.Children.Add((UIElement)image1);
-                    stackPanel4.Children.Add((UIElement)image2);
-                    PageExcerciseMenu.MenuArgs menuPage = new PageExcerciseMenu.MenuArgs((string)AppData.GetStrings()[(object)EncodedResources.GetString(2000)], (object)stackPanel4, (string)AppData.GetStrings()[(object)EncodedResources.GetString(2037)], local, new PageConfirmedCallback(PageHome.GameSel_PageConfirmed), App.GetSound(App.SoundCue.ChooseGame));
+                    StackPanel gamesHeader = new StackPanel();
+                    gamesHeader.HorizontalAlignment = HorizontalAlignment.Center;
+                    gamesHeader.Orientation = Orientation.Horizontal;
+                    gamesHeader.Children.Add(image1);
+                    gamesHeader.Children.Add(image2);
+                    PageExcerciseMenu.MenuArgs menuPage = new PageExcerciseMenu.MenuArgs((string)AppData.GetStrings()[EncodedResources.GetString(2000)], gamesHeader, (string)AppData.GetStrings()[EncodedResources.GetString(2037)], games, new PageConfirmedCallback(PageHome.GameSel_PageConfirmed), App.GetSound(App.SoundCue.ChooseGame));
                     main.NavigateTo(MainWindow.PageKind.ExerciseMenu, (object)menuPage);
                     break;
             }
@@ -244,18 +244,18 @@ namespace NorvoZo.Views {
 
         private static void DifficultySel_PageConfirmed(object aSender, ResultEventArgs aArgs) {
             PageHome.selectedDifficulty = aArgs.Result;
-            bool flag = true;
+            bool enoughLetters = true;
             if(PageHome.selectedPage == MainWindow.PageKind.SortLetters)
-                flag = PageSortLetters.HasEnoughLetters(PageHome.selectedDifficulty);
+                enoughLetters = PageSortLetters.HasEnoughLetters(PageHome.selectedDifficulty);
             else if(PageHome.selectedPage == MainWindow.PageKind.Memory)
-                flag = PageMemory.HasEnoughLetters(PageHome.selectedDifficulty);
-            if(!flag) {
-                string str1 = (string)AppData.GetStrings()[(object)EncodedResources.GetString(2134)];
-                string str2 = (string)AppData.GetStrings()[(object)EncodedResources.GetString(2167)];
+                enoughLetters = PageMemory.HasEnoughLetters(PageHome.selectedDifficulty);
+            if(!enoughLetters) {
+                string title = (string)AppData.GetStrings()[EncodedResources.GetString(2134)];
+                string text = (string)AppData.GetStrings()[EncodedResources.GetString(2167)];
                 PageMessage.MessageButton[] buttons = new PageMessage.MessageButton[2];
                 buttons[0] = new PageMessage.MessageButton((string)AppData.GetStrings()[(object)EncodedResources.GetString(2214)]);
                 buttons[1] = new PageMessage.MessageButton((string)AppData.GetStrings()[(object)EncodedResources.GetString(2231)]);
-                PageMessage.MessageArgs pageMessage = new PageMessage.MessageArgs(str1, str2, buttons, MainWindow.BookmarkFlags.HelpBookmark | MainWindow.BookmarkFlags.ExitBookmark, new PageConfirmedCallback(PageHome.Warning_PageConfirmed), PageMessage.MessageOptions.None, PageMessage.MessageOptions.None);
+                PageMessage.MessageArgs pageMessage = new PageMessage.MessageArgs(title, text, buttons, MainWindow.BookmarkFlags.HelpBookmark | MainWindow.BookmarkFlags.ExitBookmark, new PageConfirmedCallback(PageHome.Warning_PageConfirmed), PageMessage.MessageOptions.None, PageMessage.MessageOptions.None);
                 ((MainWindow)Application.Current.MainWindow).NavigateTo(MainWindow.PageKind.Message, (object)pageMessage, true, false);
             } else
                 PageHome.OpenSelectedPage();
@@ -277,11 +277,11 @@ namespace NorvoZo.Views {
                 App app = (App)Application.Current;
                 PageExcerciseMenu.MenuItem[] entries = new PageExcerciseMenu.MenuItem[3];
                 UserProfile profile = (UserProfile)AppState.Users.CurUser.Profile;
-                string str = (string)app.FindResource((object)EncodedResources.GetString(1897)) + EncodedResources.GetString(628);
+                string bestLabel = (string)app.FindResource(EncodedResources.GetString(1897)) + EncodedResources.GetString(628);
                 for(int level = 0; level < 3; ++level) {
-                    TextBlock obj = new TextBlock();
-                    obj.Text = str + (object)profile.GetMemoryBestScore(level);
-                    entries[level] = new PageExcerciseMenu.MenuItem((string)app.FindResource((object)(EncodedResources.GetString(2256) + level.ToString())), (FrameworkElement)obj, (object)App.GetSound(App.SoundCue.Level1 + level));
+                    TextBlock bestScore = new TextBlock();
+                    bestScore.Text = bestLabel + profile.GetMemoryBestScore(level);
+                    entries[level] = new PageExcerciseMenu.MenuItem((string)app.FindResource(EncodedResources.GetString(2256) + level.ToString()), bestScore, App.GetSound(App.SoundCue.Level1 + level));
                 }
                 Image image = new Image();
                 image.Stretch = Stretch.None;
@@ -291,19 +291,19 @@ namespace NorvoZo.Views {
                 ((MainWindow)Application.Current.MainWindow).NavigateTo(MainWindow.PageKind.Hangman, (object)0);
             else {
                 App app = (App)Application.Current;
-                PageExcerciseMenu.MenuItem[] local = new PageExcerciseMenu.MenuItem[3];
+                PageExcerciseMenu.MenuItem[] entries = new PageExcerciseMenu.MenuItem[3];
                 UserProfile profile = (UserProfile)AppState.Users.CurUser.Profile;
-                string str = (string)app.FindResource((object)EncodedResources.GetString(2291)) + EncodedResources.GetString(628);
+                string bestLabel = (string)app.FindResource(EncodedResources.GetString(2291)) + EncodedResources.GetString(628);
                 for(int index = 0; index < 3; ++index) {
                     int bestTime = profile.GetDotsConnectBestTime(index);
-                    TextBlock obj = new TextBlock();
-                    obj.Text = str + string.Format(EncodedResources.GetString(504), (object)(bestTime / 60), (object)(bestTime % 60));
-                    local[index] = new PageExcerciseMenu.MenuItem((string)app.FindResource((object)(EncodedResources.GetString(1751) + index.ToString())), (FrameworkElement)obj, (object)App.GetSound(App.SoundCue.Level1 + index));
+                    TextBlock bestTimeText = new TextBlock();
+                    bestTimeText.Text = bestLabel + string.Format(EncodedResources.GetString(504), bestTime / 60, bestTime % 60);
+                    entries[index] = new PageExcerciseMenu.MenuItem((string)app.FindResource(EncodedResources.GetString(1751) + index.ToString()), bestTimeText, App.GetSound(App.SoundCue.Level1 + index));
                 }
                 Image image = new Image();
                 image.Stretch = Stretch.None;
                 image.Source = (ImageSource)(DrawingImage)app.FindResource((object)EncodedResources.GetString(2324));
-                PageHome.ShowDifficultySelection(9, MainWindow.PageKind.Crossword, local, (object)image, App.HelpContext.DotsConnect);
+                PageHome.ShowDifficultySelection(9, MainWindow.PageKind.Crossword, entries, image, App.HelpContext.DotsConnect);
             }
         }
 
