@@ -19,8 +19,8 @@ namespace NorvoZo.Views {
         private const int CTShutterDelay = 500;
 
         /// <summary>
-        /// Attempts holds the score. A matched pair adds MagicCost; a wrong pair adds AttemptCost
-        /// only if a card in it, or the first card's partner, was opened before.
+        /// A matched pair adds MagicCost to Score; a wrong pair adds AttemptCost only if a card in
+        /// it, or the first card's partner, was opened before.
         /// </summary>
         private const int AttemptCost = -5;
         private const int MagicCost = 10;
@@ -35,7 +35,7 @@ namespace NorvoZo.Views {
         /// <summary>
         /// Set in step 0 when the two open cards are a letter and a word starting with it.
         /// </summary>
-        private bool IsTurningBack;
+        private bool IsPairMatched;
         /// <summary>
         /// Card_Click accepts a click only while this is true; it stays false while sounds, delays
         /// or animations run.
@@ -50,8 +50,8 @@ namespace NorvoZo.Views {
         /// </summary>
         private int PairsTotal;
 
-        private int Attempts;
-        private int WCnt;
+        private int Score;
+        private int TriedPairs;
         
         /// <summary>
         /// Indexed by Level. PairsOnLevel is the total card count and each half grid holds half of
@@ -136,7 +136,7 @@ namespace NorvoZo.Views {
                         //
                         bool lIsWordSelected1 = Selection[0].CardContent is Word;
                         bool lIsWordSelected2 = Selection[1].CardContent is Word;
-                        IsTurningBack = false;
+                        IsPairMatched = false;
 
                         // Two letters or two words never match; the word's first letter must be
                         // the letter on the other card.
@@ -144,33 +144,33 @@ namespace NorvoZo.Views {
                             Word lW = (Word)Selection[lIsWordSelected1 ? 0 : 1].CardContent;
                             Letter lL = ((LetterSlot)Selection[lIsWordSelected1 ? 1 : 0].CardContent).Letter;
                             if (lW.Letters[0].Letter.UID == lL.UID)
-                                IsTurningBack = true;
+                                IsPairMatched = true;
                         }
-                        if (IsTurningBack) // first letter matches the sound
-                            Attempts += MagicCost;
+                        if (IsPairMatched) // first letter matches the sound
+                            Score += MagicCost;
                         else {
                             CardPair lCD1 = (CardPair)Selection[0].Tag;
                             // lCD belongs to the second card. The penalty applies when either
                             // card, or the first card's partner, had been opened before.
                             if (lCD1.IsKnown || (((CardPair)lCD1.OpositeCard.Tag).IsKnown || lCD.IsKnown)) // Одна из двух карт была уже открыта
-                                Attempts += AttemptCost;
+                                Score += AttemptCost;
                             // запомним, что эти карты уже открывались
                             lCD1.IsKnown = lCD.IsKnown = true;
                         }
 
-                        WCnt++;
+                        TriedPairs++;
                         GameTitle();
 
                         // With false the package is only filled; the Right/Wrong cue is appended
                         // and the whole sequence is started here.
                         PlayCardBackSound(lTurnedOverCard, false);
-                        App.CommonAudioSyncPackage.AddSound(App.GetSound(IsTurningBack ? App.SoundCue.Right : App.SoundCue.Wrong), true);
+                        App.CommonAudioSyncPackage.AddSound(App.GetSound(IsPairMatched ? App.SoundCue.Right : App.SoundCue.Wrong), true);
                         AudioPlayer.Play(App.CommonAudioSyncPackage, AudioPlayer.PlaybackMode.Default, this, 0);
                     }
                     break;
 
                 case 1: // CmdTurnBack
-                    if (IsTurningBack) {
+                    if (IsPairMatched) {
                         // Matched: both cards play the hide animation, and AnimHideCard_Completed
                         // removes them once both finish.
                         PairsTotal -= 2;
@@ -182,7 +182,7 @@ namespace NorvoZo.Views {
                         // Wrong pair: turn both face down and wait CTRejectDelay before step 2
                         // frees the selection.
                         Selection[0].IsTurned = Selection[1].IsTurned = false;
-                        uint res = DelayScheduler.Schedule(this,
+                        DelayScheduler.Schedule(this,
                             new TimeSpan(0, 0, 0, 0, CTRejectDelay),
                             2);
                     }
@@ -200,7 +200,7 @@ namespace NorvoZo.Views {
         public void OnPlaybackEnded(object aArgs) {
             // Only tag 0 is handled: it queues step 1 one second later.
             if ((int)aArgs == 0) {
-                uint res = DelayScheduler.Schedule(this,
+                DelayScheduler.Schedule(this,
                     new TimeSpan(0, 0, 1),
                     1);
             }
@@ -215,7 +215,7 @@ namespace NorvoZo.Views {
 
         private void PrepareGame() {
             // Also runs when the game is repeated, so the counters start again at zero.
-            WCnt = Attempts = 0;
+            TriedPairs = Score = 0;
             GameTitle();
 
             int lPairs = PairsOnLevel[Level];
@@ -225,8 +225,8 @@ namespace NorvoZo.Views {
 
             List<Letter> lLetters = ContentState.GetRandomLetters(lRandomHalf, null, HasEnoughLetters(Level) ? ContentState.BuildMode.Enabled : ContentState.BuildMode.Random);
             List<LexiconItem> lSelection = new List<LexiconItem>(lLetters);
-            List<MemoryCard> lWords = new List<MemoryCard>(lRandomHalf);
-            List<MemoryCard> lSounds = new List<MemoryCard>(lRandomHalf);
+            List<MemoryCard> lLetterCards = new List<MemoryCard>(lRandomHalf);
+            List<MemoryCard> lWordCards = new List<MemoryCard>(lRandomHalf);
 
             leftGrid.Columns = rightGrid.Columns = Columns[Level];
             leftGrid.Rows = rightGrid.Rows = Rows[Level];
@@ -249,34 +249,33 @@ namespace NorvoZo.Views {
 
                 // Drawing a letter puts one of its words back in the pool. After lPairs draws,
                 // every letter and its word are placed and the pool is empty.
-                int r = RandomSource.Rnd.Next(lSelection.Count);
-                LexiconItem b = lSelection[r];
-                lSelection.RemoveAt(r);
-                if (b is Letter) {  // Letter
-                    Letter lt = (Letter)b;
+                int index = RandomSource.Rnd.Next(lSelection.Count);
+                LexiconItem item = lSelection[index];
+                lSelection.RemoveAt(index);
+                if (item is Letter) {  // Letter
+                    Letter lt = (Letter)item;
                     Word lw = lt.WordsStartWith[RandomSource.Rnd.Next(lt.WordsStartWith.Length)];
                     lSelection.Add(lw);
 
-                    // lWords collects letter cards and lSounds collects word cards. The letter
-                    // card holds the word's first LetterSlot.
+                    // The letter card holds the word's first LetterSlot.
                     lMemCard.CardContent = lw.Letters[0];
-                    lWords.Add(lMemCard);
+                    lLetterCards.Add(lMemCard);
                 }
                 else {              // Word
-                    lMemCard.CardContent = b;
-                    lSounds.Add(lMemCard);
+                    lMemCard.CardContent = item;
+                    lWordCards.Add(lMemCard);
                 }
             }
 
             // Link each letter card to the word card whose first letter has the same UID.
-            foreach (MemoryCard lL in lWords)  // Find symmetric cards
+            foreach (MemoryCard lL in lLetterCards)  // Find symmetric cards
             {
                 Letter lt = ((LetterSlot)lL.CardContent).Letter;
-                for (int i = 0; i < lSounds.Count; i++)
-                    if (((Word)lSounds[i].CardContent).Letters[0].Letter.UID == lt.UID) {
-                        lL.Tag = new CardPair(lSounds[i]);
-                        lSounds[i].Tag = new CardPair(lL);
-                        lSounds.RemoveAt(i);
+                for (int i = 0; i < lWordCards.Count; i++)
+                    if (((Word)lWordCards[i].CardContent).Letters[0].Letter.UID == lt.UID) {
+                        lL.Tag = new CardPair(lWordCards[i]);
+                        lWordCards[i].Tag = new CardPair(lL);
+                        lWordCards.RemoveAt(i);
                     }
             }
 
@@ -287,8 +286,8 @@ namespace NorvoZo.Views {
 
 
         private void GameTitle() {
-            attemptsLabel.Content = (string)Application.Current.FindResource("ERES_WORDCNT") + SKString.ParamAssignment + WCnt;
-            scoreLabel.Content = (string)Application.Current.FindResource("ERES_RESULT") + SKString.ParamAssignment + Attempts;
+            attemptsLabel.Content = (string)Application.Current.FindResource("ERES_WORDCNT") + SKString.ParamAssignment + TriedPairs;
+            scoreLabel.Content = (string)Application.Current.FindResource("ERES_RESULT") + SKString.ParamAssignment + Score;
         }
 
 
@@ -308,7 +307,7 @@ namespace NorvoZo.Views {
             Selection[SelCards++] = card;
             CanTake = false;
 
-            uint res = DelayScheduler.Schedule(this,
+            DelayScheduler.Schedule(this,
                 new TimeSpan(0, 0, 0, 0, 250),
                      0);
         }
@@ -333,8 +332,8 @@ namespace NorvoZo.Views {
             // PageResult.
             UserProfile lCurKid = (UserProfile)AppState.Users.CurUser.Profile;
             // Only a higher score replaces the stored best for this level.
-            if (lCurKid.GetMemoryBestScore(Level) < Attempts) // Update
-                lCurKid.SetMemoryBestScore(Level, Attempts);
+            if (lCurKid.GetMemoryBestScore(Level) < Score) // Update
+                lCurKid.SetMemoryBestScore(Level, Score);
 
             App lApp = (App)Application.Current;
             // Создадим контрол.
@@ -342,11 +341,11 @@ namespace NorvoZo.Views {
             Style lStyle = (Style)Application.Current.FindResource("StyleResultPageScore");
 
             TextBlock lLTB = new TextBlock();
-            lLTB.Text = string.Format(SKString.FormatStringColon, (string)lApp.FindResource("ERES_WORDCNT"), WCnt.ToString());
+            lLTB.Text = string.Format(SKString.FormatStringColon, (string)lApp.FindResource("ERES_WORDCNT"), TriedPairs.ToString());
             lLTB.Style = lStyle;
             lLTB.HorizontalAlignment = HorizontalAlignment.Center;
             TextBlock lRTB = new TextBlock();
-            lRTB.Text = string.Format(SKString.FormatStringColon, (string)lApp.FindResource("ERES_RESULT"), Attempts.ToString());
+            lRTB.Text = string.Format(SKString.FormatStringColon, (string)lApp.FindResource("ERES_RESULT"), Score.ToString());
             lRTB.Style = lStyle;
             lRTB.HorizontalAlignment = HorizontalAlignment.Center;
             lPanel.Children.Add(lLTB);
