@@ -23,7 +23,7 @@ namespace NorvoZo.Views
 		private const int Stage1 = 3;
 		private const int Stage2 = 2;
 
-		List<Letter> FWords;
+		List<Letter> FLetters;
 		int FCountIndex;
 		double FStars;
 		private WordCard FCard;
@@ -39,7 +39,7 @@ namespace NorvoZo.Views
 		/// Clicks are accepted only while this is true. It is false from a right pick until that
 		/// pick's animations end.
 		/// </summary>
-		private bool LockClick;
+		private bool AcceptClicks;
 		private Storyboard AnimHideLetter, AnimShowLetter, AnimHideWord, AnimShowWord, AnimShowSmiley;
 		/// <summary>
 		/// Counts storyboards still running after a right pick. CountAnimCompleted acts when it
@@ -95,8 +95,8 @@ namespace NorvoZo.Views
 		{
 			// The rating is FStars*100 divided by the letter count, truncated. For example, 8
 			// letters with 6 flawless and 2 one-error answers give 7 stars, so the rating is 87.
-			if (++FCountIndex == FWords.Count) {
-				((MainWindow)Application.Current.MainWindow).ShowRatingExercise((string)Application.Current.FindResource(EncodedResources.GetString(5876)), (int)((FStars * 100) / FWords.Count), new PageConfirmedCallback(this.ResultPage_PageConfirmed));
+			if (++FCountIndex == FLetters.Count) {
+				((MainWindow)Application.Current.MainWindow).ShowRatingExercise((string)Application.Current.FindResource(EncodedResources.GetString(5876)), (int)((FStars * 100) / FLetters.Count), new PageConfirmedCallback(this.ResultPage_PageConfirmed));
 			} else {
 				this.State = PageState.Animating;
 				AnimHideLetter.Begin();
@@ -139,45 +139,45 @@ namespace NorvoZo.Views
 		private void CreateTaskSequence()
 		{
 			FStars = 0;
-			// Must be 0 here because NewCardSet indexes FWords with it. It is set to -1 afterwards
+			// Must be 0 here because NewCardSet indexes FLetters with it. It is set to -1 afterwards
 			// for OnShown.
 			FCountIndex = 0;
-			FWords = ContentState.GetRandomLetters(PageItemsCount, null, ContentState.BuildMode.Random);
+			FLetters = ContentState.GetRandomLetters(PageItemsCount, null, ContentState.BuildMode.Random);
 
 			this.NewCardSet(false);
 			FCountIndex = -1;
-			LockClick = true;
+			AcceptClicks = true;
 		}
 
 		private void NewCardSet(bool aPlaySound)
 		{
 			int lPos;
 
-			Letter lCurWord = FWords[FCountIndex];
+			Letter lCurLetter = FLetters[FCountIndex];
 			FRepeatIfError4PlacedWord = 0;
 
 			this.questionLabel.Content = String.Format(EncodedResources.GetString(5930), FCountIndex + 1);
-			this.statsLabel.Content = String.Format(EncodedResources.GetString(631), lCurWord.GetText(true, 0), lCurWord.GetText(false, 0));
+			this.statsLabel.Content = String.Format(EncodedResources.GetString(631), lCurLetter.GetText(true, 0), lCurLetter.GetText(false, 0));
 
 			// Collapses only the slots used for the previous letter.
 			for (lPos = 0; lPos < this.FFoundWordesCount; lPos++) this.foundCardsPanel.Children[lPos].Visibility = Visibility.Collapsed;
             this.FFoundWordesCount = this.FRightWordsWereOffered = 0;
 
 			// Offers two or three right words, never more than the letter has.
-			int lOfferedLettersWithoutRightAnswerCount = RandomSource.Rnd.Next(2) + 2;
-			if (lOfferedLettersWithoutRightAnswerCount > lCurWord.WordsStartWith.Length) {
-				lOfferedLettersWithoutRightAnswerCount = lCurWord.WordsStartWith.Length;
+			int lRightWordsCount = RandomSource.Rnd.Next(2) + 2;
+			if (lRightWordsCount > lCurLetter.WordsStartWith.Length) {
+				lRightWordsCount = lCurLetter.WordsStartWith.Length;
 			}
 
 			// The rest of the cards come from this list so the total is six, for example 3 right
 			// words plus 3 selected.
-			List<Word> lWordList = ContentState.SelectWordsRandomly(PageResultBank - lOfferedLettersWithoutRightAnswerCount, lCurWord, ContentState.BuildMode.Related);
-			List<Word> lOtherOptions = new List<Word>(lCurWord.WordsStartWith);
-			while (this.FRightWordsWereOffered != lOfferedLettersWithoutRightAnswerCount) {
-				lPos = RandomSource.Rnd.Next(lOtherOptions.Count);
+			List<Word> lWordList = ContentState.SelectWordsRandomly(PageResultBank - lRightWordsCount, lCurLetter, ContentState.BuildMode.Related);
+			List<Word> lRightWords = new List<Word>(lCurLetter.WordsStartWith);
+			while (this.FRightWordsWereOffered != lRightWordsCount) {
+				lPos = RandomSource.Rnd.Next(lRightWords.Count);
 				// Next(Count + 1) can insert at any place, the first card included.
-				lWordList.Insert(RandomSource.Rnd.Next(lWordList.Count + 1), lOtherOptions[lPos]);
-				lOtherOptions.RemoveAt(lPos);
+				lWordList.Insert(RandomSource.Rnd.Next(lWordList.Count + 1), lRightWords[lPos]);
+				lRightWords.RemoveAt(lPos);
 				this.FRightWordsWereOffered++;
 			}
 
@@ -195,7 +195,7 @@ namespace NorvoZo.Views
 		private void PlayWordSound()
 		{
 			App.CommonAudioSyncPackage.AddSound(App.GetSound(App.SoundCue.WordDefinition), false);
-			App.CommonAudioSyncPackage.AddSound(FWords[FCountIndex].SoundPath, true);
+			App.CommonAudioSyncPackage.AddSound(FLetters[FCountIndex].SoundPath, true);
 
 			AudioPlayer.Play(App.CommonAudioSyncPackage, AudioPlayer.PlaybackMode.Default);
 		}
@@ -204,13 +204,13 @@ namespace NorvoZo.Views
 		private void WordCard_Click(object sender, RoutedEventArgs e)
 		{
 			// Ignores clicks during transitions and while a right pick is still animating.
-			if (this.State != PageState.Running || !LockClick) {
+			if (this.State != PageState.Running || !AcceptClicks) {
 				return;
 			}
 
 			WordCard lPressedCard = (WordCard)(e.Source);
 			Word lWord = lPressedCard.Word;
-			bool lMatched = lWord.Letters[0].Letter.UID == FWords[FCountIndex].UID;
+			bool lMatched = lWord.Letters[0].Letter.UID == FLetters[FCountIndex].UID;
 
 			if (lMatched) {
 				this.FCard = lPressedCard;
@@ -228,13 +228,13 @@ namespace NorvoZo.Views
 
 			AudioPlayer.Play(App.CommonAudioSyncPackage, AudioPlayer.PlaybackMode.Default, lMatched ? this : null, 0);
 			if (lMatched) {
-				LockClick = false;
+				AcceptClicks = false;
 			}
 		}
 
 		private void FoundWordCard_Click(object sender, RoutedEventArgs e)
 		{
-			if (this.State != PageState.Running || !LockClick) {
+			if (this.State != PageState.Running || !AcceptClicks) {
 				return;
 			}
 
@@ -257,7 +257,7 @@ namespace NorvoZo.Views
 		{
 			this.letterPanel.Opacity = this.answerGrid.Opacity = 1;
 			this.State = PageState.Running;
-			LockClick = true;
+			AcceptClicks = true;
 		}
 
 		private void AnimHideWord_Completed(object sender, EventArgs e)
@@ -276,7 +276,7 @@ namespace NorvoZo.Views
 					// Otherwise clicks reopen for the next pick.
 					DelayScheduler.Schedule(this, new TimeSpan(0, 0, 1), 0);
 				} else {
-					LockClick = true;
+					AcceptClicks = true;
 				}
 			}
 		}
