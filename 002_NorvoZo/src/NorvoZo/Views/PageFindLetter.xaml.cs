@@ -29,7 +29,7 @@ namespace NorvoZo.Views {
             public Word Word { get; private set; }
             public Letter Letter { get; private set; }
         }
-        private List<WordLetterPair> lst;
+        private List<WordLetterPair> tasks;
 
         private int level;
         private int nCompleted;
@@ -38,7 +38,7 @@ namespace NorvoZo.Views {
         /// becomes the percent rating. For example, 6 perfect and 2 single-mistake tasks out of 8
         /// give (6 + 1) * 100 / 8 = 87.
         /// </summary>
-        private double valuableMistakes;
+        private double score;
 
         private Storyboard CmdHidePage, CmdShowPage;
 
@@ -91,8 +91,8 @@ namespace NorvoZo.Views {
             if ((int)aData == 0)
                 AdvanceTask();
             else if ((int)aData == 1) {
-                // Tasks run in order, so lst[nCompleted] is the current task.
-                WordLetterPair cur = lst[nCompleted];
+                // Tasks run in order, so tasks[nCompleted] is the current task.
+                WordLetterPair cur = tasks[nCompleted];
                 App.CommonAudioSyncPackage.AddSound(cur.Letter.SoundPath, false);
                 App.CommonAudioSyncPackage.AddSound(App.GetSound(App.SoundCue.LetterInWord), true);
                 cur.Word.Pronounce(Word.WordKind.Plain, true, App.CommonAudioSyncPackage);
@@ -120,7 +120,7 @@ namespace NorvoZo.Views {
 
 
         private void PrepareGame() {
-            valuableMistakes = 0;
+            score = 0;
             nCompleted = 0;
 
             // Letters are drawn with BuildMode.Random, not BuildMode.Enabled as in the memory game.
@@ -131,10 +131,10 @@ namespace NorvoZo.Views {
             for (int i = 0; i < letters.Count; ++i)
                 lWordsCnt += (lOnStartCount[i] = letters[i].WordsStartWith.Length) + (lOnContainCount[i] = letters[i].WordsContain.Length);
 
-            lst = new List<WordLetterPair>(Math.Min(CMaxTasks, lWordsCnt));
+            tasks = new List<WordLetterPair>(Math.Min(CMaxTasks, lWordsCnt));
             // Each pass gives every letter with words left one more task, taking words that
             // contain the letter before words that start with it.
-            while (lst.Count != CMaxTasks && lWordsCnt != 0) { // While the tasks are not filled and words are left
+            while (tasks.Count != CMaxTasks && lWordsCnt != 0) { // While the tasks are not filled and words are left
                 for (int i = 0; i < letters.Count; ++i) {
                     if (lOnStartCount[i] + lOnContainCount[i] == 0) continue;
 
@@ -156,16 +156,16 @@ namespace NorvoZo.Views {
                         lW = lWordsArr[lWordInd];                        
                     }
 
-                    lst.Add(new WordLetterPair(lWordsArr[lWordInd], letters[i]));
+                    tasks.Add(new WordLetterPair(lWordsArr[lWordInd], letters[i]));
                     lWordsArr[lWordInd].IsInSelection = true;
                     lWordsCnt--;
-                    if (lst.Count == CMaxTasks)
+                    if (tasks.Count == CMaxTasks)
                         break;
                 }
             }
             // IsInSelection lives on shared Word objects; clear it so later selections start with
             // no word marked.
-            foreach (WordLetterPair l in lst)
+            foreach (WordLetterPair l in tasks)
                 l.Word.IsInSelection = false;
 
             MakeTasksVisible(0);
@@ -179,9 +179,9 @@ namespace NorvoZo.Views {
             for (int idx = newPage * NRows; idx < newPage* NRows + NRows; ++idx) {
                 TaskContainer lCnt = ChildTasks(curTasksInd++);
                 // make child container visible if need be or make it invisible.
-                if (lst.Count > idx) {
-                    TaskFindLetter ch = (TaskFindLetter)lCnt.Content;
-                    ch.PrepareTask(lst[idx].Word, lst[idx].Letter, level);
+                if (tasks.Count > idx) {
+                    TaskFindLetter task = (TaskFindLetter)lCnt.Content;
+                    task.PrepareTask(tasks[idx].Word, tasks[idx].Letter, level);
                     lCnt.TaskNumber = idx + 1;
                     lCnt.IsTaskActive = lCnt.IsTaskCompleted = false;
                     lCnt.Visibility = Visibility.Visible;
@@ -196,9 +196,9 @@ namespace NorvoZo.Views {
 
 
         public void AdvanceTask() {
-            if (nCompleted == lst.Count) { // Done. PageResult
+            if (nCompleted == tasks.Count) { // Done. PageResult
                 ((MainWindow)Application.Current.MainWindow).ShowRatingExercise((string)Application.Current.FindResource("SKS_EXELLENT"),
-                    (int)(valuableMistakes * 100 / lst.Count),
+                    (int)(score * 100 / tasks.Count),
                     new PageConfirmedCallback(ResultPage_PageConfirmed));
             }
             else {
@@ -206,7 +206,7 @@ namespace NorvoZo.Views {
                 // AnimHidePage_Completed fills the next screen and AnimShowPage_Completed resumes.
                 if (++curTask == NRows) { // hide it
                     State = PageState.Animating;
-                    ChildTasks(3).IsTaskActive = false;
+                    ChildTasks(NRows - 1).IsTaskActive = false;
                     curTask = -1;
                     CmdHidePage.Begin();
                     return;                    
@@ -217,7 +217,7 @@ namespace NorvoZo.Views {
                 lCnt.IsTaskActive = true;
                 // Kept disabled until the one-second timer fires with tag 1.
                 lCnt.IsEnabled = false;
-                uint res = DelayScheduler.Schedule(this,
+                DelayScheduler.Schedule(this,
                     new TimeSpan(0, 0, 1),
                     1);
             }
@@ -242,11 +242,11 @@ namespace NorvoZo.Views {
             // More than two mistakes earns no credit and a Poor outcome. The task's Tag is its
             // TaskContainer, bound in XAML.
             if (lMistakes <= 2)
-                valuableMistakes += lMistakes == 0 ? 1 : (1.0f / (lMistakes * 2));
+                score += lMistakes == 0 ? 1 : (1.0f / (lMistakes * 2));
 
             ((TaskContainer)lTask.Tag).SetResult(lMistakes == 0 ? TaskContainer.TaskOutcome.Perfect : (lTask.MistakesCnt <= 2 ? TaskContainer.TaskOutcome.Good : TaskContainer.TaskOutcome.Poor));
             nCompleted++;
-            uint res = DelayScheduler.Schedule(this,
+            DelayScheduler.Schedule(this,
                 new TimeSpan(0, 0, 1),
                 0);
         }
