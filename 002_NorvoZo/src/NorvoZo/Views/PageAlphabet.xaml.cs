@@ -94,7 +94,7 @@ namespace NorvoZo.Views {
                     card.Letter = new LetterSlot(letter);
                     card.AddHandler(Controls.LetterCard.ClickEvent, new RoutedEventHandler(this.LetterCard_Click));
                 }
-                Int32 index = this.letterPanel.Children.Add(card);
+                this.letterPanel.Children.Add(card);
             }
 
             // Make first letter card to be selected
@@ -146,7 +146,7 @@ namespace NorvoZo.Views {
             if (this.State != PageState.Running) return;
 
             Controls.LetterCard card = (Controls.LetterCard)sender;
-            Boolean soundStarted = AudioPlayer.Play(card.Letter.Letter.SoundPath, AudioPlayer.PlaybackMode.Default);
+            AudioPlayer.Play(card.Letter.Letter.SoundPath, AudioPlayer.PlaybackMode.Default);
 
             // Clicking the selected letter only replays its sound.
             if (card.IsSelected)
@@ -168,7 +168,7 @@ namespace NorvoZo.Views {
             Controls.WordCard card = (Controls.WordCard)sender;
 
             card.Word.Pronounce(Word.WordKind.WithArticle, false, App.CommonAudioSyncPackage);
-            Boolean soundStarted = AudioPlayer.Play(App.CommonAudioSyncPackage, AudioPlayer.PlaybackMode.Default);
+            AudioPlayer.Play(App.CommonAudioSyncPackage, AudioPlayer.PlaybackMode.Default);
         }
 
         private void AnimHideWords_Completed(object sender, EventArgs e) {
