@@ -72,7 +72,7 @@ namespace Core {
       return Application.Current.Resources;
     }
     public static Cursor SetAppCursor(AppData.AppCursorType type) {
-      return (Cursor) null;
+      return null;
     }
     /// <summary>
     /// The support address: the activation page's support link and MakeRequest's recipient.
@@ -115,14 +115,14 @@ namespace Core {
       private ManualResetEvent waiter = new ManualResetEvent(false);
       protected UpdateService.Answer answer;
       public void Start() {
-        ThreadPool.QueueUserWorkItem((WaitCallback) (state => {
+        ThreadPool.QueueUserWorkItem(state => {
           this.answer = UpdateService.Ask(System.IO.Path.Combine(AppData.DataFolder, "update.txt"));
           this.waiter.Set();
-        }));
+        });
       }
       public WaitHandle Waiter {
         get {
-          return (WaitHandle) this.waiter;
+          return this.waiter;
         }
       }
     }
@@ -131,7 +131,7 @@ namespace Core {
     /// </summary>
     public sealed class UpdateCheck : AppData.ServiceCheck {
       public bool NewVersionExists() {
-        return this.answer.LatestVersion != (Version) null && this.answer.LatestVersion > AppData.ProgramVersion;
+        return this.answer.LatestVersion != null && this.answer.LatestVersion > AppData.ProgramVersion;
       }
       public string DownloadURL {
         get {
