@@ -34,7 +34,7 @@ namespace Core {
     }
     private static Dictionary<AudioPlayer.PlaybackMode, AudioPlayer.Playback> playbacks = new Dictionary<AudioPlayer.PlaybackMode, AudioPlayer.Playback>();
     public static bool Play(object sound, AudioPlayer.PlaybackMode mode) {
-      return AudioPlayer.Play(sound, mode, (IActionHandler) null, (object) null);
+      return AudioPlayer.Play(sound, mode, null, null);
     }
     /// <summary>
     /// Plays sound, a path or an AudioSyncPackage's whole sequence. When the playback ends,
@@ -49,8 +49,8 @@ namespace Core {
       playback.Handler = handler;
       playback.Value = value;
       playback.Player = new MediaPlayer();
-      playback.Player.MediaEnded += (EventHandler) ((sender, e) => AudioPlayer.PlayNext(mode, playback));
-      playback.Player.MediaFailed += (EventHandler<ExceptionEventArgs>) ((sender, e) => AudioPlayer.PlayNext(mode, playback));
+      playback.Player.MediaEnded += (sender, e) => AudioPlayer.PlayNext(mode, playback);
+      playback.Player.MediaFailed += (sender, e) => AudioPlayer.PlayNext(mode, playback);
       AudioPlayer.playbacks[mode] = playback;
       bool started = playback.Sounds.Count != 0;
       AudioPlayer.PlayNext(mode, playback);
@@ -72,7 +72,7 @@ namespace Core {
     public static void Stop(IActionHandler handler) {
       foreach (AudioPlayer.Playback playback in AudioPlayer.playbacks.Values) {
         if (playback.Handler == handler)
-          playback.Handler = (IActionHandler) null;
+          playback.Handler = null;
       }
     }
     /// <summary>
@@ -95,7 +95,7 @@ namespace Core {
         playback.Player.Open(new Uri(System.IO.Path.GetFullPath(path)));
         playback.Player.Play();
       } catch (Exception) {
-        Dispatcher.CurrentDispatcher.BeginInvoke((Delegate) new Action(() => AudioPlayer.PlayNext(mode, playback)));
+        Dispatcher.CurrentDispatcher.BeginInvoke(new Action(() => AudioPlayer.PlayNext(mode, playback)));
       }
     }
   }

@@ -26,10 +26,10 @@ namespace Core {
       entry.Page = page;
       entry.Timer = new DispatcherTimer();
       entry.Timer.Interval = delay;
-      entry.Timer.Tick += (EventHandler) ((sender, e) => {
+      entry.Timer.Tick += (sender, e) => {
         if (!page.OnDelayElapsed(value))
           DelayScheduler.Cancel(timerId);
-      });
+      };
       DelayScheduler.entries[timerId] = entry;
       entry.Timer.Start();
       return timerId;
