@@ -91,7 +91,7 @@ namespace Core {
     }
     private void OnPropertyChanged(string propertyName) {
       if (this.PropertyChanged != null)
-        this.PropertyChanged((object) this, new PropertyChangedEventArgs(propertyName));
+        this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
     }
   }
 }
