@@ -91,17 +91,17 @@ namespace Core {
       BinaryReader reader = new BinaryReader(stream);
       ContentState.DefinitiveArticles = ContentState.ReadArticles(reader);
       ContentState.IndefinitiveArticles = ContentState.ReadArticles(reader);
-      ContentState.Letters = new Letter[(int) reader.ReadByte()];
+      ContentState.Letters = new Letter[reader.ReadByte()];
       for (int index = 0; index < ContentState.Letters.Length; ++index)
         ContentState.Letters[index] = new Letter(reader);
-      ContentState.Words = new Word[(int) reader.ReadInt16()];
+      ContentState.Words = new Word[reader.ReadInt16()];
       for (int index = 0; index < ContentState.Words.Length; ++index)
         ContentState.Words[index] = new Word(reader);
       foreach (Letter letter in ContentState.Letters)
         letter.SetWords(ContentState.Words);
     }
     private static Article[] ReadArticles(BinaryReader reader) {
-      Article[] articles = new Article[(int) reader.ReadByte()];
+      Article[] articles = new Article[reader.ReadByte()];
       for (int index = 0; index < articles.Length; ++index)
         articles[index] = new Article(reader);
       return articles;
