@@ -28,10 +28,9 @@ namespace NorvoZo.Views.Tasks {
         private const Int32 TAG_MATCHED = 1;
 
         // Current progress
-        private Int32 curExpectedLetter;
+        private Int32 letterCount;
         /// <summary>
-        /// Index of the next hidden slot in sortedPanel; curExpectedLetter holds the total letter
-        /// count.
+        /// Index of the next hidden slot in sortedPanel.
         /// </summary>
         private Int32 matchedLetters;
 
@@ -95,7 +94,7 @@ namespace NorvoZo.Views.Tasks {
         public void OnPlaybackEnded(Object value) {
             // After a match input stays off until this runs; once every slot is filled the task
             // completes and input is left off.
-            if (this.matchedLetters == this.curExpectedLetter) {
+            if (this.matchedLetters == this.letterCount) {
                 this.IsCompleted = true;
                 return;
             }
@@ -113,16 +112,16 @@ namespace NorvoZo.Views.Tasks {
 
             // With no topics both counters are 0, so the first OnPlaybackEnded completes the task
             // at once.
-            this.curExpectedLetter = topics.Length;
+            this.letterCount = topics.Length;
             this.matchedLetters = 0;
 
             {
                 // Fill letters array
                 List<LetterSlot> letters = new List<LetterSlot>(topics.Length);
 
-                foreach (IComparable obj in topics) {
+                foreach (IComparable topic in topics) {
                     // Every topic must be a Letter; any other type makes the cast throw.
-                    Letter letter = (Letter)obj;
+                    Letter letter = (Letter)topic;
 
                     letters.Add(new LetterSlot(letter));
                 }
