@@ -107,17 +107,17 @@ namespace NorvoZo.Views {
 			Style style=(Style)Application.Current.FindResource(EncodedResources.GetString(363));
 
 			// _Word_Done counts solved words only. A lost word is never added.
-			TextBlock t1=new TextBlock();
-				t1.Text=String.Format(EncodedResources.GetString(631),
+			TextBlock wordsText=new TextBlock();
+				wordsText.Text=String.Format(EncodedResources.GetString(631),
 				                                             (string)app.FindResource(EncodedResources.GetString(646)), _Word_Done);
-				t1.Style=style; t1.HorizontalAlignment=HorizontalAlignment.Center;
+				wordsText.Style=style; wordsText.HorizontalAlignment=HorizontalAlignment.Center;
 
-			TextBlock t2=new TextBlock();
-				t2.Text=String.Format(EncodedResources.GetString(631), (string)app.FindResource(EncodedResources.GetString(689)), _Coins);
-				t2.Style=style; t2.HorizontalAlignment=HorizontalAlignment.Center;
+			TextBlock coinsText=new TextBlock();
+				coinsText.Text=String.Format(EncodedResources.GetString(631), (string)app.FindResource(EncodedResources.GetString(689)), _Coins);
+				coinsText.Style=style; coinsText.HorizontalAlignment=HorizontalAlignment.Center;
 
-			results.Children.Add(t1);
-			results.Children.Add(t2);
+			results.Children.Add(wordsText);
+			results.Children.Add(coinsText);
 			results.VerticalAlignment=VerticalAlignment.Center;
 			results.HorizontalAlignment=HorizontalAlignment.Center;
 
