@@ -166,32 +166,32 @@ return num;
 /// </summary>
 private void InitialiseParts()
 {
-Binding binding = new Binding();
-binding.Path = new PropertyPath(Ratings.FullPartFillProperty);
-binding.Source = this;
-binding.Mode = BindingMode.OneWay;
-Binding binding2 = new Binding();
-binding2.Path = new PropertyPath(Ratings.FullPartStrokeProperty);
-binding2.Source = this;
-binding2.Mode = BindingMode.OneWay;
-Binding binding3 = new Binding();
-binding3.Path = new PropertyPath(Ratings.EmptyPartFillProperty);
-binding3.Source = this;
-binding3.Mode = BindingMode.OneWay;
-Binding binding4 = new Binding();
-binding4.Path = new PropertyPath(Ratings.EmptyPartStrokeProperty);
-binding4.Source = this;
-binding4.Mode = BindingMode.OneWay;
+Binding fullFillBinding = new Binding();
+fullFillBinding.Path = new PropertyPath(Ratings.FullPartFillProperty);
+fullFillBinding.Source = this;
+fullFillBinding.Mode = BindingMode.OneWay;
+Binding fullStrokeBinding = new Binding();
+fullStrokeBinding.Path = new PropertyPath(Ratings.FullPartStrokeProperty);
+fullStrokeBinding.Source = this;
+fullStrokeBinding.Mode = BindingMode.OneWay;
+Binding emptyFillBinding = new Binding();
+emptyFillBinding.Path = new PropertyPath(Ratings.EmptyPartFillProperty);
+emptyFillBinding.Source = this;
+emptyFillBinding.Mode = BindingMode.OneWay;
+Binding emptyStrokeBinding = new Binding();
+emptyStrokeBinding.Path = new PropertyPath(Ratings.EmptyPartStrokeProperty);
+emptyStrokeBinding.Source = this;
+emptyStrokeBinding.Mode = BindingMode.OneWay;
 // Clearing first keeps the child count equal to PartsCount, which ResetParts and OnPartGabChanged
 // index by.
 this.ratings.Children.Clear();
 for (int i = 0; i < this.PartsCount; i++)
 {
 RatingPart ratingPart = new RatingPart();
-ratingPart.SetBinding(RatingPart.FullPartFillProperty, binding);
-ratingPart.SetBinding(RatingPart.FullPartStrokeProperty, binding2);
-ratingPart.SetBinding(RatingPart.EmptyPartFillProperty, binding3);
-ratingPart.SetBinding(RatingPart.EmptyPartStrokeProperty, binding4);
+ratingPart.SetBinding(RatingPart.FullPartFillProperty, fullFillBinding);
+ratingPart.SetBinding(RatingPart.FullPartStrokeProperty, fullStrokeBinding);
+ratingPart.SetBinding(RatingPart.EmptyPartFillProperty, emptyFillBinding);
+ratingPart.SetBinding(RatingPart.EmptyPartStrokeProperty, emptyStrokeBinding);
 if (i > 0)
 {
 ratingPart.Margin = new Thickness(this.PartGab, 0.0, 0.0, 0.0);
