@@ -30,7 +30,7 @@ namespace NorvoZo.Views {
         /// <summary>
         /// Sum of credit per task: 1 with no mistakes, 1/(2m) for m = 1 or 2, and 0 above that.
         /// </summary>
-        private double valuableMistakes;
+        private double score;
 
         private Storyboard CmdHidePage, CmdShowPage;
 
@@ -98,7 +98,7 @@ namespace NorvoZo.Views {
 
 
         private void PrepareGame() {
-            valuableMistakes = 0;
+            score = 0;
             nCompleted = 0;
             // A whole word hides only its enabled letters, so its first letter must be one of them.
             letters = ContentState.GetRandomLetters(CMaxTasks, null, mode == TaskMode.WholeWord ? ContentState.BuildMode.Enabled : ContentState.BuildMode.Random);
@@ -130,7 +130,7 @@ namespace NorvoZo.Views {
         public void AdvanceTask() {
             if (nCompleted == letters.Count) {
                 ((MainWindow)Application.Current.MainWindow).ShowRatingExercise((string)Application.Current.FindResource("SKS_EXELLENT"),
-                    (int)(valuableMistakes * 100 / letters.Count),
+                    (int)(score * 100 / letters.Count),
                     new PageConfirmedCallback(ResultPage_PageConfirmed));
             }
             else {
@@ -168,7 +168,7 @@ namespace NorvoZo.Views {
             TaskFillInLetter lTask = (TaskFillInLetter)sender;
             int lMistakes = lTask.MistakesCnt;
             if (lMistakes <= 2)
-                valuableMistakes += lMistakes == 0 ? 1 : (1.0f / (lMistakes * 2));
+                score += lMistakes == 0 ? 1 : (1.0f / (lMistakes * 2));
 
             ((TaskContainer)lTask.Tag).SetResult(lMistakes == 0 ? TaskContainer.TaskOutcome.Perfect : (lMistakes <= 2 ? TaskContainer.TaskOutcome.Good : TaskContainer.TaskOutcome.Poor));
             nCompleted++;

@@ -32,7 +32,7 @@ namespace NorvoZo.Views {
         /// <summary>
         /// Sum of credit per task: 1 with no mistakes, 1/(2m) for m = 1 or 2, and 0 above that.
         /// </summary>
-        private double valuableMistakes;
+        private double score;
 
         private Storyboard CmdHidePage, CmdShowPage;
 
@@ -96,7 +96,7 @@ namespace NorvoZo.Views {
 
 
         private void PrepareGame() {
-            valuableMistakes = 0;
+            score = 0;
             nCompleted = 0;
             MakeTasksVisible(0);
         }
@@ -117,7 +117,7 @@ namespace NorvoZo.Views {
         public void AdvanceTask() {
             if (nCompleted == CMaxTasks) {
                 ((MainWindow)Application.Current.MainWindow).ShowRatingExercise((string)Application.Current.FindResource("SKS_EXELLENT"),
-                    (int)(valuableMistakes * 100 / CMaxTasks),
+                    (int)(score * 100 / CMaxTasks),
                     new PageConfirmedCallback(ResultPage_PageConfirmed));
             }
             else {
@@ -152,7 +152,7 @@ namespace NorvoZo.Views {
             TaskSortLetters lTask = (TaskSortLetters)sender;
             int lMistakes = lTask.MistakesCnt;
             if (lMistakes <= 2)
-                valuableMistakes += lMistakes == 0 ? 1 : (1.0f / (lMistakes * 2));
+                score += lMistakes == 0 ? 1 : (1.0f / (lMistakes * 2));
 
             ((TaskContainer)lTask.Tag).SetResult(lMistakes == 0 ? TaskContainer.TaskOutcome.Perfect : (lMistakes <= 2 ? TaskContainer.TaskOutcome.Good : TaskContainer.TaskOutcome.Poor));
             nCompleted++;
