@@ -25,7 +25,7 @@ namespace NorvoZo.Views {
         public sealed class MessageArgs {
             /// <summary>offered: the options the page shows; selected: those ticked at the start.</summary>
             public MessageArgs(string title, string text, MessageButton[] buttons, MainWindow.BookmarkFlags bookmarks, PageConfirmedCallback callback, MessageOptions offered, MessageOptions selected)
-                : this(title, text, buttons, bookmarks, callback, (string)null, null) {
+                : this(title, text, buttons, bookmarks, callback, null, null) {
                 Offered = offered;
                 Selected = selected;
             }
