@@ -53,10 +53,10 @@ namespace NorvoZo.Views {
         /// Each task sorts enabled letters, so the level needs at least that many of them.
         /// </summary>
         public static bool HasEnoughLetters(int gameLevel) {
-            int cnt = 0;
-            foreach (Letter b in ContentState.Letters)
-                if (b.IsEnabled) cnt++;
-            return cnt >= LettersOnLevel[gameLevel];
+            int enabledCount = 0;
+            foreach (Letter letter in ContentState.Letters)
+                if (letter.IsEnabled) enabledCount++;
+            return enabledCount >= LettersOnLevel[gameLevel];
         }
 
 
