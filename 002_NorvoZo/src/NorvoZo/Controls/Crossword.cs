@@ -92,9 +92,9 @@ namespace NorvoZo.Controls {
             this.CellAt(e, out column, out row);
             // The selection follows the mouse only along a row, a column or, on an extended grid, a
             // diagonal.
-            int columns = column - this.startColumn;
-            int rows = row - this.startRow;
-            if (columns == 0 || rows == 0 || (this.extended && Math.Abs(columns) == Math.Abs(rows))) {
+            int columnOffset = column - this.startColumn;
+            int rowOffset = row - this.startRow;
+            if (columnOffset == 0 || rowOffset == 0 || (this.extended && Math.Abs(columnOffset) == Math.Abs(rowOffset))) {
                 this.endColumn = column;
                 this.endRow = row;
                 this.Highlight(true);
