@@ -83,10 +83,10 @@ namespace NorvoZo.Views {
         /// letters.
         /// </summary>
         public static bool HasEnoughLetters(int gameLevel) {
-            int cnt = 0;
-            foreach (Letter b in ContentState.Letters)
-                if (b.IsEnabled) cnt++;
-            return 2 * cnt >= PairsOnLevel[gameLevel];
+            int enabledCount = 0;
+            foreach (Letter letter in ContentState.Letters)
+                if (letter.IsEnabled) enabledCount++;
+            return 2 * enabledCount >= PairsOnLevel[gameLevel];
         }
 
 
